@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+
+namespace Klondike
+{
+
+    public class HappyActionPrepare
+    {
+        public HappyActionPrepare()
+        {
+        }
+
+        public void DoPrepare()
+        {
+            for (int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+            {
+                PrePareCollectZone(KlondikeZoneMgr.Inst.collectZones[i]);
+            }
+        }
+
+        /// <summary>
+        /// Shows each foundation card on the happy layer, stacked by its pile index so later cards
+        /// draw above earlier ones.
+        /// </summary>
+        private void PrePareCollectZone(ZoneCollect zone)
+        {
+            List<PockerCardLogic> cards = zone.allPockers;
+            for (int i = 0; i < cards.Count; i++)
+            {
+                PockerCardLogic card = cards[i];
+                card.SetLogicLayer(PockerLayout.cAppLayer_Happy + i);
+                card.Logic_Show();
+                card.FlushAppearUpdate();
+            }
+        }
+
+    }
+
+}

@@ -1,0 +1,44 @@
+namespace Klondike
+{
+	public class SkinEventWorker
+	{
+		public SkinEventWorker ()
+		{
+			
+		}
+
+		public void OnInit()
+		{
+			AppEventMgr.Inst.mEventOp.RegisterEventProcess ("Setting_CardBackChange", OnEventCardBackChange);
+            AppEventMgr.Inst.mEventOp.RegisterEventProcess ("Setting_CardFaceChange", OnEventCardFaceChange);
+        }
+
+		/// <summary>
+		/// Skips unregistering when the event manager has already been torn down.
+		/// </summary>
+		public void OnRelease()
+		{
+            if(AppEventMgr.Inst == null)
+            {
+                return;
+            }
+            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess ("Setting_CardBackChange", OnEventCardBackChange);
+			AppEventMgr.Inst.mEventOp.UnRegisterEventProcess ("Setting_CardFaceChange", OnEventCardFaceChange);			
+		}
+		
+		/// <summary>
+		/// Both handlers reload the skins and then redraw every card.
+		/// </summary>
+		private void OnEventCardBackChange(object obj)
+		{
+            KlondikeSkinMgr.Inst.OnReload();
+            PockerContainer.Inst.FlushAppearUpdate();
+        }
+
+		private void OnEventCardFaceChange(object obj)
+		{
+            KlondikeSkinMgr.Inst.OnReload();
+            PockerContainer.Inst.FlushAppearUpdate();
+        }
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Owns the ad and sign-in logic for the main menu and forwards the per-frame update to both.
+/// </summary>
+public class MainCityLogicMgr
+{
+    private MainAdsLogic        adsLogic;
+    private SignInLogicMgr      singInLogic;
+
+    public void OnInit(MainCityUI ui)
+    {
+        adsLogic = new MainAdsLogic();
+        adsLogic.OnInit(ui.adsCtrlUI);
+
+        singInLogic = new SignInLogicMgr();
+        singInLogic.OnInit(ui.signInUI);
+    }
+
+    public void OnRelease()
+    {
+        // Release runs in the reverse order of init.
+        singInLogic.OnRelease();
+        adsLogic.OnRelease();
+    }
+
+    public void OnUpdate(float dt)
+    {
+        adsLogic.OnUpdate(dt);
+        singInLogic.OnUpdate(dt);
+    }
+}

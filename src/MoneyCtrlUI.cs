@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the money label in sync through the "gold_moneyChange" event.
+/// </summary>
+public class MoneyCtrlUI : MonoBehaviour
+{
+    public UILabel moneyValueLabel;
+
+
+    void OnUIInit()
+    {
+        moneyValueLabel.text = AppMoneyData.Inst.money.ToString();
+    }
+
+    // Use this for initialization
+    void Awake()
+    {
+        OnUIInit();
+
+        AppEventMgr.Inst.mEventOp.RegisterEventProcess("gold_moneyChange", OnEventMoneyChange);
+    }
+
+    void OnDestroy()
+    {
+        // The null check covers teardown when the event manager has already been destroyed.
+        if (AppEventMgr.Inst != null)
+        {
+            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("gold_moneyChange", OnEventMoneyChange);
+        }
+    }
+
+    void OnEventMoneyChange(object obj)
+    {
+        moneyValueLabel.text = AppMoneyData.Inst.money.ToString();
+    }
+}
