@@ -1,7 +1,6 @@
 using System.IO;
 using UnityEngine;
 using Klondike;
-using Klondike.MultiConfig;
 /// <summary>
 /// Holds one fixed-size buffer for the whole settings file: a 4-byte header value followed by the
 /// AppSettingData payload.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Klondike;
-using Klondike.MultiConfig;
 
 /// <summary>
 /// One slot in the secret shop. It hides itself after a successful purchase so the same back cannot

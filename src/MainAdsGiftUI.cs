@@ -1,5 +1,4 @@
 using UnityEngine;
-using PriteRio;
 
 public class MainAdsGiftUI : MonoBehaviour {
     public MainAdsMoneyUI adsMoneyUI;
@@ -82,7 +81,7 @@ public class MainAdsGiftUI : MonoBehaviour {
     }
 
     void OnAskPlayerWatchAds(MainMessageBoxUI.ReturnFlag flag) {
-        if (flag == MainMessageBoxUI.ReturnFlag.Confirm) {
+        if (flag == MainMessageBoxUI.ReturnFlag.Ok) {
             giftLogic.WatchAds();
             // Recording the answer controls whether the gift and coin icons animate later.
             AppMainCityMgr.Inst.isPlayerInterstingAds = true;

@@ -76,7 +76,7 @@ public class MainAdsMoneyUI : MonoBehaviour {
     }
 
     void OnAskPlayerWatchAds(MainMessageBoxUI.ReturnFlag flag) {
-        if (flag == MainMessageBoxUI.ReturnFlag.Confirm) {
+        if (flag == MainMessageBoxUI.ReturnFlag.Ok) {
             logic.WatchAds();
             AppMainCityMgr.Inst.isPlayerInterstingAds = true;
             // Both ad buttons share one rewarded-ad cooldown source of readiness, so the gift icon

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Klondike;
-using Klondike.MultiConfig;
 
 /// <summary>
 /// Secret shop panel that switches between the back and face pages and sets the shopkeeper text.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Klondike;
-using Klondike.MultiConfig;
 
 
 /// <summary>

@@ -221,9 +221,9 @@ public class StatisticsGameUI : MonoBehaviour {
         int gameModeValue = (int)currMode;
         gameModeValue++;
         // Wraps past the last mode to Traditional, the counterpart of the left-button wrap.
-        if (gameModeValue >= (int)Klondike.GameMode.Mode.Max)
+        if (gameModeValue >= Klondike.GameMode.cModeCount)
         {
-            gameModeValue = (int)Klondike.GameMode.Mode.Traditional;
+            gameModeValue = (int)Klondike.GameMode.Mode.Classics;
         }
 
         currMode = (Klondike.GameMode.Mode)gameModeValue;
@@ -248,7 +248,7 @@ public class StatisticsGameUI : MonoBehaviour {
     void UpdateTitle()
     {
         string title = string.Empty;
-        if (currMode == Klondike.GameMode.Mode.Traditional)
+        if (currMode == Klondike.GameMode.Mode.Classics)
         {
             title = MultiLanguageOp.Inst.languageContent.GetStatement(10007);
         }

@@ -51,6 +51,15 @@ public class AppEventMgr {
 namespace AppEvent
 {
 
+    public delegate void EventProcess(object obj);
+
+    public interface EventInterface
+    {
+        void RegisterEventProcess(string msg, EventProcess func);
+        void UnRegisterEventProcess(string msg, EventProcess func);
+        void TriggerEvent(string msg, object obj);
+    }
+
     // Event impliment
 
     public class EventImp : EventInterface

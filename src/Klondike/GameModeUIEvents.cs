@@ -154,4 +154,40 @@ namespace Klondike
             return deadOps[currentMode];
         }
     }
+
+    public interface ModeTopBarInterface
+    {
+        void OnScoreValueChanged();
+        void OnGameTimeChange();
+        void FlushAppearUpdate();
+    }
+
+    public interface ModeBottomBarInterface
+    {
+        void FlushAppearUpdate();
+    }
+
+    public interface ModeNewGameInterface
+    {
+        void OnInit();
+        void OnRelease();
+        void OnReset();
+        void ShowUI(AppDataNode.ParamNewGame param);
+    }
+
+    public interface ModeWinnerInterface
+    {
+        void OnInit();
+        void OnRelease();
+        void OnReset();
+        void ShowUI();
+    }
+
+    public interface ModeDeadInterface
+    {
+        void OnInit();
+        void OnRelease();
+        void OnReset();
+        void ShowUI();
+    }
 }

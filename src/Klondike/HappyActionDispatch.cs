@@ -11,8 +11,8 @@ namespace Klondike
         List<PockerCardLogic>[] lists;
         public HappyActionDispatch()
         {
-            lists = new List<PockerCardLogic>[(int)PockerCardLogic.Suit.Max];
-            for(int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+            lists = new List<PockerCardLogic>[PockerCardLogic.cSuitCount];
+            for(int i = 0; i < PockerCardLogic.cSuitCount; i++)
             {
                 lists[i] = new List<PockerCardLogic>();
             }
@@ -21,7 +21,7 @@ namespace Klondike
 
         private void Clear()
         {
-            for(int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+            for(int i = 0; i < PockerCardLogic.cSuitCount; i++)
             {
                 lists[i].Clear();
             }
@@ -41,7 +41,7 @@ namespace Klondike
         private void CopyAllPocker()
         {
             Clear();
-            for(int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+            for(int i = 0; i < PockerCardLogic.cSuitCount; i++)
             {
                 CopyPockerToList(lists[i], KlondikeZoneMgr.Inst.collectZones[i]);
             }
@@ -72,7 +72,7 @@ namespace Klondike
         {
             PockerCardLogic card = PickPocker(currentIdx);            
             currentIdx++;
-            if (currentIdx >= (int)PockerCardLogic.Suit.Max)
+            if (currentIdx >= PockerCardLogic.cSuitCount)
             {
                 currentIdx = 0;
             }
@@ -97,7 +97,7 @@ namespace Klondike
         {
             int i;
             PockerCardLogic card = null;
-            for (i = startIdx; i < (int)PockerCardLogic.Suit.Max; i++)
+            for (i = startIdx; i < PockerCardLogic.cSuitCount; i++)
             {
                 card = PickFromList(lists[i]);
                 if(card != null)

@@ -11,7 +11,7 @@ namespace Klondike
 
         public void DoPrepare()
         {
-            for (int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+            for (int i = 0; i < PockerCardLogic.cSuitCount; i++)
             {
                 PrePareCollectZone(KlondikeZoneMgr.Inst.collectZones[i]);
             }
@@ -27,7 +27,7 @@ namespace Klondike
             for (int i = 0; i < cards.Count; i++)
             {
                 PockerCardLogic card = cards[i];
-                card.SetLogicLayer(PockerLayout.cAppLayer_Happy + i);
+                card.SetLogicLayer(PockerLayerCfg.cAppLayer_Happy + i);
                 card.Logic_Show();
                 card.FlushAppearUpdate();
             }

@@ -2,17 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 namespace Klondike
 {
-    //game data -- begin
-    public class AppDataKids
-    {
-        public class ParamKidsNewGame : AppDataNode.ParamNewGame
-        {
-        }
-        public AppDataKids()
-        { }
-    }
-    //game data -- end
-
     //module include function in kids mode
     public class ModeFunctionPrepareCardKids : ModeFunctionPrepareCard
     {

@@ -99,7 +99,7 @@ namespace Klondike
                     return false;
             }
 
-            if (zone.behaviorMgr.flop.state != FlopBehavior.State.FaceUp)
+            if (zone.behaviorMgr.flop.state != BehaviorFlop.FlopState.Idle)
             {
                 return false;
             }

@@ -21,5 +21,8 @@ namespace Klondike
         public const int cMaxCloseOpenLayer = 119;
 
         public const int cAddLayerOnMoving = 30;
+
+        //庆祝动画的牌, 高于其它所有层
+        public const int cAppLayer_Happy = 170;
     }
 }

@@ -15,7 +15,7 @@ namespace Klondike
 		List<PockerCardLogic> tmpCards = new List<PockerCardLogic>();
 		List<PockerCardLogic> outCards = new List<PockerCardLogic>();
 		UserZoneContainer userContainer = new UserZoneContainer();
-		int[] needCounts = new int[(int)PockerCardLogic.Suit.Max];
+		int[] needCounts = new int[PockerCardLogic.cSuitCount];
 
 		public PutZoneChecker ()
 		{
@@ -114,7 +114,7 @@ namespace Klondike
 		/// </summary>
 		bool PutZonesMoveToEmptyScore()
 		{
-			for(int i = 0; i < (int)PlayMode.PutZoneSeatMax; i++)
+			for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
 			{
 				ZonePut zone = KlondikeZoneMgr.Inst.putZones [i];
 				if (IsPutZoneMoveToEmptyScore (zone))
@@ -158,7 +158,7 @@ namespace Klondike
 				return true;
 			}
 			CantDockReason cantReason;
-			for (int i = 0; i < (int)PlayMode.PutZoneSeatMax; i++)
+			for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
 			{
 				ZonePut zone = KlondikeZoneMgr.Inst.putZones [i];
 				if (zone == putZone)
@@ -180,7 +180,7 @@ namespace Klondike
 			{
 				return true;
 			}
-			for(int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+			for(int i = 0; i < PockerCardLogic.cSuitCount; i++)
 			{
 				needCounts [i] = 0;
 			}
@@ -189,7 +189,7 @@ namespace Klondike
 				int suitId = (int)cards [i].suit;
 				needCounts [suitId]++;
 			}
-			for (int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+			for (int i = 0; i < PockerCardLogic.cSuitCount; i++)
 			{
 				if (needCounts [i] > userContainer.remainCounts [i])
 				{
@@ -244,7 +244,7 @@ namespace Klondike
 	        CantDockReason reason;
 	        tmpCards.Clear ();
 	        tmpCards.Add (card);
-	        for (int i = 0; i < (int) PockerCardLogic.Suit.Max; i++) 
+	        for (int i = 0; i < PockerCardLogic.cSuitCount; i++) 
 	        {
 		        ZoneCollect collectZone = KlondikeZoneMgr.Inst.collectZones [i];
 		        if (collectZone.CanDock (putZone, tmpCards, out reason))

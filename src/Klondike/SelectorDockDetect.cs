@@ -55,11 +55,11 @@ namespace Klondike
 		public void DockDetect(ZoneBase zone, List<PockerCardLogic> pockerList)
 		{
 			Clean ();
-			for(int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+			for(int i = 0; i < PockerCardLogic.cSuitCount; i++)
 			{
 				ZoneDockCheck (KlondikeZoneMgr.Inst.collectZones [i], zone, pockerList);
 			}
-			for(int i = 0; i < (int)PlayMode.PutZoneSeatMax; i++)
+			for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
 			{
 				ZoneDockCheck (KlondikeZoneMgr.Inst.putZones [i], zone, pockerList);
 			}

@@ -44,7 +44,7 @@ namespace Klondike
 		bool CanMoveToCollectZone(ZoneUser usrZone, List<PockerCardLogic> list)
 		{
 			CantDockReason reason;
-			for (int i = 0; i < (int)PockerCardLogic.Suit.Max; i++)
+			for (int i = 0; i < PockerCardLogic.cSuitCount; i++)
 			{
 				ZoneCollect collectZone = KlondikeZoneMgr.Inst.collectZones [i]; 
 				if (collectZone.CanDock(usrZone, list, out reason))
@@ -58,7 +58,7 @@ namespace Klondike
 		bool CanMoveToPutZone(ZoneUser usrZone, List<PockerCardLogic> list)
 		{
 			CantDockReason reason;
-			for (int i = 0; i < (int)PlayMode.PutZoneSeatMax; i++)
+			for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
 			{
 				ZonePut putZone = KlondikeZoneMgr.Inst.putZones [i]; 
 				if (putZone.CanDock(usrZone, list, out reason))
@@ -75,7 +75,7 @@ namespace Klondike
 		/// </summary>
 		public bool CanUserZoneCardScore(PockerCardLogic card)
 		{		
-			for (int i = 0; i < (int)PlayMode.PutZoneSeatMax; i++)
+			for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
 			{
 				ZonePut zone = KlondikeZoneMgr.Inst.putZones [i];
 				if (CanPutZoneScoreThisCard (zone, card))

@@ -4,6 +4,25 @@ using UnityEngine;
 
 namespace Klondike
 {
+    // 不能放置的原因(SelectorContainer 映射到语言 10067-10079)
+    public enum CantDockReason
+    {
+        NoReason,
+        Collect_OnlyOne,
+        Collect_EmptyOnlyA,
+        Collect_Serial,
+        Put_KidsEmptyOnly10,
+        Put_EmptyOnlyK,
+        Put_NoSuit,
+        Put_Serial,
+        User_AlreadyHas,
+        User_OnlyOne,
+        User_NoSuit_Spades,
+        User_NoSuit_Hearts,
+        User_NoSuit_Plum,
+        User_NoSuit_Square,
+    }
+
     //牌区抽象父类  
     public class ZoneBase
     {

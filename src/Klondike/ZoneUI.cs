@@ -110,8 +110,8 @@ namespace Klondike
         public void OnSuitUIInit()
         {
             string spriteName = string.Empty;
-            // Any suit not listed here leaves the sprite name empty.
-            if (userZone.acceptSuit == PockerCardLogic.Suit.None)
+            // Each suit has its own sprite.
+            if (userZone.acceptSuit == PockerCardLogic.Suit.Spades)
             {
                 spriteName = "uzb";
             }

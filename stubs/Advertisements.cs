@@ -1,0 +1,29 @@
+// Stand-in for the Unity Ads service (UnityEngine.Advertisements). An ad service is not rebuilt:
+// after Initialize every placement reports ready, and each Show ends at once with
+// ShowResult.Finished through the caller's resultCallback.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        static bool initialized;
+        public static bool isSupported { get { return true; } }
+        public static bool isInitialized { get { return initialized; } }
+        public static void Initialize(string gameId) { initialized = true; }
+        public static bool IsReady() { return initialized; }
+        public static bool IsReady(string placementId) { return initialized; }
+        public static void Show(string placementId) { }
+        public static void Show(string placementId, ShowOptions options)
+        {
+            if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+        }
+    }
+}
