@@ -125,6 +125,12 @@ namespace UnityEngine
                 if (!c.destroyed && t.IsInstanceOfType(c)) return c;
             return null;
         }
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (var c in components) if (c is T t && !c.destroyed) list.Add(t);
+            return list.ToArray();
+        }
         public T GetComponentInChildren<T>()
         {
             var c = GetComponent<T>();
