@@ -21,7 +21,10 @@ public static class Scenes
     {
         typeof(MainMessageBoxUI), typeof(MainTipsUI), typeof(MainAcquireRewardsUI), typeof(SignInUI),
         typeof(MainBuyCallDialogUI), typeof(SettingUI), typeof(SettingTipsUI), typeof(SettingBuyCardBackUI),
-        typeof(SettingBlackShopUI),
+        typeof(SettingBlackShopUI), typeof(MessageBoxUI), typeof(MessageWarnningUI), typeof(MiniTipsUI),
+        typeof(WarnningTipsUI), typeof(GameSettingUI), typeof(NoEnoughCallUI), typeof(GameAcquireCallUI),
+        typeof(ModeClassicsNewGameUI), typeof(ModeLeisureNewGameUI), typeof(CommWinnerUI), typeof(DailyWinnerUI),
+        typeof(ModeClassicsDeadUI), typeof(DeadCommUI), typeof(AutoSolveUI), typeof(HappyUI), typeof(ZoneUIUserFx),
     };
 
     /// <summary>Sets up the engine and builds the startup object; its Start loads "main".</summary>
@@ -35,6 +38,8 @@ public static class Scenes
         foreach (var t in dialogs) hidden.Add(t);
 
         Runtime.RegisterScene("main", MainScene);
+        Runtime.RegisterScene("Klondike", KlondikeScene);
+        Runtime.RegisterResource("Prefab/pockerCardUI", CardPrefab);
         RegisterArt();
 
         var app = Make<AppMgr>(null, "AppMgr");
@@ -118,9 +123,131 @@ public static class Scenes
         return setting;
     }
 
+    static GameObject cardPrefab;
+    static UnityEngine.Object CardPrefab()
+    {
+        if (cardPrefab == null)
+        {
+            cardPrefab = Runtime.NewAsset("pockerCardUI");
+            var card = cardPrefab.AddComponent<PockerCardUI>();
+            card.pockerEdgeFxUI = Make<PockerEdgeFxUI>(cardPrefab.transform, "edge");
+            Fill(cardPrefab);
+        }
+        return cardPrefab;
+    }
+
+    /// <summary>The layout frame: 1280 units high, as wide as the screen's shape, centred.</summary>
+    static Vector3 FrameCorner(float sign)
+    {
+        float h = 1280f, w = h * UnityEngine.Screen.width / UnityEngine.Screen.height;
+        return new Vector3(sign * w / 2, sign * h / 2, 0);
+    }
+
+    static void KlondikeScene()
+    {
+        var game = Make<KlondikeGameUI>(null, "KlondikeGameUI");
+        var t = game.transform;
+        var layout = Make<CommLayoutUI>(t, "layoutUI");
+        layout.topBarHeight = 100;
+        layout.bottomBarHeight = 120;
+        Fill(layout.gameObject);
+        layout.anchorTopRightPoint.transform.localPosition = FrameCorner(1);
+        layout.anchorBottomLeftPoint.transform.localPosition = FrameCorner(-1);
+        game.layoutUI = layout;
+
+        var com = Make<ComUICtrl>(t, "comUI");
+        game.comUI = com;
+        com.gameSettingUI = Make<GameSettingUI>(com.transform, "gameSettingUI");
+        com.gameSettingUI.settingUI = BuildSetting(com.gameSettingUI.transform);
+
+        var modes = Make<GameModeCtrlUI>(t, "gameModeCtrlUI");
+        game.gameModeCtrlUI = modes;
+        var mt = modes.transform;
+        modes.topBars = new[] {
+            Make<ModeClassicsTopBarUI>(mt, "classicsTopBar").gameObject, Make<ModeLeisureTopBarUI>(mt, "leisureTopBar").gameObject,
+            Make<ModeKidsTopBarUI>(mt, "kidsTopBar").gameObject, Make<ModeDialyLeisureTopBarUI>(mt, "dailyTopBar").gameObject };
+        modes.bottomBars = new[] {
+            Make<ModeClassicsBottomBarUI>(mt, "classicsBottomBar").gameObject, Make<ModeLeisureBottomBarUI>(mt, "leisureBottomBar").gameObject,
+            Make<ModeKidsBottomBarUI>(mt, "kidsBottomBar").gameObject, Make<ModeDialyLeisureBottomBarUI>(mt, "dailyBottomBar").gameObject };
+        modes.newGameObjs = new[] {
+            Make<ModeClassicsNewGameUI>(mt, "classicsNewGame").gameObject, Make<ModeLeisureNewGameUI>(mt, "leisureNewGame").gameObject, null, null };
+        modes.winnerObjs = new GameObject[4];
+        for (int i = 0; i < 3; i++)
+        {
+            var winner = Make<CommWinnerUI>(mt, "winner" + i);
+            winner.gameObject.AddComponent<WinnerOperCommUI>();
+            modes.winnerObjs[i] = winner.gameObject;
+        }
+        var daily = Make<DailyWinnerUI>(mt, "dailyWinner");
+        daily.gameObject.AddComponent<WinnerOperDailyUI>();
+        modes.winnerObjs[3] = daily.gameObject;
+        modes.deadObjs = new[] {
+            Make<ModeClassicsDeadUI>(mt, "classicsDead").gameObject, Make<DeadCommUI>(mt, "leisureDead").gameObject,
+            Make<DeadCommUI>(mt, "kidsDead").gameObject, Make<DeadCommUI>(mt, "dailyDead").gameObject };
+
+        game.rotateMovingMgr = Make<RotateMovingMgrUI>(t, "rotateMovingMgr");
+        game.rotateMovingMgr.nodes = Many<RotateMovingUI>(game.rotateMovingMgr.transform, "rotate", 4);
+        game.closeZone = Make<ZoneUIClose>(t, "closeZone");
+        game.collectZones = Many<ZoneUICollect>(t, "collectZone", 4);
+        game.userZones = Many<ZoneUIUser>(t, "userZone", 7);
+        foreach (var zone in game.userZones) zone.gameObject.AddComponent<UISprite>();
+        game.skinContainerUI = Make<SkinContainerUI>(t, "skinContainerUI");
+        game.skinContainerUI.faceAtlas = Many<UIAtlas>(game.skinContainerUI.transform, "face", 3);
+        Activate(game);
+    }
+
     /// <summary>The cards of a game, for show: sprite, face, the screen position to tap.</summary>
     public static void DescribeCards(StringBuilder sb)
     {
+        var game = KlondikeGameUI.Inst;
+        if (game == null || KlondikeZoneMgr.Inst == null) return;
+        sb.AppendLine("cards (sprite, face, screen position to tap):");
+        var zones = new System.Collections.Generic.List<ZoneBase> { KlondikeZoneMgr.Inst.closeZone, KlondikeZoneMgr.Inst.openZone };
+        zones.AddRange(KlondikeZoneMgr.Inst.collectZones);
+        zones.AddRange(KlondikeZoneMgr.Inst.putZones);
+        zones.AddRange(KlondikeZoneMgr.Inst.userMgr.userZones);
+        foreach (var zone in zones)
+        {
+            if (zone == null || zone.type == ZoneBase.ZoneType.User && !((ZoneUser)zone).isActive) continue;
+            var line = new StringBuilder("  " + zone.type + " " + zone.zoneId + " @" + ScreenOf(zone.GetPostion()) + ":");
+            string last = null;
+            int same = 0;
+            foreach (var card in zone.allPockers)
+            {
+                var ui = card.cardUI;
+                if (ui == null || !ui.gameObject.activeInHierarchy) continue;
+                bool down = Math.Abs(ui.transform.localEulerAngles.y - 180) < 1;
+                var text = ui.pockerSprite.spriteName + (down ? " down" : " up") + " @" + ScreenOf(ui.transform.localPosition);
+                if (text == last) { same++; continue; }
+                if (last != null) line.Append(" " + last + (same > 1 ? " x" + same : "") + ";");
+                last = text;
+                same = 1;
+            }
+            if (last != null) line.Append(" " + last + (same > 1 ? " x" + same : "") + ";");
+            sb.AppendLine(line.ToString());
+        }
+        // The hint: ghost cards moving from the suggested card to its place, or a glow on the stock or the call button.
+        foreach (var sprite in game.hintUI.GetComponentsInChildren<UISprite>())
+            if (sprite.gameObject.activeInHierarchy)
+                sb.AppendLine("  hint " + (sprite.GetComponentInParentCard() ?? sprite.name) + " @" + ScreenOf(sprite.transform.position));
+    }
+
+    /// <summary>From the layout frame to screen pixels, the inverse of PlayingInputMgr's mapping.</summary>
+    public static string ScreenOf(Vector3 p)
+    {
+        Vector3 bl = FrameCorner(-1), tr = FrameCorner(1);
+        int x = (int)Math.Round((p.x - bl.x) * UnityEngine.Screen.width / (tr.x - bl.x));
+        int y = (int)Math.Round((p.y - bl.y) * UnityEngine.Screen.height / (tr.y - bl.y));
+        return x + "," + y;
+    }
+}
+
+static class HintNames
+{
+    public static string GetComponentInParentCard(this UISprite sprite)
+    {
+        var card = sprite.transform.parent != null ? sprite.transform.parent.GetComponent<PockerCardUI>() : null;
+        return card != null && card.pockerSprite == sprite ? sprite.spriteName : null;
     }
 }
 

@@ -138,13 +138,8 @@ namespace Klondike
         //牌在显示位置的矩形(左下, 右上), 拖动时只有显示位置在动
         public void GetPockerRect(out Vector3 bottomLeft, out Vector3 topRight)
         {
-            Vector3 pos = GetAppearPosition();
-            float half_w = KlondikeLayout.Inst.pockerWidth / 2;
-            float half_h = KlondikeLayout.Inst.pockerHeight / 2;
-            bottomLeft = new Vector3(pos.x - half_w, pos.y - half_h, 0);
-            topRight = new Vector3(pos.x + half_w, pos.y + half_h, 0);
+            ZoneBase.GetCardRect(GetAppearPosition(), out bottomLeft, out topRight);
         }
-
 
         public int GetLogicLayer()
         {

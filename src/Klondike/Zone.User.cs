@@ -579,6 +579,12 @@ namespace Klondike
 			return true;
 		}
 
+        //格子里只有一张牌：一张牌大小
+        public override void GetZoneRect(out Vector3 bottomLeft, out Vector3 topRight)
+        {
+            GetCardRect(position, out bottomLeft, out topRight);
+        }
+
         public override bool IsPositionInZone(Vector3 pos)
         {
             Vector3 leftTop;

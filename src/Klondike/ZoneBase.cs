@@ -267,6 +267,15 @@ namespace Klondike
             Debug.LogError("GetZoneRect zone_id " + zoneId);
         }
 
+		//以center为中心的一张牌的矩形(左下, 右上), 牌的大小来自KlondikeLayout
+        public static void GetCardRect(Vector3 center, out Vector3 bottomLeft, out Vector3 topRight)
+        {
+            float half_w = KlondikeLayout.Inst.pockerWidth / 2;
+            float half_h = KlondikeLayout.Inst.pockerHeight / 2;
+            bottomLeft = new Vector3(center.x - half_w, center.y - half_h, 0);
+            topRight = new Vector3(center.x + half_w, center.y + half_h, 0);
+        }
+
 		//鼠标选择区域内的牌， 基类区域无牌
         public virtual bool IsHookInput_PressDown(Vector3 pos)
         {
@@ -483,6 +492,12 @@ namespace Klondike
         {
             base.SetPostion(pos);
             _zoneUI.SetPostion(pos);
+        }
+
+        //收集区的牌都叠在区域位置上：一张牌大小
+        public override void GetZoneRect(out Vector3 bottomLeft, out Vector3 topRight)
+        {
+            GetCardRect(position, out bottomLeft, out topRight);
         }
 
         public override bool IsPositionInZone(Vector3 pos)
@@ -1051,6 +1066,19 @@ namespace Klondike
                 return false;
             }
             return true;
+        }
+
+        //从第一张牌的上边到最后一张牌的下边；空区域为一张牌大小
+        public override void GetZoneRect(out Vector3 bottomLeft, out Vector3 topRight)
+        {
+            Vector3 last = position;
+            if (pockerList.Count > 0)
+            {
+                last = pockerList[pockerList.Count - 1].GetLogicPostion();
+            }
+            Vector3 top_left;
+            GetCardRect(position, out bottomLeft, out topRight);
+            GetCardRect(last, out bottomLeft, out top_left);
         }
 
         public override bool IsPositionInZone(Vector3 pos)
