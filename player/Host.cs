@@ -51,6 +51,7 @@ public class Host
         catch (IndexOutOfRangeException) { output.WriteLine("? missing argument: " + line); }
         catch (FormatException) { output.WriteLine("? not a number: " + line); }
         catch (InvalidOperationException e) { output.WriteLine("? " + e.Message); }
+        catch (Exception e) { Runtime.errors.Add(e); output.WriteLine("! " + e); }
         return Running;
     }
 

@@ -234,11 +234,23 @@ namespace UnityEngine
 
         internal void ResetLifecycle() { awoken = started = onEnabledCalled = false; }
 
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
+
+        // As the engine does, a message method is found on the class or any base class, private or not.
         internal void Call(string method)
         {
-            var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, Type.EmptyTypes, null);
-            if (m != null) m.Invoke(this, null);
+            MethodInfo m;
+            if (!messages.TryGetValue((GetType(), method), out m))
+            {
+                for (var t = GetType(); m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly,
+                        null, Type.EmptyTypes, null);
+                messages[(GetType(), method)] = m;
+            }
+            if (m == null) return;
+            // As the engine does, an exception in one message is logged and the frame goes on.
+            try { m.Invoke(this, null); }
+            catch (TargetInvocationException e) { Runtime.Fail(e.InnerException); }
         }
 
         internal void Activate()

@@ -17,6 +17,14 @@ namespace UnityEngine
         public static string CurrentScene { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
+        /// <summary>Exceptions the game's code threw (logged, as the engine logs them).</summary>
+        public static readonly List<Exception> errors = new List<Exception>();
+        internal static void Fail(Exception e)
+        {
+            errors.Add(e);
+            Console.Error.WriteLine("[exception] " + e);
+        }
+
         public static void RegisterScene(string name, Action loader) { loaders[name] = loader; }
         public static void RegisterResource(string path, Func<Object> load) { resources[path] = load; }
 
@@ -103,6 +111,7 @@ namespace UnityEngine
             loaders.Clear();
             resources.Clear();
             QuitRequested = false;
+            errors.Clear();
             Time.time = 0;
             Input.Clear();
         }

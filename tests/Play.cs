@@ -28,7 +28,7 @@ public sealed class Play : IDisposable
         {
             output.GetStringBuilder().Clear();
             host.Command(line);
-            if (output.ToString().StartsWith("?")) throw new InvalidOperationException(output.ToString());
+            if (output.ToString().StartsWith("?") || output.ToString().StartsWith("!")) throw new InvalidOperationException(output.ToString());
         }
         return output.ToString();
     }
@@ -36,6 +36,9 @@ public sealed class Play : IDisposable
     public string Show() { return Type("show"); }
 
     public bool Running { get { return host.Running; } }
+
+    /// <summary>No exception was thrown in the game's code.</summary>
+    public void NoErrors() { Assert.Empty(Runtime.errors); }
 
     /// <summary>Ends as the program ends: every object is destroyed, so the game saves.</summary>
     public void Dispose() { Runtime.Shutdown(); }
