@@ -76,10 +76,30 @@ public class Host
         return string.Join("/", parts);
     }
 
+    /// <summary>
+    /// Whether the object's path ends with the given names; a name may carry "[TEXT]": that object
+    /// holds a label reading TEXT (as a day cell holds its day).
+    /// </summary>
+    static bool Matches(GameObject go, string name)
+    {
+        var segments = name.Split('/');
+        var t = go.transform;
+        for (int i = segments.Length - 1; i >= 0; i--, t = t.parent)
+        {
+            if (t == null) return false;
+            var seg = segments[i];
+            int open = seg.IndexOf('[');
+            if (open < 0) { if (t.name != seg) return false; continue; }
+            var text = seg.Substring(open + 1).TrimEnd(']');
+            if (t.name != seg.Substring(0, open) || !t.GetComponentsInChildren<UILabel>().Any(l => l.text == text)) return false;
+        }
+        return true;
+    }
+
     /// <summary>The active object whose path ends with the given name (or name path).</summary>
     static GameObject Find(string name, Func<GameObject, bool> fits)
     {
-        var found = Live().Where(g => fits(g) && ("/" + PathOf(g)).EndsWith("/" + name)).ToList();
+        var found = Live().Where(g => fits(g) && Matches(g, name)).ToList();
         if (found.Count == 0) throw new InvalidOperationException("nothing active named " + name);
         if (found.Count > 1)
             throw new InvalidOperationException(name + " is ambiguous: " + string.Join(", ", found.Select(PathOf)));
@@ -158,8 +178,9 @@ public class Host
         bool clickable = listener != null && listener.onClick != null;
         // Only what shows something (a label, a control, a button) is printed, under its screens.
         var inner = new StringBuilder();
-        // A bare object (no component, no child) is a mark the game turns on and off: a red dot, an icon.
-        bool mark = go.transform.childCount == 0 && go.GetComponents<Component>().Length == 1;
+        // A bare object or a lone sprite is a mark the game turns on and off: a red dot, an icon, a cell's colour.
+        var comps = go.GetComponents<Component>();
+        bool mark = go.transform.childCount == 0 && (comps.Length == 1 || comps.Length == 2 && sprite != null);
         bool own = parts.Count > 0 || clickable || mark;
         bool any = false;
         for (int i = 0; i < go.transform.childCount; i++)

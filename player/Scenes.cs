@@ -40,6 +40,9 @@ public static class Scenes
         Runtime.RegisterScene("main", MainScene);
         Runtime.RegisterScene("Klondike", KlondikeScene);
         Runtime.RegisterResource("Prefab/pockerCardUI", CardPrefab);
+        Runtime.RegisterScene("dialy", DailyScene);
+        Runtime.RegisterScene("dialy_pad", DailyScene);
+        Runtime.RegisterResource("Prefab/Dialy/dayItemUI", DayPrefab);
         RegisterArt();
 
         var app = Make<AppMgr>(null, "AppMgr");
@@ -134,6 +137,44 @@ public static class Scenes
             Fill(cardPrefab);
         }
         return cardPrefab;
+    }
+
+    static GameObject dayPrefab;
+    static UnityEngine.Object DayPrefab()
+    {
+        if (dayPrefab == null)
+        {
+            dayPrefab = Runtime.NewAsset("dayItemUI");
+            dayPrefab.AddComponent<Dialy.DialyItemUI>();
+            Fill(dayPrefab);
+        }
+        return dayPrefab;
+    }
+
+    static void DailyScene()
+    {
+        var root = Make<UIRootMarker>(null, "dialy").transform;
+        var daily = Make<Dialy.DialyUI>(root, "DialyUI");
+        daily.layoutUI = Make<Dialy.DialyLayoutUI>(daily.transform, "layoutUI");
+        Fill(daily.layoutUI.gameObject);
+        daily.layoutUI.leftPoint.transform.localPosition = FrameCorner(-1);
+        daily.layoutUI.rightPoint.transform.localPosition = FrameCorner(1);
+        daily.groupUI = Make<Dialy.DialyGroupUI>(daily.transform, "groupUI");
+        daily.groupUI.LeftSpaceRate = 0.03f;
+        daily.groupUI.BetweenSpaceRate = 0.01f;
+        daily.groupTitleUI = Make<Dialy.GroupTitleUI>(daily.transform, "groupTitleUI");
+        daily.groupTitleUI.weekDayTitles = Many<Dialy.WeekDayTitleUI>(daily.groupTitleUI.transform, "weekDay", 7);
+        string[] days = { "Sun", "Mon", "Tue", "Wed", "Thu", "Fri", "Sat" };
+        for (int i = 0; i < 7; i++) daily.groupTitleUI.weekDayTitles[i].gameObject.AddComponent<UILabel>().text = days[i];
+        daily.btnPlayUI = Make<Dialy.DialyBtnPlayUI>(daily.transform, "btnPlayUI");
+        daily.btnPlayUI.hardLabel = Make<UILabel>(daily.btnPlayUI.transform, "hardLabel");
+        daily.btnPlayUI.hardLabel.gameObject.AddComponent<LanguageLabelAdapter>().statementId = 10101;
+        daily.rewardUI = Make<Dialy.DailyMonthRewardUI>(daily.transform, "rewardUI");
+        daily.rewardUI.items = Many<Dialy.DailyMonthRewardItemUI>(daily.rewardUI.transform, "reward", 4);
+        daily.rewardUI.bars = Many<Dialy.DailyMonthProgressBarUI>(daily.rewardUI.transform, "bar", 4);
+        foreach (var bar in daily.rewardUI.bars) bar.barWidth = 150;
+        Make<Dialy.DialyTopBarUI>(root, "DialyTopBarUI");
+        Activate(root.GetComponent<UIRootMarker>());
     }
 
     /// <summary>The layout frame: 1280 units high, as wide as the screen's shape, centred.</summary>
