@@ -78,7 +78,7 @@ public class Host
 
     /// <summary>
     /// Whether the object's path ends with the given names; a name may carry "[TEXT]": that object
-    /// holds a label reading TEXT (as a day cell holds its day).
+    /// holds a label reading TEXT (as a day cell holds its day) or a sprite of that name.
     /// </summary>
     static bool Matches(GameObject go, string name)
     {
@@ -91,7 +91,9 @@ public class Host
             int open = seg.IndexOf('[');
             if (open < 0) { if (t.name != seg) return false; continue; }
             var text = seg.Substring(open + 1).TrimEnd(']');
-            if (t.name != seg.Substring(0, open) || !t.GetComponentsInChildren<UILabel>().Any(l => l.text == text)) return false;
+            if (t.name != seg.Substring(0, open)
+                || !t.GetComponentsInChildren<UILabel>().Any(l => l.text == text) && !t.GetComponentsInChildren<UISprite>().Any(p => p.spriteName == text))
+                return false;
         }
         return true;
     }

@@ -66,8 +66,7 @@ public static class Scenes
 
     static void RegisterArt()
     {
-        foreach (var name in new[] { "back0", "back1", "back2", "back3", "back4", "back5", "back6", "back7", "back8", "back9", "back10", "back11", "face0", "face1", "face2" })
-            Runtime.RegisterResource("Atlas/" + name, () => Runtime.NewAsset(name).AddComponent<UIAtlas>());
+        Runtime.RegisterResource("Atlas/back1", () => Runtime.NewAsset("back1").AddComponent<UIAtlas>());
     }
 
     static void MainScene()
@@ -112,9 +111,10 @@ public static class Scenes
         tab.titleNodes[1].tabPage = pageBack.gameObject;
         tab.titleNodes[2].tabPage = pageFace.gameObject;
         var item = Runtime.NewAsset("cardBackItem");
-        item.AddComponent<CardBackItemUI>();
+        var back = item.AddComponent<CardBackItemUI>();
         item.AddComponent<BoxCollider>();
         Fill(item);
+        back.moneyLabel.transform.SetParent(back.moneyObject.transform, false);
         pageBack.itemPrefab = item;
         pageFace.faceItems = Many<CardFaceItemUI>(pageFace.transform, "face", 3);
         for (int i = 0; i < pageFace.faceItems.Length; i++) pageFace.faceItems[i].faceIndex = i;
