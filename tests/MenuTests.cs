@@ -65,9 +65,12 @@ public class MenuTests
         var screen = play.Type("click doorIcon\nwait 0.5\nshow");
         Assert.Contains("Welcome, stranger.", screen);
         Assert.Equal(2, screen.Split('\n').Count(l => l.Contains("[sale")));
-        AppMoneyData.Inst.AddMoney(600);
+        // The shop picks its two backs at random; the first one's price is on its label.
+        var line = screen.Split('\n').SkipWhile(l => !l.Contains("[sale1]")).First(l => l.Contains("priceLabel"));
+        uint price = uint.Parse(line.Split('"')[1]);
+        AppMoneyData.Inst.AddMoney(1000);
         Assert.Contains("Thank you! Come again.", play.Type("click sale1\nwait 0.5\nclick buyCardBackUI/btnBuy\nwait 0.5\nshow"));
-        Assert.Equal(624u - 500u, AppMoneyData.Inst.money);
+        Assert.Equal(1024u - price, AppMoneyData.Inst.money);
     }
 
     [Fact]

@@ -95,7 +95,7 @@ public class RuleTests
     {
         using var play = new Play();
         play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4");
-        Table.Layout("put0: r07; put1: _b03 m06; put2: f08 b07", "put6");
+        Table.Layout("put0: r07; put1: _b03 m06; put2: f08 b07");
         // Both m06 and b07 could move; only m06 uncovers a card.
         Assert.Contains("hint m06", play.Type("click btnHint\nwait 0.3\nshow"));
     }
