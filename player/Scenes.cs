@@ -25,6 +25,7 @@ public static class Scenes
         typeof(WarnningTipsUI), typeof(GameSettingUI), typeof(NoEnoughCallUI), typeof(GameAcquireCallUI),
         typeof(ModeClassicsNewGameUI), typeof(ModeLeisureNewGameUI), typeof(CommWinnerUI), typeof(DailyWinnerUI),
         typeof(ModeClassicsDeadUI), typeof(DeadCommUI), typeof(AutoSolveUI), typeof(HappyUI), typeof(ZoneUIUserFx),
+        typeof(StatisticsMerchantUI), typeof(StatisticsMerchantGetMoneyUI), typeof(DebugStatUI),
     };
 
     /// <summary>Sets up the engine and builds the startup object; its Start loads "main".</summary>
@@ -40,6 +41,8 @@ public static class Scenes
         Runtime.RegisterScene("main", MainScene);
         Runtime.RegisterScene("Klondike", KlondikeScene);
         Runtime.RegisterResource("Prefab/pockerCardUI", CardPrefab);
+        Runtime.RegisterScene("stat", StatScene);
+        Runtime.RegisterScene("debug", DebugScene);
         Runtime.RegisterScene("dialy", DailyScene);
         Runtime.RegisterScene("dialy_pad", DailyScene);
         Runtime.RegisterResource("Prefab/Dialy/dayItemUI", DayPrefab);
@@ -60,6 +63,7 @@ public static class Scenes
         var ads = Make<AdsMgr>(app.transform, "ads");
         ads.googleGameId = "0";
         ads.placementIds = new[] { "rewardedVideo", "video10", "video15", "rewardedVideo15" };
+        Make<AdsDebug>(app.transform, "adsDebug").typeReadys = new[] { true, true, true, true };
         Make<CurveConfigScript>(app.transform, "curves");
         Activate(app);
     }
@@ -137,6 +141,42 @@ public static class Scenes
             Fill(cardPrefab);
         }
         return cardPrefab;
+    }
+
+    static void StatScene()
+    {
+        var root = Make<UIRootMarker>(null, "stat").transform;
+        var main = Make<StatisticsMainUI>(root, "StatisticsMainUI");
+        var game = Make<StatisticsGameUI>(root, "StatisticsGameUI");
+        main.merchantUI = Make<StatisticsMerchantUI>(main.transform, "merchantUI");
+        main.merchantUI.statGameUI = game;
+        // The coins popup stays up after the merchant closes for the ad.
+        main.merchantUI.GetMoneyUI = Make<StatisticsMerchantGetMoneyUI>(main.transform, "GetMoneyUI");
+        Fill(root.gameObject);
+        var m = main.merchantUI;
+        // The offer and the no-money answer each hold their own buttons.
+        foreach (var part in new Component[] { m.btnBuy.transform, m.btnNoBuy.transform, m.priceLabel })
+            part.transform.SetParent(m.buyItem.transform, false);
+        foreach (var part in new Component[] { m.btnNoMoneyGoodbye.transform, m.earnMoneyWatchAds.transform, m.noReadyAds.transform, m.adsWaitTimeLabel })
+            part.transform.SetParent(m.noMoneyItem.transform, false);
+        Activate(root.GetComponent<UIRootMarker>());
+    }
+
+    static void DebugScene()
+    {
+        var root = Make<UIRootMarker>(null, "debug").transform;
+        var main = Make<DebugMainUI>(root, "DebugMainUI");
+        main.statUI = Make<DebugStatUI>(main.transform, "statUI");
+        main.statUI.labels = Many<UILabel>(main.statUI.transform, "count", 5);
+        Make<DebugAddMoneyUI>(root, "DebugAddMoneyUI");
+        var fps = Make<DebugFPSUI>(root, "DebugFPSUI");
+        fps.selectUI = Make<DebugFPSSelectUI>(fps.transform, "selectUI");
+        Make<DebugLanguageSelectorUI>(root, "DebugLanguageSelectorUI");
+        var ads = Make<AdsDebugUI>(root, "AdsDebugUI");
+        ads.btnAdsDebug = new GameObject[4];
+        for (int i = 0; i < 4; i++) ads.btnAdsDebug[i] = Child(ads.transform, "btnAds" + i);
+        ads.readyLabels = Many<UILabel>(ads.transform, "ready", 4);
+        Activate(root.GetComponent<UIRootMarker>());
     }
 
     static GameObject dayPrefab;

@@ -220,7 +220,7 @@ public class StatisticsGameUI : MonoBehaviour {
     {
         int gameModeValue = (int)currMode;
         gameModeValue++;
-        // Wraps past the last mode to Traditional, the counterpart of the left-button wrap.
+        // Wraps past the last mode to Classics, the counterpart of the left-button wrap.
         if (gameModeValue >= Klondike.GameMode.cModeCount)
         {
             gameModeValue = (int)Klondike.GameMode.Mode.Classics;

@@ -17,13 +17,6 @@ public class DailyTests
         return blocks[day].Split("[colider]")[0];
     }
 
-    static void WinTheDeal(Play play)
-    {
-        Table.OneMoveFromWinning();
-        for (int i = 0; i < 4; i++) play.Type("tap " + Table.At("put" + i) + "\nwait 1");
-        play.Type("click btnHappy\nwait 2");
-    }
-
     [Fact]
     public void TheBadgeShowsTodayWithItsRedDot()
     {
@@ -78,7 +71,7 @@ public class DailyTests
     {
         using var play = new Play();
         play.Type(Calendar + "\nclick btnPlayUI\nwait 5");
-        WinTheDeal(play);
+        Table.Win(play);
         var screen = play.Show();
         Assert.Contains("dailyWinner", screen);
         Assert.Contains("finishDayLabel: \"1\"", screen);
@@ -91,7 +84,7 @@ public class DailyTests
         Assert.Contains("finishDayLabel: \"1\"", screen);
         // A replay of the finished day pays nothing.
         play.Type("click dayItemUI[" + today.Day + "]/colider\nclick btnPlayUI\nwait 5");
-        WinTheDeal(play);
+        Table.Win(play);
         Assert.Equal(money, AppMoneyData.Inst.money);
         Assert.DoesNotContain("redDotObj", play.Type("click btnDailyHome\nwait 2\nclick DialyTopBarUI/btnBack\nwait 2\nshow"));
         play.NoErrors();

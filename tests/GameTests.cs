@@ -140,8 +140,7 @@ public class GameTests
     {
         using var play = new Play();
         play.Type(Classics);
-        Table.OneMoveFromWinning();
-        for (int i = 0; i < 4; i++) play.Type("tap " + Table.At("put" + i) + "\nwait 1");
+        Table.Win(play, false);
         Assert.Contains("[btnHappy]", play.Show());
         var screen = play.Type("click btnHappy\nwait 2\nshow");
         Assert.Contains("winner0", screen);
@@ -158,9 +157,8 @@ public class GameTests
     {
         using var play = new Play();
         play.Type(Leisure);
-        Table.OneMoveFromWinning();
-        for (int i = 0; i < 4; i++) play.Type("tap " + Table.At("put" + i) + "\nwait 1");
-        var screen = play.Type("click btnHappy\nwait 2\nshow");
+        Table.Win(play);
+        var screen = play.Show();
         Assert.Contains("winner1", screen);
         Assert.True(AppMoneyData.Inst.money > 24);
         Assert.Contains("== scene main", play.Type("click winner1/btnHome\nwait 2\nshow"));

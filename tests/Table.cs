@@ -119,6 +119,14 @@ public static class Table
         Flush();
     }
 
+    /// <summary>Lays out the last move, plays it (the four kings home) and, unless told not to, skips the celebration.</summary>
+    public static void Win(Play play, bool skipCelebration = true)
+    {
+        OneMoveFromWinning();
+        for (int i = 0; i < 4; i++) play.Type("tap " + At("put" + i) + "\nwait 1");
+        if (skipCelebration) play.Type("click btnHappy\nwait 2");
+    }
+
     /// <summary>Foundations hold A..Q of each suit; the four kings stand face up in columns 0-3.</summary>
     public static void OneMoveFromWinning()
     {
