@@ -92,13 +92,22 @@ public class AdsMgr : MonoBehaviour
     {
         return nodes[(int)type];
     }
+    // 广告调试打开时(调试场景的按钮), 由 AdsDebug 代替广告
+    bool IsAdsDebug()
+    {
+        return AdsDebug.Inst != null && AdsDebug.Inst.enableAdsDebug;
+    }
     public bool IsReady(AdsType type)
     {
+        if (IsAdsDebug())
+            return AdsDebug.Inst.IsReady(type);
         AdsNode node = GetNode(type);       
         return node.IsReady();
     }
     public int ShowAds(AdsType type)
     {       
+        if (IsAdsDebug())
+            return AdsDebug.Inst.ShowAds(type);
         AdsNode node = GetNode(type);
         return node.ShowAds();
     }
@@ -108,6 +117,8 @@ public class AdsMgr : MonoBehaviour
     /// </summary>
     public int ShowAdsAsync(AdsType type, AdsResultCallback func)
     {
+        if (IsAdsDebug())
+            return AdsDebug.Inst.ShowAdsAsync(type, func);
         AdsNode node = GetNode(type);
         return node.ShowAdsAsync(func);
     }

@@ -108,4 +108,14 @@ public class StatTests
         using var again = play.Restart();
         Assert.Equal(15, Application.targetFrameRate);
     }
+
+    [Fact]
+    public void TheAdsDebugButtonHandsTheAdsToAdsDebug()
+    {
+        using var play = new Play(debug: true);
+        OpenDebug(play);
+        play.Type("click btnAdsDebug\nwait 1");
+        AdsDebug.Inst.typeReadys[(int)AdsMgr.AdsType.Rewarded] = false;
+        Assert.Contains("There is no way now.", play.Type("click btnStatistics\nwait 1\nclick btnBody\nclick btnBody\nclick btnBody\nwait 1\nshow"));
+    }
 }
