@@ -63,8 +63,10 @@ public class GameTests
         play.Type("tap " + Table.At("put2") + "\nwait 1");
         Assert.Equal("r01", Table.Cards("collect0") + Table.Cards("collect1") + Table.Cards("collect2") + Table.Cards("collect3"));
         Assert.Contains("scoreValueLabel: \"15\"", play.Show());
-        // f09 has nowhere to go: it stays.
-        play.Type("tap " + Table.At("put3") + "\nwait 1");
+        // f09 has nowhere to go: it shakes and stays.
+        play.Type("tap " + Table.At("put3"));
+        Assert.True(Table.Zone("put3").behaviorMgr.shake.isShaking);
+        play.Type("wait 1");
         Assert.Equal("f09", Table.Cards("put3"));
         play.NoErrors();
     }
@@ -221,7 +223,7 @@ public class GameTests
     }
 
     [Fact]
-    public void WithoutCallItemsTheNoCallDialogSellsOneForCoins()
+    public void WithoutCallItemsTheNoCallDialogSellsOneForCoinsOrAnAd()
     {
         using var play = new Play();
         play.Type(Leisure);
@@ -233,6 +235,12 @@ public class GameTests
         Assert.Contains("noEnoughCallUI", play.Type("click callFunctionUI/btnCall\nwait 1\nshow"));
         play.Type("click useMoney\nwait 1");
         Assert.Equal(124u - 30u, AppMoneyData.Inst.money);
+        // Or an ad (the stand-in plays it at once) gives one.
+        AppMoneyData.Inst.SubCall(AppMoneyData.Inst.call);
+        Assert.Contains("acquireCallUI", play.Type("click callFunctionUI/btnCall\nwait 1\nclick useWatchAds\nwait 1\nshow"));
+        play.Type("click acquireCallUI/btnAcquire\nwait 1");
+        Assert.Equal(1u, AppMoneyData.Inst.call);
+        Assert.Equal(94u, AppMoneyData.Inst.money);
         play.NoErrors();
     }
 
@@ -240,7 +248,8 @@ public class GameTests
     public void KidsDealsFortyCardsAndAnEmptyColumnTakesOnlyATen()
     {
         using var play = new Play();
-        play.Type("click btnKids\nwait 4");
+        Assert.DoesNotContain("btnStartGame", play.Type("click btnKids\nwait 4\nshow"));
+        Assert.Equal(1u, AppKlondikeModeMgr.Inst.current.data.flopPockerCount);
         Assert.Equal(40, Enumerable.Range(0, 7).Sum(i => Count("put" + i)) + Count("close"));
         Table.Layout("put0: r09 b10; put1: f10");
         play.Type("drag " + Table.At("put0", 0) + " " + Table.At("put6") + "\nwait 1");
