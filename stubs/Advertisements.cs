@@ -16,9 +16,7 @@ namespace UnityEngine.Advertisements
     {
         static bool initialized;
         public static bool isSupported { get { return true; } }
-        public static bool isInitialized { get { return initialized; } }
         public static void Initialize(string gameId) { initialized = true; }
-        public static bool IsReady() { return initialized; }
         public static bool IsReady(string placementId) { return initialized; }
         public static void Show(string placementId) { }
         public static void Show(string placementId, ShowOptions options)

@@ -73,7 +73,7 @@ public class UIPanel : MonoBehaviour
 /// <summary>Lays its children out in a column, cellHeight apart.</summary>
 public class UIGrid : MonoBehaviour
 {
-    public float cellWidth = 200f, cellHeight = 200f;
+    public float cellHeight = 200f;
     public void Reposition()
     {
         int i = 0;
@@ -117,14 +117,13 @@ public class UIPopupList : UIValueWidget<string>
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
-    public float delay;
     float elapsed;
     public void ResetToBeginning() { elapsed = 0; Apply(0); }
     protected abstract void Apply(float t);
     void Update()
     {
         elapsed += Time.deltaTime;
-        float t = duration <= 0 ? 1 : Mathf.Clamp01((elapsed - delay) / duration);
+        float t = duration <= 0 ? 1 : Mathf.Clamp01(elapsed / duration);
         Apply(t);
         if (t >= 1) enabled = false;
     }

@@ -131,17 +131,6 @@ namespace UnityEngine
             foreach (var c in components) if (c is T t && !c.destroyed) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>()
-        {
-            var c = GetComponent<T>();
-            if (c != null) return c;
-            foreach (var child in transform.children)
-            {
-                c = child.gameObject.GetComponentInChildren<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
         public T[] GetComponentsInChildren<T>()
         {
             var list = new List<T>();
@@ -205,7 +194,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
     }
 
@@ -224,7 +212,6 @@ namespace UnityEngine
                 if (value) mb.Call("OnEnable"); else mb.Call("OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -274,10 +261,6 @@ namespace UnityEngine
             Call(method);
         }
 
-        public void Invoke(string method, float delay) { Runtime.invokes.Add(new Runtime.Pending { target = this, method = method, time = Time.time + delay }); }
-        public void CancelInvoke(string method) { Runtime.invokes.RemoveAll(p => p.target == this && p.method == method); }
-        public void CancelInvoke() { Runtime.invokes.RemoveAll(p => p.target == this); }
-        public bool IsInvoking(string method) { return Runtime.invokes.Exists(p => p.target == this && p.method == method); }
     }
 
     public class Transform : Component
@@ -318,18 +301,12 @@ namespace UnityEngine
             Vector3 s = Scale, d = p - position;
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
         }
-        public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
 
         internal void CopyFrom(Transform t)
         {
             localPosition = t.localPosition;
             localScale = t.localScale;
             localEulerAngles = t.localEulerAngles;
-        }
-        public Transform Find(string n)
-        {
-            foreach (var c in children) if (c.name == n) return c;
-            return null;
         }
     }
 

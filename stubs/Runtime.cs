@@ -7,9 +7,7 @@ namespace UnityEngine
 {
     public static class Runtime
     {
-        internal class Pending { public MonoBehaviour target; public string method; public float time; }
         internal static readonly List<GameObject> roots = new List<GameObject>();
-        internal static readonly List<Pending> invokes = new List<Pending>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly Dictionary<string, Action> loaders = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, Func<Object>> resources = new Dictionary<string, Func<Object>>();
@@ -69,10 +67,7 @@ namespace UnityEngine
         public static void Frame(float dt)
         {
             Time.deltaTime = dt;
-            Time.time += dt;
             foreach (var mb in Live()) mb.Tick("Update");
-            foreach (var p in invokes.ToArray())
-                if (p.time <= Time.time && invokes.Remove(p) && p.target) p.target.Call(p.method);
             foreach (var mb in Live()) mb.Tick("LateUpdate");
             EndOfFrame();
         }
@@ -98,7 +93,6 @@ namespace UnityEngine
         public static void Shutdown()
         {
             foreach (var go in roots.ToArray()) go.DestroyNow();
-            invokes.Clear();
             destroyQueue.Clear();
             pendingScene = null;
         }
@@ -112,7 +106,6 @@ namespace UnityEngine
             resources.Clear();
             QuitRequested = false;
             errors.Clear();
-            Time.time = 0;
             Input.Clear();
         }
     }

@@ -10,7 +10,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get; internal set; }
     }
 
     public enum KeyCode { None = 0, Escape = 27 }
@@ -39,8 +38,6 @@ namespace UnityEngine
         public static int height = 1920;
     }
 
-    public enum RuntimePlatform { WindowsPlayer, Android, IPhonePlayer }
-
     public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
     public static class Application
@@ -48,7 +45,6 @@ namespace UnityEngine
         public static string persistentDataPath = ".";
         public static int targetFrameRate = -1;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
-        public static RuntimePlatform platform = RuntimePlatform.Android;
         public static void Quit() { Runtime.QuitRequested = true; }
     }
 
@@ -106,14 +102,12 @@ namespace UnityEngine
     {
         public static bool quiet;
         public static void Log(object msg) { if (!quiet) Console.Error.WriteLine("[log] " + msg); }
-        public static void LogWarning(object msg) { if (!quiet) Console.Error.WriteLine("[warning] " + msg); }
         public static void LogError(object msg) { if (!quiet) Console.Error.WriteLine("[error] " + msg); }
     }
 
     public static class Random
     {
-        static System.Random rng = new System.Random();
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        static readonly System.Random rng = new System.Random();
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
@@ -131,15 +125,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, mute;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
-    public class Collider : Component { public bool enabled = true; }
-    public class BoxCollider : Collider { public Vector3 size = Vector3.one, center; }
+    public class BoxCollider : Component { public Vector3 size = Vector3.one; }
 
     public class Camera : Behaviour
     {
@@ -152,8 +143,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
     [AttributeUsage(AttributeTargets.Class)] public class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
     [AttributeUsage(AttributeTargets.Class)] public class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
