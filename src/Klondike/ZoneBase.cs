@@ -1076,9 +1076,9 @@ namespace Klondike
             {
                 last = pockerList[pockerList.Count - 1].GetLogicPostion();
             }
-            Vector3 top_left;
-            GetCardRect(position, out bottomLeft, out topRight);
-            GetCardRect(last, out bottomLeft, out top_left);
+            Vector3 last_top_right;
+            GetCardRect(position, out bottomLeft, out topRight);    //上边来自第一张牌
+            GetCardRect(last, out bottomLeft, out last_top_right);  //下边来自最后一张牌
         }
 
         public override bool IsPositionInZone(Vector3 pos)
