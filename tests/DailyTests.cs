@@ -60,9 +60,9 @@ public class DailyTests
         play.Type(Calendar + "\nclick btnPlayUI\nwait 5");
         Assert.Equal(GameMode.Mode.DialyLeisure, GameModeMgr.Inst.currentMode);
         Assert.Equal(DialyPlayBuilder.IsUseFlop3(today.Day) ? 3u : 1u, AppKlondikeModeMgr.Inst.current.data.flopPockerCount);
-        var deal = string.Join("|", Enumerable.Range(0, 7).Select(i => Table.Cards("put" + i))) + Table.Cards("close");
+        var deal = Table.Piles();
         play.Type("tap " + Table.At("close") + "\nwait 1\nclick btnRestartGame\nwait 1\nclick messageBoxUI/btnOk\nwait 5");
-        Assert.Equal(deal, string.Join("|", Enumerable.Range(0, 7).Select(i => Table.Cards("put" + i))) + Table.Cards("close"));
+        Assert.Equal(deal, Table.Piles());
         play.NoErrors();
     }
 

@@ -196,13 +196,11 @@ public class GameTests
         using var play = new Play();
         play.Type(Classics);
         play.Type("tap " + Table.At("close") + "\nwait 1");
-        var columns = string.Join("|", Enumerable.Range(0, 7).Select(i => Table.Cards("put" + i)));
-        var waste = Table.Cards("open");
+        var piles = Table.Piles();
         Assert.Contains("== scene main", play.Type("back\nwait 2\nshow"));
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.data, "classics.sav")));
         play.Type("click btnClassics\nwait 3");
-        Assert.Equal(columns, string.Join("|", Enumerable.Range(0, 7).Select(i => Table.Cards("put" + i))));
-        Assert.Equal(waste, Table.Cards("open"));
+        Assert.Equal(piles, Table.Piles());
         play.NoErrors();
     }
 

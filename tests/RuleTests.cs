@@ -108,11 +108,11 @@ public class RuleTests
         var play = new Play();
         play.Type("click " + button + "\nwait 4");
         play.Type("tap " + Table.At("close") + "\nwait 1");
-        var columns = string.Join("|", Enumerable.Range(0, 7).Select(i => Table.Cards("put" + i))) + "|" + Table.Cards("open");
+        var piles = Table.Piles();
         play.Type("back\nwait 2");
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(play.data, file)));
         using var again = play.Restart();
         again.Type("click " + button.Split('\n')[0] + "\nwait 3");
-        Assert.Equal(columns, string.Join("|", Enumerable.Range(0, 7).Select(i => Table.Cards("put" + i))) + "|" + Table.Cards("open"));
+        Assert.Equal(piles, Table.Piles());
     }
 }

@@ -86,6 +86,12 @@ public static class Table
         return string.Join(" ", Zone(zone).allPockers.Select(c => (c.isBack ? "_" : "") + "brmf"[(int)c.suit] + c.value.ToString("D2")));
     }
 
+    /// <summary>The whole table as Cards names it: the seven columns, the waste and the stock.</summary>
+    public static string Piles()
+    {
+        return string.Join("|", Enumerable.Range(0, 7).Select(i => Cards("put" + i))) + "|" + Cards("open") + "|" + Cards("close");
+    }
+
     /// <summary>Where to tap a zone's card (index from the bottom; -1 the top one, or the zone itself when empty).</summary>
     public static string At(string zone, int index = -1)
     {
