@@ -73,7 +73,6 @@ static class Wiring
                     if (found == null)
                     {
                         found = Child(c.transform, f.Name).AddComponent(ft);
-                        if (hidden.Contains(ft)) found.gameObject.SetActive(false);
                         todo.Enqueue(found);
                     }
                     f.SetValue(c, found);

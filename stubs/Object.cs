@@ -34,13 +34,6 @@ namespace UnityEngine
         }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            var copy = Instantiate(original);
-            var go = copy as GameObject ?? (copy as Component).gameObject;
-            go.transform.SetParent(parent, false);
-            return copy;
-        }
         public static Object Instantiate(Object original)
         {
             var go = original as GameObject ?? (original as Component)?.gameObject;
