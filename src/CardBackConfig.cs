@@ -102,9 +102,9 @@ public class CardBackConfig
         AddNode(40, 360 + 120, SaleType.Black, "03", 1, 4);
         AddNode(41, 480, SaleType.Black, "06", 1, 4);
         AddNode(42, 360 + 120 + 20, SaleType.Black, "12", 1, 4);
-        AddNode(42, 1000-400, SaleType.Black, "back40", 0, 4);
+        AddNode(43, 1000-400, SaleType.Black, "back40", 0, 4);
 
-        AddNode(42, 1000, SaleType.Black, "back04", 0, 5);
+        AddNode(44, 1000, SaleType.Black, "back04", 0, 5);
     }
 
     public void OnInit()

@@ -92,10 +92,14 @@ public class GameTests
     {
         using var play = new Play();
         play.Type(Classics);
-        Table.Layout("put0: r07; put1: _b03 m06");
+        Table.Layout("put0: r07; put1: _b03 m06; open: b01");
         play.Type("tap " + Table.At("put1") + "\nwait 1\nclick classicsBottomBar/btnUndo\nwait 1");
         Assert.Equal("r07", Table.Cards("put0"));
         Assert.Equal("_b03 m06", Table.Cards("put1"));
+        Assert.Contains("scoreValueLabel: \"0\"", play.Show());
+        // A move from the waste gives its points back too.
+        play.Type("tap " + Table.At("open") + "\nwait 1\nclick classicsBottomBar/btnUndo\nwait 1");
+        Assert.Equal("b01", Table.Cards("open"));
         Assert.Contains("scoreValueLabel: \"0\"", play.Show());
         play.NoErrors();
     }
@@ -142,12 +146,19 @@ public class GameTests
     {
         using var play = new Play();
         play.Type(Classics);
+        var record = AppStatisticsData.Inst.games[(int)GameMode.Mode.Classics];
+        record.SetHighScore(30);
+        record.SetBestTime(1);
         Table.Win(play, false);
         Assert.Contains("[btnHappy]", play.Show());
         var screen = play.Type("click btnHappy\nwait 2\nshow");
         Assert.Contains("winner0", screen);
         Assert.Contains("scoreLabel: \"40\"", screen);
-        Assert.Equal(1u, AppStatisticsData.Inst.games[(int)GameMode.Mode.Classics].gamesWon);
+        Assert.Equal(1u, record.gamesWon);
+        // The record keeps the winning move's points; only the beaten record is marked.
+        Assert.Equal(40u, record.highScore);
+        Assert.Contains("scoreBreakRecord", screen);
+        Assert.DoesNotContain("timeBreakRecord", screen);
         Assert.Contains("[btnStartGame]", play.Type("click winner0/btnNewGame\nwait 1\nshow"));
         play.Type("click btnStartGame\nwait 4");
         Assert.Equal(24, Count("close"));
@@ -250,9 +261,10 @@ public class GameTests
         Assert.Equal(1u, AppKlondikeModeMgr.Inst.current.data.flopPockerCount);
         Assert.Equal(40, Enumerable.Range(0, 7).Sum(i => Count("put" + i)) + Count("close"));
         Table.Layout("put0: r09 b10; put1: f10");
-        play.Type("drag " + Table.At("put0", 0) + " " + Table.At("put6") + "\nwait 1");
+        var screen = play.Type("drag " + Table.At("put0", 0) + " " + Table.At("put6") + "\nwait 1\nshow");
         Assert.Equal("r09 b10", Table.Cards("put0"));
-        play.Type("tap " + Table.At("put1") + "\nwait 1");
+        Assert.Contains("An empty column takes only a 10.", screen);
+        play.Type("click warnningTipsUI/btnClose\ntap " + Table.At("put1") + "\nwait 1");
         Assert.Equal("", Table.Cards("put1"));
         play.NoErrors();
     }

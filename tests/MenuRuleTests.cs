@@ -35,10 +35,15 @@ public class MenuRuleTests
         var node = backs.shops.First(n => n.config.price == 50);
         Assert.True(backs.MoveCardBackNodeToOwns(node));
         Assert.False(backs.MoveCardBackNodeToOwns(node));
-        AppMoneyData.Inst.AddMoney(100);
-        play.Type("click btnSetting\nwait 1\nclick tab2/tabTitleWidget\nwait 0.5\nclick cardBackItem[60]\nwait 0.5\nclick buyCardBackUI/btnBuy\nwait 0.5\nclick SettingUI/btnClose\nwait 0.5");
+        AppMoneyData.Inst.AddMoney(1100);
+        play.Type("click btnSetting\nwait 1\nclick tab2/tabTitleWidget\nwait 0.5\nclick cardBackItem[60]\nwait 0.5\nclick buyCardBackUI/btnBuy\nwait 0.5");
+        // A secret-shop back, bought through the same dialog, is owned alone.
+        var black = backs.blacks.Last();
+        SettingUI.Inst.buyCardBackUI.Show(black, null);
+        play.Type("click buyCardBackUI/btnBuy\nwait 0.5\nclick SettingUI/btnClose\nwait 0.5");
         using var again = play.Restart();
         Assert.Contains(PlayerData.Inst.backCard.owns, n => n.config.price == 60);
-        Assert.Equal(124u - 60u, AppMoneyData.Inst.money);
+        Assert.Single(PlayerData.Inst.backCard.owns, n => n.config.sale == CardBackConfig.SaleType.Black);
+        Assert.Equal(1124u - 60u - (uint)black.config.price, AppMoneyData.Inst.money);
     }
 }

@@ -21,21 +21,20 @@ namespace Klondike
         }
 
         /// <summary>
-        /// The score is computed after the cards land, from the destination and source. Undo calls
-        /// this with the zones swapped, so it scores the reverse move as well.
+        /// The score is added before the cards land, so a win that the move sets off records it.
+        /// Undo takes back exactly the points that the forward move gave.
         /// </summary>
-        void LogicMovingPocker(ZoneBase src, ZoneBase dst, int count)
+        void LogicMovingPocker(ZoneBase src, ZoneBase dst, int count, int deltaScore)
         {
-            src.MovePockerTo(dst, count);
-
             //add socre
-            int deltaScore = KlondikeScoreBoard.Inst.CalcMoveScore(dst, src);
             KlondikeScoreBoard.Inst.AddScore(deltaScore);
+
+            src.MovePockerTo(dst, count);
         }
 
         public void Execute(ZoneBase from, ZoneBase to, int count)
         {
-            LogicMovingPocker(from, to, count);
+            LogicMovingPocker(from, to, count, KlondikeScoreBoard.Inst.CalcMoveScore(to, from));
         }
 
         public override void Execute(uint cmd)
@@ -63,7 +62,7 @@ namespace Klondike
                 return;
             }
 
-            LogicMovingPocker(to, from, count);
+            LogicMovingPocker(to, from, count, -KlondikeScoreBoard.Inst.CalcMoveScore(to, from));
         }
 
         /// <summary>

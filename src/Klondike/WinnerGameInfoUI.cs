@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Klondike
 {
     /// <summary>
-    /// Fills the score and time labels on the win dialog and hides the win-streak and first-win
-    /// markers.
+    /// Fills the score and time labels on the win dialog, shows each record mark when that game set
+    /// the record, and hides the win-streak and first-win markers.
     /// </summary>
     public class WinnerGameInfoUI : MonoBehaviour
     {
@@ -34,6 +34,9 @@ namespace Klondike
             timeLabel.text = StringOperation.SecondTimeToString(timeCount);
 
             scoreLabel.text = scoreCount.ToString();
+
+            scoreBreakRecord.SetActive(GameMode.Inst.action.gameFinished.recHighScore);
+            timeBreakRecord.SetActive(GameMode.Inst.action.gameFinished.recBestTime);
 
             OnInitWinStreak();
         }

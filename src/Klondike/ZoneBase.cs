@@ -1083,12 +1083,6 @@ namespace Klondike
 
         public override bool IsPositionInZone(Vector3 pos)
         {
-            // An empty column never registers a hit, even within its rectangle.
-            if (pockerList.Count == 0)
-            {
-                return false;
-            }
-
             Vector3 bottom_left;
             Vector3 top_right;
             GetZoneRect(out bottom_left, out top_right);

@@ -265,6 +265,7 @@ namespace StatisticsData
 			_totalScore = 0;
 
 			_currentWinningStreak = 0;
+			_currentLosingStreak = 0;
 
 			_longestWinningStreak = 0;
 			_longestLosingStreak = 0;
