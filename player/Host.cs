@@ -176,6 +176,7 @@ public class Host
         if (popup != null) parts.Add("list " + popup.value + " of [" + string.Join(", ", popup.items) + "]");
         var sprite = go.GetComponent<UISprite>();
         if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) parts.Add("sprite " + sprite.spriteName);
+        if (go.GetComponent<NcDrawFpsRect>() != null) parts.Add("frame-rate readout");
         var listener = go.GetComponent<UIEventListener>();
         bool clickable = listener != null && listener.onClick != null;
         // Only what shows something (a label, a control, a button) is printed, under its screens.

@@ -155,10 +155,8 @@ public static class Scenes
         Fill(root.gameObject);
         var m = main.merchantUI;
         // The offer and the no-money answer each hold their own buttons.
-        foreach (var part in new Component[] { m.btnBuy.transform, m.btnNoBuy.transform, m.priceLabel })
-            part.transform.SetParent(m.buyItem.transform, false);
-        foreach (var part in new Component[] { m.btnNoMoneyGoodbye.transform, m.earnMoneyWatchAds.transform, m.noReadyAds.transform, m.adsWaitTimeLabel })
-            part.transform.SetParent(m.noMoneyItem.transform, false);
+        Under(m.buyItem, m.btnBuy.transform, m.btnNoBuy.transform, m.priceLabel);
+        Under(m.noMoneyItem, m.btnNoMoneyGoodbye.transform, m.earnMoneyWatchAds.transform, m.noReadyAds.transform, m.adsWaitTimeLabel);
         Activate(root.GetComponent<UIRootMarker>());
     }
 
@@ -213,6 +211,8 @@ public static class Scenes
         daily.rewardUI.items = Many<Dialy.DailyMonthRewardItemUI>(daily.rewardUI.transform, "reward", 4);
         daily.rewardUI.bars = Many<Dialy.DailyMonthProgressBarUI>(daily.rewardUI.transform, "bar", 4);
         foreach (var bar in daily.rewardUI.bars) bar.barWidth = 150;
+        Fill(daily.rewardUI.gameObject);
+        Under(daily.rewardUI.finishDayObj, daily.rewardUI.finishDayLabel);
         Make<Dialy.DialyTopBarUI>(root, "DialyTopBarUI");
         Activate(root.GetComponent<UIRootMarker>());
     }
@@ -274,15 +274,29 @@ public static class Scenes
         foreach (var zone in game.userZones) zone.gameObject.AddComponent<UISprite>();
         game.skinContainerUI = Make<SkinContainerUI>(t, "skinContainerUI");
         game.skinContainerUI.faceAtlas = Many<UIAtlas>(game.skinContainerUI.transform, "face", 3);
+        Fill(game.gameObject);
+        // Each reward's count, and the no-coins answer's buttons, sit in the part that the game shows and hides.
+        for (int i = 0; i < 3; i++)
+        {
+            var reward = modes.winnerObjs[i].GetComponent<CommWinnerUI>().winRewardUI;
+            Under(reward.moneyItemObj, reward.moneyCountLabel);
+            Under(reward.callItemObj, reward.callCountLabel);
+        }
+        var dailyReward = daily.dailyWinRewardUI;
+        Under(dailyReward.moneyItemObj, dailyReward.moneyLabel);
+        Under(dailyReward.todayItemObj, dailyReward.todayMoneyLabel);
+        Under(dailyReward.callItemObj, dailyReward.callLabel);
+        var noCall = com.noEnoughCallUI;
+        Under(noCall.noEnoughMoneyObj, noCall.noMoneyBtnBack.transform, noCall.noMoneyBtnNewGame.transform, noCall.noMoneyNewGameLabel);
         Activate(game);
     }
 
-    /// <summary>The cards of a game, for show: sprite, face, the screen position to tap.</summary>
+    /// <summary>The cards of a game, for show: sprite, atlas, face, the screen position to tap.</summary>
     public static void DescribeCards(StringBuilder sb)
     {
         var game = KlondikeGameUI.Inst;
         if (game == null || KlondikeZoneMgr.Inst == null) return;
-        sb.AppendLine("cards (sprite, face, screen position to tap):");
+        sb.AppendLine("cards (sprite, atlas, face, screen position to tap):");
         var zones = new System.Collections.Generic.List<ZoneBase> { KlondikeZoneMgr.Inst.closeZone, KlondikeZoneMgr.Inst.openZone };
         zones.AddRange(KlondikeZoneMgr.Inst.collectZones);
         zones.AddRange(KlondikeZoneMgr.Inst.putZones);
@@ -293,12 +307,22 @@ public static class Scenes
             var line = new StringBuilder("  " + zone.type + " " + zone.zoneId + " @" + ScreenOf(zone.GetPostion()) + ":");
             string last = null;
             int same = 0;
-            foreach (var card in zone.allPockers)
+            var cards = zone.allPockers;
+            for (int i = 0; i < cards.Count; i++)
             {
-                var ui = card.cardUI;
+                var ui = cards[i].cardUI;
                 if (ui == null || !ui.gameObject.activeInHierarchy) continue;
                 bool down = Math.Abs(ui.transform.localEulerAngles.y - 180) < 1;
-                var text = ui.pockerSprite.spriteName + (down ? " down" : " up") + " @" + ScreenOf(ui.transform.localPosition);
+                var at = ui.transform.localPosition;
+                // A covered card is tapped on the strip that shows between its edge and the next card's.
+                if (i + 1 < cards.Count && cards[i + 1].cardUI != null)
+                {
+                    var d = cards[i + 1].cardUI.transform.localPosition - at;
+                    at.x += d.x / 2 - Math.Sign(d.x) * KlondikeLayout.Inst.pockerWidth / 2;
+                    at.y += d.y / 2 - Math.Sign(d.y) * KlondikeLayout.Inst.pockerHeight / 2;
+                }
+                var atlas = ui.pockerSprite.atlas;
+                var text = ui.pockerSprite.spriteName + (atlas != null ? " " + atlas.name : "") + (down ? " down" : " up") + " @" + ScreenOf(at);
                 if (text == last) { same++; continue; }
                 if (last != null) line.Append(" " + last + (same > 1 ? " x" + same : "") + ";");
                 last = text;

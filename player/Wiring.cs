@@ -81,6 +81,12 @@ static class Wiring
         }
     }
 
+    /// <summary>Puts the parts under the holder that the game shows and hides, as the editor nested them.</summary>
+    public static void Under(GameObject holder, params Component[] parts)
+    {
+        foreach (var part in parts) part.transform.SetParent(holder.transform, false);
+    }
+
     /// <summary>Fills, then brings the built root up: Awake and OnEnable run as at a scene's load.</summary>
     public static void Activate(Component root)
     {

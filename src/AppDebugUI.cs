@@ -16,7 +16,8 @@ public class AppDebugUI : MonoBehaviour {
     }
 
     /// <summary>
-    /// Registers the singleton and starts hidden; ShowFpsCount only toggles the FPS child object.
+    /// Registers the singleton and starts hidden; ShowFpsCount shows it again with the FPS child
+    /// object.
     /// </summary>
     public void OnInit() {
         _inst = this;
@@ -42,6 +43,7 @@ public class AppDebugUI : MonoBehaviour {
 
     #endregion
     public void ShowFpsCount(bool show) {
+        if (show) gameObject.SetActive(true);
         showFpsObj.gameObject.SetActive(show);
     }
 }

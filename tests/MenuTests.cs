@@ -29,7 +29,7 @@ public class MenuTests
         using var play = new Play();
         play.Type(Backs + "\nclick cardBackItem[back01]\nclick SettingUI/btnClose\nwait 0.5");
         Assert.Equal(1u, AppSettingMgr.Inst.data.cardBack);
-        Assert.Contains("back01 down", play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4\nshow"));
+        Assert.Contains("back01 comAtlas down", play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4\nshow"));
     }
 
     [Fact]
@@ -51,9 +51,10 @@ public class MenuTests
         using var play = new Play();
         play.Type("click btnSetting\nwait 1\nclick tab3/tabTitleWidget\nwait 0.5\nclick face2\nclick SettingUI/btnClose\nwait 0.5");
         Assert.Equal(1u, AppSettingMgr.Inst.data.cardFace);
-        play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4");
+        var screen = play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4\nshow");
         var card = Table.Zone("put0").allPockers[0].cardUI;
         Assert.Same(KlondikeGameUI.Inst.skinContainerUI.faceAtlas[1], card.pockerSprite.atlas);
+        Assert.Contains(" face2 up @", screen);
     }
 
     [Fact]

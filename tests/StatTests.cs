@@ -110,6 +110,15 @@ public class StatTests
     }
 
     [Fact]
+    public void TheFrameRateReadoutShowsWhileItsToggleIsOn()
+    {
+        using var play = new Play(debug: true);
+        OpenDebug(play);
+        Assert.Contains("frame-rate readout", play.Type("set showFpsCheckbox on\nshow"));
+        Assert.DoesNotContain("frame-rate readout", play.Type("set showFpsCheckbox off\nshow"));
+    }
+
+    [Fact]
     public void TheAdsDebugButtonHandsTheAdsToAdsDebug()
     {
         using var play = new Play(debug: true);
