@@ -313,16 +313,8 @@ public static class Scenes
                 var ui = cards[i].cardUI;
                 if (ui == null || !ui.gameObject.activeInHierarchy) continue;
                 bool down = Math.Abs(ui.transform.localEulerAngles.y - 180) < 1;
-                var at = ui.transform.localPosition;
-                // A covered card is tapped on the strip that shows between its edge and the next card's.
-                if (i + 1 < cards.Count && cards[i + 1].cardUI != null)
-                {
-                    var d = cards[i + 1].cardUI.transform.localPosition - at;
-                    at.x += d.x / 2 - Math.Sign(d.x) * KlondikeLayout.Inst.pockerWidth / 2;
-                    at.y += d.y / 2 - Math.Sign(d.y) * KlondikeLayout.Inst.pockerHeight / 2;
-                }
                 var atlas = ui.pockerSprite.atlas;
-                var text = ui.pockerSprite.spriteName + (atlas != null ? " " + atlas.name : "") + (down ? " down" : " up") + " @" + ScreenOf(at);
+                var text = ui.pockerSprite.spriteName + (atlas != null ? " " + atlas.name : "") + (down ? " down" : " up") + " @" + ScreenOf(TapPoint(cards, i));
                 if (text == last) { same++; continue; }
                 if (last != null) line.Append(" " + last + (same > 1 ? " x" + same : "") + ";");
                 last = text;
@@ -335,6 +327,22 @@ public static class Scenes
         foreach (var sprite in game.hintUI.GetComponentsInChildren<UISprite>())
             if (sprite.gameObject.activeInHierarchy)
                 sb.AppendLine("  hint " + (sprite.GetComponentInParentCard() ?? sprite.name) + " @" + ScreenOf(sprite.transform.position));
+    }
+
+    /// <summary>
+    /// Where card i of a pile shows: its centre, or for a covered card the middle of the strip that
+    /// shows between its edge and the next card's.
+    /// </summary>
+    public static Vector3 TapPoint(System.Collections.Generic.List<PockerCardLogic> cards, int i)
+    {
+        var at = cards[i].cardUI.transform.localPosition;
+        if (i + 1 < cards.Count && cards[i + 1].cardUI != null)
+        {
+            var d = cards[i + 1].cardUI.transform.localPosition - at;
+            at.x += d.x / 2 - Math.Sign(d.x) * KlondikeLayout.Inst.pockerWidth / 2;
+            at.y += d.y / 2 - Math.Sign(d.y) * KlondikeLayout.Inst.pockerHeight / 2;
+        }
+        return at;
     }
 
     /// <summary>From the layout frame to screen pixels, the inverse of PlayingInputMgr's mapping.</summary>

@@ -97,11 +97,7 @@ public static class Table
     {
         var cards = Zone(zone).allPockers;
         if (cards.Count == 0) return Scenes.ScreenOf(Zone(zone).GetPostion()).Replace(",", " ");
-        int i = index < 0 ? cards.Count + index : index;
-        var pos = cards[i].GetLogicPostion();
-        // A covered card shows only its top strip.
-        if (i < cards.Count - 1) pos.y += KlondikeLayout.Inst.pockerHeight / 2 - 4;
-        return Scenes.ScreenOf(pos).Replace(",", " ");
+        return Scenes.ScreenOf(Scenes.TapPoint(cards, index < 0 ? cards.Count + index : index)).Replace(",", " ");
     }
 
     /// <summary>The foundations in order, each suit from its ace up to its count.</summary>
