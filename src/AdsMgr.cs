@@ -59,7 +59,11 @@ public class AdsMgr : MonoBehaviour
     private void InitAdvertisement()
     {
         string aid = string.Empty;
+#if UNITY_IOS
+        aid = iosGameId;
+#else
         aid = googleGameId;
+#endif
 
         // Initialization is skipped where ads are unsupported, but the nodes are still built.
         if (Advertisement.isSupported)

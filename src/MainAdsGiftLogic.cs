@@ -111,8 +111,10 @@ public class MainAdsGiftLogic {
     }
 
     void OnWatchAdsCallback(ShowResult result) {
-        // The gift is granted whatever ShowResult is reported.
-        OnFinishWatchAds();
+        // Only a fully finished ad opens the gift.
+        if (result == ShowResult.Finished) {
+            OnFinishWatchAds();
+        }
     }
 
     GiftState GetCurrentState(uint timeStamp) {
@@ -123,13 +125,14 @@ public class MainAdsGiftLogic {
         bool isAdvertisementReady = AdsMgr.Inst.IsReady(AdsMgr.AdsType.Rewarded);
         // Once 7200 s have passed the icon appears only if an ad is ready. In the last 5 minutes
         // of the cooldown (from 6900 s) the countdown is hidden when no ad is ready.
-        if (timeStamp - adsGiftTime >= 2 * 60 * 60) {
+        // The cast to long keeps a clock set back before adsGiftTime from wrapping around.
+        if ((long)timeStamp - adsGiftTime >= 2 * 60 * 60) {
             if (isAdvertisementReady) {
                 return GiftState.ShowAds;
             }
             return GiftState.Hide;
         } else {
-            if (!isAdvertisementReady && timeStamp - adsGiftTime >= 115 * 60) {
+            if (!isAdvertisementReady && (long)timeStamp - adsGiftTime >= 115 * 60) {
                 return GiftState.Hide;
             }
             return GiftState.ShowTime;

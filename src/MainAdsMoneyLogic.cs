@@ -94,7 +94,10 @@ public class MainAdsMoneyLogic {
     }
 
     void OnWatchAdsCallback(ShowResult result) {
-        OnFinishWatchAds();
+        // Only a fully finished ad pays out.
+        if (result == ShowResult.Finished) {
+            OnFinishWatchAds();
+        }
     }
 
     /// <summary>
@@ -110,7 +113,8 @@ public class MainAdsMoneyLogic {
             return MoneyState.Hide;
         }
         uint timeStamp = AppMoneyData.Inst.adsMoneyTime;
-        if (timpStamp - timeStamp >= 8 * 60 * 60) {
+        // The cast to long keeps a clock set back before the last ad from wrapping around.
+        if ((long)timpStamp - timeStamp >= 8 * 60 * 60) {
             return MoneyState.Show;
         }
         return MoneyState.Hide;

@@ -105,9 +105,9 @@ public class SignInDayChecker
 
         if (year1 > year2)
         {
-            // Across years, only 31 Dec to 1 Jan counts as consecutive; everything else is 2, even
-            // for a reversed date within the later year.
-            if (month1 == 1 && month2 == 12 && day1 == 1 && day2 == 31)
+            // Across years, only 31 Dec to 1 Jan of the next year counts as consecutive; everything
+            // else is 2, even for a reversed date within the later year.
+            if (year1 == year2 + 1 && month1 == 1 && month2 == 12 && day1 == 1 && day2 == 31)
             {
                 return 1;
             }
@@ -280,8 +280,11 @@ public class SignInLogicMgr
 
     private void OnWatchAdsCallback(ShowResult result)
     {
-        // The ShowResult is not checked, so any ad outcome grants the doubled reward.
-        OnFinishWatchAds();
+        // Only a fully finished ad grants the doubled reward.
+        if (result == ShowResult.Finished)
+        {
+            OnFinishWatchAds();
+        }
     }
 
     public void WatchAdsDouble()
