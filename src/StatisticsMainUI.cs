@@ -71,8 +71,7 @@ public class StatisticsMainUI : MonoBehaviour
 
     private void OnBlackShopAppear()
     {
-        // The check is against cMaxMoney (500), not the actual price (200), so players with
-        // 200–499 coins get the no-money path.
+        // cMaxMoney is the price of the reset, so any player who can pay is offered it.
         if (AppMoneyData.Inst.money >= StatisticsMerchantUI.cMaxMoney)
         {
             merchantUI.ShowBuy();

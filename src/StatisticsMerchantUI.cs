@@ -7,7 +7,7 @@ using UnityEngine;
 public class StatisticsMerchantUI : MonoBehaviour
 {
     private const AdsMgr.AdsType cAdsType = AdsMgr.AdsType.Rewarded;
-    public const uint cMaxMoney = 500;
+    public const uint cMaxMoney = 200;
     public const uint cEarnMoneyWatchAds = 50;
 
     /// <summary>
@@ -85,7 +85,7 @@ public class StatisticsMerchantUI : MonoBehaviour
 
     private void OnPriceInit()
     {
-        price = 200;
+        price = cMaxMoney;
         priceLabel.text = string.Format("X{0}", price);
     }
 
@@ -239,9 +239,9 @@ public class StatisticsMerchantUI : MonoBehaviour
 
         isAdsNetReady = AdsMgr.Inst.IsReady(AdsMgr.AdsType.Rewarded);
 
-        // Unsigned subtraction; a last-watch time later than the current time wraps to a large
-        // value and counts as cooled down.
-        if (currentTime - lastWatchTime >= cWatchAdsCDTime)
+        // The cast to long keeps a last-watch time later than the current time from wrapping
+        // around and counting as cooled down.
+        if ((long)currentTime - lastWatchTime >= cWatchAdsCDTime)
         {
           
             if (isAdsNetReady)

@@ -47,12 +47,12 @@ public class StatTests
     {
         using var play = new Play();
         WinAClassicsGame(play);
-        AppMoneyData.Inst.AddMoney(500);
+        AppMoneyData.Inst.AddMoney(276);
         var screen = play.Type("click btnStatistics\nwait 1\nclick btnLeft\nclick btnBody\nclick btnBody\nclick btnBody\nwait 1\nshow");
         Assert.Contains("Shall I wipe this mode's record for 200 coins?", screen);
         screen = play.Type("click btnBuy\nwait 0.5\nshow");
         Assert.Contains("gamesWon: \"0\"", screen);
-        Assert.Equal(524u - 200u, AppMoneyData.Inst.money);
+        Assert.Equal(300u - 200u, AppMoneyData.Inst.money);
     }
 
     [Fact]
