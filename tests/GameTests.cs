@@ -24,6 +24,8 @@ public class GameTests
         }
         Assert.Equal(24, Count("close"));
         Assert.Equal(3u, AppKlondikeModeMgr.Inst.current.data.flopPockerCount);
+        // The seven columns fit the screen's width, with room at the sides and between them.
+        Assert.True(KlondikeLayout.Inst.edgeWidth > 0 && KlondikeLayout.Inst.pockerSpace > 0);
         play.NoErrors();
     }
 
@@ -187,6 +189,28 @@ public class GameTests
         for (int i = 0; i < 30; i++) play.Type("tap 1010 1656\nwait 0.5");
         var screen = play.Show();
         foreach (var button in new[] { "btnRestart", "btnUnDo", "btnGoKK" }) Assert.Contains("[" + button + "]", screen);
+        play.NoErrors();
+    }
+
+    [Fact]
+    public void AMoveThatFreesAnEarlierDrawKeepsTheGameAlive()
+    {
+        using var play = new Play();
+        play.Type("click btnClassics\nwait 1\nclick btnFlop1\nclick btnStartGame\nwait 4");
+        // Waste b06 f03; b06 fits r07 once the king leaves it; the rest lies face down under m09.
+        var cards = Table.AllCards();
+        var z = KlondikeZoneMgr.Inst;
+        Table.Put(z.putZones[0], new[] { Table.Take(cards, PockerCardLogic.Suit.Hearts, 7), Table.Take(cards, PockerCardLogic.Suit.Spades, 13) });
+        Table.Put(z.openZone, new[] { Table.Take(cards, PockerCardLogic.Suit.Spades, 6), Table.Take(cards, PockerCardLogic.Suit.Square, 3) });
+        var top = Table.Take(cards, PockerCardLogic.Suit.Plum, 9);
+        Table.Put(z.putZones[6], cards, false);
+        Table.Put(z.putZones[6], new[] { top });
+        Table.Flush();
+        string tapStock = "tap " + Table.At("close") + "\nwait 1\n";
+        play.Type(tapStock + tapStock + "tap " + Table.At("put0") + "\nwait 1");
+        Assert.DoesNotContain("[btnGoKK]", play.Type(tapStock + "show"));
+        play.Type(tapStock + tapStock + "tap " + Table.At("open") + "\nwait 1");
+        Assert.Equal("r07 b06", Table.Cards("put0"));
         play.NoErrors();
     }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Klondike;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The rules the game-scene jobs rest on, through a running game's own zones.</summary>
@@ -15,6 +16,20 @@ public class RuleTests
         bool ok = Table.Zone(to).CanDock(Table.Zone(from), moving, out reason);
         Assert.Equal(ok, reason == CantDockReason.NoReason);
         return reason;
+    }
+
+    [Fact]
+    public void AStepThatEndsMidFrameHandsItsLeftoverTimeToTheNext()
+    {
+        using var play = new Play();
+        play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4");
+        var card = Table.Zone("put0").allPockers[0];
+        var slot = new Slot_DelayThenMove();
+        slot.OnInit();
+        slot.OnSettingInit(1, 1);
+        slot.Setup(card, Vector3.zero, new Vector3(100, 0, 0), 1f);
+        slot.OnUpdate(0.75f);
+        Assert.Equal(50f, card.GetAppearPosition().x, 1);
     }
 
     [Fact]

@@ -46,10 +46,10 @@ public abstract class AppearExeBase
         usedTime += time;
         if(usedTime >= executeTime)
         {
-            // The finish hook snaps the card to its end state before the leftover time is worked
-            // out.
-            OnExeFinished();
+            // The leftover time is worked out before the finish hook snaps the card to its end
+            // state and zeroes the step's times.
             time = usedTime - executeTime;
+            OnExeFinished();
             return true;
         }
         time = 0;

@@ -24,7 +24,8 @@ namespace Klondike
 			}
 			/// <summary>
 			/// Runs again only when the open and closed total changes, which means a card left
-			/// them; otherwise the slots from the current cycle are kept.
+			/// them, or after a position with a move reset the cache; otherwise the slots from the
+			/// current cycle are kept.
 			/// </summary>
 			public void SaveWhenCantScore()
 			{
@@ -136,8 +137,9 @@ namespace Klondike
 			_isFindDead = false;
         }
         /// <summary>
-        /// Called after each change. Any available move clears the dead flag; otherwise the open
-        /// count is recorded for the cycle check.
+        /// Called after each change. Any available move clears the dead flag and the positions seen
+        /// so far, since that move may free them; otherwise the open count is recorded for the
+        /// cycle check.
         /// </summary>
         public void DoDeadCheck()
         {//检查是否有可以走子的地方，如果所有牌都不能移动的话就调用DoCircleCheck方法检查翻牌的循环，判断是否死局
@@ -147,6 +149,8 @@ namespace Klondike
 				cache.SaveWhenCantScore();
 				DoCircleCheck();
 			} else {
+				cache.OnReset();
+				cache.canScore = true;
 				_isFindDead = false;
 			}
         }

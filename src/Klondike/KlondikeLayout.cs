@@ -162,7 +162,7 @@ namespace Klondike
             // height-based path.
             if (IsNeedUseHeight(width,height)) {
                 _isUseHeightBase = true;
-                PockerSizeUseHeight();
+                PockerSizeUseHeight(width);
                 return;
             }
             _isUseHeightBase = false;
@@ -172,7 +172,7 @@ namespace Klondike
             ParamUseWidthInit();
         }
 
-        private void PockerSizeUseHeight()
+        private void PockerSizeUseHeight(float maxWidth)
         {
             float rateSpace = 0.32f;
 
@@ -181,8 +181,13 @@ namespace Klondike
             float offsetHeight = 3 + rateSpace * 14.5f;
             float height = _gameZoneHeight / offsetHeight;
             // The height path uses a 105:135 aspect, not the 105:150 used by the width path, so
-            // cards come out relatively wider.
+            // cards come out relatively wider; never wider than the width-fitted card, or the seven
+            // columns would overflow the screen.
             float width = height * 105f / 135f;
+            if (width > maxWidth) {
+                width = maxWidth;
+                height = width * 135f / 105f;
+            }
             _pockerWidth = width;
             _pockerHeight = height;
 

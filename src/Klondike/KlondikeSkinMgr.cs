@@ -28,15 +28,16 @@ namespace Klondike
 			OnReload ();
 		}
         /// <summary>
-        /// Releases the old back atlas before loading the one chosen in settings. The config lookup
-        /// is used without a null check here, unlike in GetCardBackSpriteName.
+        /// Releases the old back atlas before loading the one chosen in settings. A setting with no
+        /// config loads no atlas, as GetCardBackSpriteName then gives no sprite.
         /// </summary>
         public void OnReload()
         {
             backProxy.CleanAtlas();
             uint itemId = AppSettingMgr.Inst.data.cardBack;
             CardBackConfig.BackConfig config = PlayerData.Inst.backCard.config.FindConfig((int)itemId);
-            backProxy.OnInitAtlas(config.atlas);
+            if (config != null)
+                backProxy.OnInitAtlas(config.atlas);
         }
 
 		public void OnRelease()

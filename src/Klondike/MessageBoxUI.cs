@@ -70,14 +70,16 @@ namespace Klondike
         }
 
         /// <summary>
-        /// The callback is cleared after it runs, so a second button press cannot call it again.
+        /// The callback is cleared before it runs, so a second button press cannot call it again
+        /// and a Show from inside it keeps its new callback.
         /// </summary>
         void OnEventReturn(ReturnFlag flag)
         {
             if (retFunc == null)
                 return;
-            retFunc(flag);
+            OnMessageCallback func = retFunc;
             retFunc = null;
+            func(flag);
         }
 
         void CloseUI()

@@ -283,8 +283,8 @@ namespace Klondike
             uint low = (uint)Random.Range(0, 65535);
             uint low0 = (uint)Random.Range(0, 65535);
             System.DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-            // Milliseconds since 1970 local time, truncated to 32 bits by the cast.
-            uint high = (uint)(System.DateTime.Now - startTime).TotalMilliseconds;
+            // Milliseconds since 1970 local time, truncated to 32 bits by the casts.
+            uint high = (uint)(long)(System.DateTime.Now - startTime).TotalMilliseconds;
 
             // Seed low packs two 16-bit randoms; with the time-based high word it seeds the
             // shuffle so a saved game can redeal the same order.

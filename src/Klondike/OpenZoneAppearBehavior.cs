@@ -146,7 +146,7 @@ public class OpenZoneAppearBehavior
 
     /// <summary>
     /// Finishes any shake or animation that is running before a new one starts, so cards are not
-    /// left mid-move.
+    /// left mid-move and the zones it was to refresh are refreshed.
     /// </summary>
     private void DoBeforeAppear()
     {
@@ -156,8 +156,7 @@ public class OpenZoneAppearBehavior
         }
         if(null != current)
         {
-            current.Terminate();
-            current = null;
+            OnFinished();
         }
     }
 
