@@ -10,7 +10,7 @@ public class LanguageTests
         var content = new StatementContent();
         content.OnInit(new TextAsset(
             "<languages>" +
-            "<language lan_id=\"10\" title=\"English\"><s id=\"1\" value=\"Yes\"/><s id=\"2\" value=\"No\"/></language>" +
+            "<language lan_id=\"10\" title=\"English\"><!-- answers --><s id=\"1\" value=\"Yes\"/><s id=\"2\" value=\"No\"/></language>" +
             "<language lan_id=\"40\" title=\"Chinese\"><s id=\"1\" value=\"是\"/></language>" +
             "</languages>"));
         content.SetDefaultLanguage(10);

@@ -10,8 +10,9 @@ namespace MLan
         //拿node里面的内部Value
         public static string GetXmlNodeAttribute(XmlNode xmlNode, string attr)
         {
-            // A missing attribute gives string.Empty, the same as an empty attribute.
-            if (xmlNode.Attributes[attr] == null)
+            // A missing attribute gives string.Empty, the same as an empty attribute; a comment or
+            // text node has no attributes at all.
+            if (xmlNode.Attributes == null || xmlNode.Attributes[attr] == null)
             {
                 return string.Empty;
             }

@@ -62,8 +62,7 @@ namespace MLan
                 }
 
                 int id = -1;
-                int.TryParse(resId, out id);
-                if (id < 0)
+                if (!int.TryParse(resId, out id) || id < 0)
                 {
                     return;
                 }
@@ -179,8 +178,7 @@ namespace MLan
             }
 
             int id = -1;
-            int.TryParse(resId, out id);
-            if (id < 0)
+            if (!int.TryParse(resId, out id) || id < 0)
             {
                 return;
             }
