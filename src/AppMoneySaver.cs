@@ -34,8 +34,8 @@ public class AppMoneySaver
     }
 
     /// <summary>
-    /// Succeeds only when the file holds at least the whole buffer; a shorter file reports failure
-    /// and leaves the buffer partly filled.
+    /// Succeeds only when the file holds at least the whole buffer and starts with the header; a
+    /// shorter file reports failure and leaves the buffer partly filled.
     /// </summary>
     bool _ReadFromFile(BinaryReader br)
     {
@@ -44,7 +44,9 @@ public class AppMoneySaver
         {
             return false;
         }
-        return true;
+        uint titleVal;
+        AppSaverNode.ReadByteToInt(bins, 0, out titleVal);
+        return titleVal == cTitleValue;
     }
 
     /// <summary>

@@ -56,7 +56,6 @@ public class BlackSaleCardBackItemUI : MonoBehaviour
     }
     private void Show()
     {
-        backProxy.CleanAtlas();
         gameObject.SetActive(true);
     }
 

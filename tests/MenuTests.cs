@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Klondike;
+using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>The main menu's panels: settings, card backs and faces, the secret shop, calls, ad gifts, sign-in.</summary>
@@ -30,6 +31,16 @@ public class MenuTests
         play.Type(Backs + "\nclick cardBackItem[back01]\nclick SettingUI/btnClose\nwait 0.5");
         Assert.Equal(1u, AppSettingMgr.Inst.data.cardBack);
         Assert.Contains("back01 comAtlas down", play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4\nshow"));
+    }
+
+    [Fact]
+    public void ASavedBackThatNoConfigHoldsStillLetsTheGameDeal()
+    {
+        using var play = new Play();
+        AppSettingMgr.Inst.data.ChangeCardBack(99);
+        play.Type("click btnClassics\nwait 1\nclick btnStartGame\nwait 4");
+        Assert.Equal(24, Table.Zone("close").GetPockerCount());
+        play.NoErrors();
     }
 
     [Fact]
@@ -110,11 +121,15 @@ public class MenuTests
     }
 
     [Fact]
-    public void TheAdCoinBoxPaysThirtyCoins()
+    public void TheAdCoinBoxPaysThirtyCoinsForAFinishedAdOnly()
     {
         var play = new Play();
         AppBeginnerData.Inst.SetWinOnUseCall(1);
         using var again = play.Restart();
+        Advertisement.nextResult = ShowResult.Skipped;
+        Assert.DoesNotContain("acquireUI", again.Type("wait 2\nclick adsGoldUI\nwait 0.5\nclick messageBox/btnConfirm\nwait 1\nshow"));
+        Assert.Equal(24u, AppMoneyData.Inst.money);
+        AppMoneyData.Inst.ChangeAdsMoneyTime(0);
         Assert.Contains("Watch an ad to get 30 coins?", again.Type("wait 2\nclick adsGoldUI\nwait 0.5\nshow"));
         Assert.Contains("countLabel: \"X30\"", again.Type("click messageBox/btnConfirm\nwait 1\nshow"));
         again.Type("click acquireUI/btnAcquire\nwait 1");

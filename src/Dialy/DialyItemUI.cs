@@ -84,7 +84,11 @@ namespace Dialy {
 
             colider.size = new Vector3(w, h, 1f);
 
-            // The label keeps the proportions from Awake; Awake must run before SetSize.
+            finishedSprite.width = (int)(w * flagWidthRate);
+            finishedSprite.height = (int)(h * flagHeightRate);
+
+            // The label and the finished mark keep the proportions from Awake; Awake must run
+            // before SetSize.
             textLabel.width = (int)(w * labelWidthRate);
             textLabel.height = (int)(h * labelHeightRate);
         }
