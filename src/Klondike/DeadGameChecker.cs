@@ -149,9 +149,8 @@ namespace Klondike
 				cache.SaveWhenCantScore();
 				DoCircleCheck();
 			} else {
-				cache.OnReset();
+				CleanCache();
 				cache.canScore = true;
-				_isFindDead = false;
 			}
         }
 		public void CleanCache()
