@@ -36,7 +36,7 @@ namespace Klondike
 
         void OnBtnAutoSolve(GameObject obj)
         {
-            AutoSloveMgr.Inst.DoAction();
+            AutoSolveMgr.Inst.DoAction();
         }
 
     }

@@ -25,7 +25,7 @@ namespace Klondike
 
         public void OnEventGameReady()
         {
-            AutoSloveMgr.Inst.DoCheck();
+            AutoSolveMgr.Inst.DoCheck();
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace Klondike
                 KlondikeTimeMgr.Inst.StartRunning();
             }
 
-            AutoSloveMgr.Inst.DoCheck();
+            AutoSolveMgr.Inst.DoCheck();
 
         }
 
@@ -73,7 +73,7 @@ namespace Klondike
             KlondikeHintMgr.Inst.OnGameChanged();
             KlondikeGameResultMgr.Inst.deadGameChecker.CleanCache();
 
-            AutoSloveMgr.Inst.DoCheck();
+            AutoSolveMgr.Inst.DoCheck();
         }
 
         static KlondikeEventMgr _inst = null;

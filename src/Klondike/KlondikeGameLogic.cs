@@ -17,7 +17,7 @@ namespace Klondike
 
         KlondikeGameState gameState;
         EvaluateStrategy evaluate;
-        AutoSloveMgr autoSlove;
+        AutoSolveMgr autoSolve;
         HappyMgr happyMgr;
 
         SelectorContainer selectorContainer;
@@ -114,8 +114,8 @@ namespace Klondike
             evaluate = new EvaluateStrategy();
             evaluate.OnInit();
 
-            autoSlove = new AutoSloveMgr();
-            autoSlove.OnInit(ui.autoSolveUI);
+            autoSolve = new AutoSolveMgr();
+            autoSolve.OnInit(ui.autoSolveUI);
 
             happyMgr = new HappyMgr();
             happyMgr.OnInit(ui.happyUI);
@@ -136,7 +136,7 @@ namespace Klondike
             bool isWin = resultMgr.isWin;
 
             happyMgr.OnRelease();
-            autoSlove.OnRelease();
+            autoSolve.OnRelease();
             evaluate.OnRelease();
             pauseMgr.OnRelease();
             timeMgr.OnRelease();
@@ -187,7 +187,7 @@ namespace Klondike
             pauseMgr.OnReset();
             evaluate.OnReset();
 
-            autoSlove.OnReset();
+            autoSolve.OnReset();
             happyMgr.OnReset();
 
             AppEventMgr.Inst.mEventOp.TriggerEvent("game_OnReset", null);
@@ -205,7 +205,7 @@ namespace Klondike
             functionMgr.OnUpdate(dt);
             timeMgr.OnUpdate(dt);
 
-            autoSlove.OnUpdate(dt);
+            autoSolve.OnUpdate(dt);
         }
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace Klondike
         public void OnGameWin()
         {
             _isWin = true;
-            AutoSloveMgr.Inst.OnGameWin();
+            AutoSolveMgr.Inst.OnGameWin();
             GameMode.Inst.winnerOp.OnGameWin();
         }
         public void OnFindGameDead()

@@ -10,7 +10,7 @@ namespace Klondike
     /// </summary>
     public class OpenBehaviorGoAndBack1 : OpenBehavior
     {
-        Slot_RDR top1;
+        Slot_RotateDelayRotate top1;
 
         public OpenBehaviorGoAndBack1(ZoneOpen z) : base(z) { }
 
@@ -19,7 +19,7 @@ namespace Klondike
             base.OnInit();
 
             // adapter individual
-            top1 = new Slot_RDR();
+            top1 = new Slot_RotateDelayRotate();
             top1.OnInit();
             top1.OnSettingInit(1, 0, 1);
 
@@ -56,8 +56,8 @@ namespace Klondike
     /// </summary>
     public class OpenBehaviorGoAndBack2 : OpenBehavior
     {
-        Slot_RDR top1;
-        Slot_MRDRM top2;
+        Slot_RotateDelayRotate top1;
+        Slot_MoveRotateDelayRotateMove top2;
 
         public OpenBehaviorGoAndBack2(ZoneOpen z) : base(z) { }
 
@@ -66,11 +66,11 @@ namespace Klondike
             base.OnInit();
 
             // adapter individual
-            top1 = new Slot_RDR();
+            top1 = new Slot_RotateDelayRotate();
             top1.OnInit();
             top1.OnSettingInit(2, 2, 2);
 
-            top2 = new Slot_MRDRM();
+            top2 = new Slot_MoveRotateDelayRotateMove();
             top2.OnInit();
             top2.OnSettingInit(1, 2, 0, 2, 1);
 
@@ -113,9 +113,9 @@ namespace Klondike
     /// </summary>
     public class OpenBehaviorGoAndBack3 : OpenBehavior
     {
-        Slot_RDR top1;
-        Slot_MRDRM top2;
-        Slot_MRDRM top3;
+        Slot_RotateDelayRotate top1;
+        Slot_MoveRotateDelayRotateMove top2;
+        Slot_MoveRotateDelayRotateMove top3;
 
         public OpenBehaviorGoAndBack3(ZoneOpen z) : base(z) { }
 
@@ -124,15 +124,15 @@ namespace Klondike
             base.OnInit();
 
             // adapter individual
-            top1 = new Slot_RDR();
+            top1 = new Slot_RotateDelayRotate();
             top1.OnInit();
             top1.OnSettingInit(2, 4, 2);
 
-            top2 = new Slot_MRDRM();
+            top2 = new Slot_MoveRotateDelayRotateMove();
             top2.OnInit();
             top2.OnSettingInit(1, 2, 2, 2, 1);
 
-            top3 = new Slot_MRDRM();
+            top3 = new Slot_MoveRotateDelayRotateMove();
             top3.OnInit();
             top3.OnSettingInit(2, 2, 0, 2, 2);
 

@@ -4,7 +4,7 @@ namespace Klondike{
 /// <summary>
 /// Flips a card from start to end, waits, then flips it back to start.
 /// </summary>
-public class Slot_RDR : AppearSlot
+public class Slot_RotateDelayRotate : AppearSlot
 {
     private AppearExeRotate r1_Node = new AppearExeRotate();
     private AppearExeNothing delayNode = new AppearExeNothing();
@@ -14,7 +14,7 @@ public class Slot_RDR : AppearSlot
     private float delayRate;
     private float rotate2Rate;
 
-    public Slot_RDR(){}
+    public Slot_RotateDelayRotate(){}
 
     public override void OnInit()
     {

@@ -4,7 +4,7 @@ namespace Klondike{
 /// <summary>
 /// Move, rotate, delay, rotate back, then move back to the start; the five weights share the time.
 /// </summary>
-public class Slot_MRDRM : AppearSlot
+public class Slot_MoveRotateDelayRotateMove : AppearSlot
 {
     AppearExeMove m1_Node = new AppearExeMove();
     AppearExeRotate r1_Node = new AppearExeRotate();
@@ -18,7 +18,7 @@ public class Slot_MRDRM : AppearSlot
     float rotate2Rate;
     float move2Rate;
 
-    public Slot_MRDRM(){}
+    public Slot_MoveRotateDelayRotateMove(){}
 
     public override void OnInit()
     {

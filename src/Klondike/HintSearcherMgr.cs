@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Klondike
 {
 	/*
-	 *	HintSearchMgr
+	 *	HintSearcherMgr
 	 */
 	public class HintSearcherMgr
 	{

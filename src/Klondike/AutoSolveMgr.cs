@@ -7,9 +7,9 @@ namespace Klondike
     /// Shows the auto-finish button when the game can be finished mechanically and runs the action
     /// on request.
     /// </summary>
-    public class AutoSloveMgr
+    public class AutoSolveMgr
     {
-        public static AutoSloveMgr Inst
+        public static AutoSolveMgr Inst
         {
             get { return _inst; }
         }
@@ -18,7 +18,7 @@ namespace Klondike
 
         bool _isShow;
 
-        AutoSloveAction action;
+        AutoSolveAction action;
 
         void Clear()
         {
@@ -32,7 +32,7 @@ namespace Klondike
         public void OnInit(AutoSolveUI ui)
         {
             _inst = this;
-            action = new AutoSloveAction();
+            action = new AutoSolveAction();
             action.OnInit();
 
             autoUI = ui;
@@ -155,6 +155,6 @@ namespace Klondike
             SetShow(false);
         }
 
-        static AutoSloveMgr _inst = null;
+        static AutoSolveMgr _inst = null;
     }
 }

@@ -8,7 +8,7 @@ namespace Klondike
     /// Auto-finish sends one card to a foundation, waits moveTotalTime, then looks for the next,
     /// until no move is found.
     /// </summary>
-    public class AutoSloveAction
+    public class AutoSolveAction
     {
         enum ActionState
         {
