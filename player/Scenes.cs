@@ -304,7 +304,7 @@ public static class Scenes
         foreach (var zone in zones)
         {
             if (zone == null || zone.type == ZoneBase.ZoneType.User && !((ZoneUser)zone).isActive) continue;
-            var line = new StringBuilder("  " + zone.type + " " + zone.zoneId + " @" + ScreenOf(zone.GetPostion()) + ":");
+            var line = new StringBuilder("  " + zone.type + " " + zone.zoneId + " @" + ScreenOf(zone.GetPosition()) + ":");
             string last = null;
             int same = 0;
             var cards = zone.allPockers;

@@ -299,11 +299,11 @@ public class GameTests
         using var play = new Play();
         play.Type(Classics);
         play.Type("tap " + Table.At("close") + "\nwait 1");
-        var before = Table.Zone("close").GetPostion().x;
+        var before = Table.Zone("close").GetPosition().x;
         var time = play.Type("click classicsBottomBar/btnSetting\nwait 0.5\nshow").Split('\n').First(l => l.Contains("timeValueLabel"));
         Assert.Contains(time, play.Type("wait 3\nshow"));
         play.Type("set rightHandMode on\nclick SettingUI/btnClose\nwait 1");
-        Assert.NotEqual(before, Table.Zone("close").GetPostion().x);
+        Assert.NotEqual(before, Table.Zone("close").GetPosition().x);
         play.NoErrors();
     }
 }

@@ -96,7 +96,7 @@ public static class Table
     public static string At(string zone, int index = -1)
     {
         var cards = Zone(zone).allPockers;
-        if (cards.Count == 0) return Scenes.ScreenOf(Zone(zone).GetPostion()).Replace(",", " ");
+        if (cards.Count == 0) return Scenes.ScreenOf(Zone(zone).GetPosition()).Replace(",", " ");
         return Scenes.ScreenOf(Scenes.TapPoint(cards, index < 0 ? cards.Count + index : index)).Replace(",", " ");
     }
 

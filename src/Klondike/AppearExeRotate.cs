@@ -63,7 +63,7 @@ public class AppearExeRotate : AppearExeBase
         {
             fatherUI.transform.localEulerAngles = new Vector3(0, dstAngle, 0);
             pocker.cardUI.transform.SetParent(KlondikeGameUI.Inst.transform);
-            pocker.SetLogicPosition(pocker.GetLogicPostion());
+            pocker.SetLogicPosition(pocker.GetLogicPosition());
             pocker.SetAppearPosition(endPos);
             pocker.SetAppearLayer(pocker.GetLogicLayer());
             KlondikeGameUI.Inst.rotateMovingMgr.PutUI(fatherUI);

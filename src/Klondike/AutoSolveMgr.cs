@@ -70,7 +70,7 @@ namespace Klondike
         void OnUISettingInit()
         {
             //set line position
-            Vector3 basePos = KlondikeZoneMgr.Inst.openZone.GetPostion();
+            Vector3 basePos = KlondikeZoneMgr.Inst.openZone.GetPosition();
             float halfUnitWidth = (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace) / 2.0f;
             basePos.x -= halfUnitWidth;
 

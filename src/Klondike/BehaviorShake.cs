@@ -24,7 +24,7 @@ namespace Klondike
 		private float shakingTime = 0f;
 
 		private ZoneBehaviorMgr behaviorMgr;
-		private List<Vector3> oriPostionList = new List<Vector3>();
+		private List<Vector3> oriPositionList = new List<Vector3>();
 
 		public BehaviorShake(ZoneBehaviorMgr mgr)
 		{
@@ -75,7 +75,7 @@ namespace Klondike
             {
                 // This uses the positions saved by DoShake; objList must not change size while
                 // shaking.
-                Vector3 pos = oriPostionList[i];
+                Vector3 pos = oriPositionList[i];
                 pos.x += nowAmplitude;
                 objList[i].localPosition = pos;
             }
@@ -85,7 +85,7 @@ namespace Klondike
 		{
 			shakeTime = 0f;
 			objList.Clear();
-			oriPostionList.Clear();
+			oriPositionList.Clear();
             _isShaking = false;
 		}
 
@@ -94,7 +94,7 @@ namespace Klondike
 			for (int i = 0; i < objList.Count; ++i)
 			{
 				// Restores the exact starting positions before the lists are cleared.
-				objList[i].localPosition = oriPostionList[i];
+				objList[i].localPosition = oriPositionList[i];
 			}
 			
 			ClearVar();
@@ -112,10 +112,10 @@ namespace Klondike
 			
 			// Positions are saved at start so each frame's offset builds on the rest pose, not the
 			// last frame's.
-			oriPostionList.Clear();
+			oriPositionList.Clear();
 			for (int i = 0; i < objList.Count; ++i)
 			{
-				oriPostionList.Add(objList[i].localPosition);
+				oriPositionList.Add(objList[i].localPosition);
 			}
 
 			KlondikeAudioMgr.Inst.PlayShake();

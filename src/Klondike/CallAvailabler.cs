@@ -11,7 +11,7 @@ namespace Klondike
         /// Free user-zone slots left after BuildSupportInfo, in total and per suit.
         /// </summary>
         public int supportCount;
-        public int[] supprotSuits = new int[PockerCardLogic.cSuitCount];
+        public int[] supportSuits = new int[PockerCardLogic.cSuitCount];
 
         int needCount;
         int[] needSuits = new int[PockerCardLogic.cSuitCount];
@@ -33,7 +33,7 @@ namespace Klondike
                 return false;
             }
             for (int kk = 0; kk < PockerCardLogic.cSuitCount; ++kk) {
-                if (needSuits[kk] > supprotSuits[kk]) {
+                if (needSuits[kk] > supportSuits[kk]) {
                     return false;
                 }
             }
@@ -67,7 +67,7 @@ namespace Klondike
         {
             supportCount = 7;
             for (int ii = 0; ii < PockerCardLogic.cSuitCount; ++ii) {
-                supprotSuits[ii] = 2;
+                supportSuits[ii] = 2;
             }
             for (int ii = 0; ii < 7; ++ii) {
                 ZoneUser putZone = ZoneUserMgr.Inst.userZones[ii];
@@ -84,7 +84,7 @@ namespace Klondike
                 return;
             }
             supportCount--;
-            supprotSuits[(int)(pocker.suit)]--;
+            supportSuits[(int)(pocker.suit)]--;
         }
     }
 }

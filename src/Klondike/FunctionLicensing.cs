@@ -67,7 +67,7 @@ namespace Klondike
 		/// Once every strategy has run this returns null, so callers can treat null as "dealing
 		/// done".
 		/// </summary>
-		public PockerCardLogic GetCurrentLicesingPocker()
+		public PockerCardLogic GetCurrentLicensingPocker()
 		{
 			if (currentStrategyIdx >= strategys.Length) {
 				return null;
@@ -85,10 +85,10 @@ namespace Klondike
 		}
 
 		// -1 error , 0 end , 1 continue
-		public int LicesingOnePocker()
+		public int LicensingOnePocker()
 		{
 			if (currentStrategyIdx >= strategys.Length || currentStrategyIdx < 0) {
-				Debug.LogError("FunctionLicensing LicesingOnePocker error : " + currentStrategyIdx);
+				Debug.LogError("FunctionLicensing LicensingOnePocker error : " + currentStrategyIdx);
 				return -1;
 			}
 			ExecuteStrategy (strategys[currentStrategyIdx]);

@@ -42,10 +42,10 @@ namespace Klondike
 			FlushUpdate ();
 		}
 
-		private void ExecuteLicesing()
+		private void ExecuteLicensing()
 		{
 		    FunctionLicensing.Inst.Begin();
-			while(FunctionLicensing.Inst.LicesingOnePocker() == 1);
+			while(FunctionLicensing.Inst.LicensingOnePocker() == 1);
 			FunctionLicensing.Inst.End ();
 		}
 
@@ -67,7 +67,7 @@ namespace Klondike
 		private void ExecuteLogic()
 		{
 			GameMode.Inst.prepareCard.OnPrepareCard ();
-			ExecuteLicesing ();
+			ExecuteLicensing ();
 			KlondikeGameState.Inst.GoTo (StateBase.GameState.Playing);
 			ExecuteCmd ();
 		}

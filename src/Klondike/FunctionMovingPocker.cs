@@ -13,7 +13,7 @@ namespace Klondike
 		/// <summary>
 		/// Holds the start positions, kept index-aligned with movingList.
 		/// </summary>
-		private List<Vector3> _oriPostionList = new List<Vector3> ();
+		private List<Vector3> _oriPositionList = new List<Vector3> ();
 		public ZoneBase srcZone;
 		public ZoneBase dstZone;
 		private bool _needFlop;
@@ -46,7 +46,7 @@ namespace Klondike
 			dstZone = null;
 			_needFlop = false;
 			_movingTime = 0.0f;
-			_oriPostionList.Clear ();
+			_oriPositionList.Clear ();
 		}
 
 		public void OnInit()
@@ -84,7 +84,7 @@ namespace Klondike
 			float rate = _movingTime / moveTotalTime;
 
 			for (int i = 0; i < movingList.Count; ++i) {
-				OnUpdateMovingOnePocker (movingList [i], rate, _oriPostionList[i]);
+				OnUpdateMovingOnePocker (movingList [i], rate, _oriPositionList[i]);
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Klondike
 		{
 			// Straight-line interpolation, e.g. rate 0.5 puts the card halfway between its start
 			// and its logic position.
-			Vector3 dst = pocker.GetLogicPostion ();
+			Vector3 dst = pocker.GetLogicPosition ();
 			float dist = Vector3.Distance (dst, oriPos);
 			Vector3 dir = (dst - oriPos).normalized;
 			Vector3 pos = oriPos + dist * rate * dir;
@@ -102,10 +102,10 @@ namespace Klondike
 		private void CopyList(List<PockerCardLogic> list)
 		{
 			movingList.Clear ();
-			_oriPostionList.Clear ();
+			_oriPositionList.Clear ();
 			for (int i = 0; i < list.Count; ++i) {
 				movingList.Add (list [i]);
-				_oriPostionList.Add (list [i].GetAppearPosition ());
+				_oriPositionList.Add (list [i].GetAppearPosition ());
 			}
 		}
 
@@ -139,7 +139,7 @@ namespace Klondike
 			// Snapping every card to its logic position first means an interrupted move still ends
 			// in the correct layout.
 			for (int i = 0; i < movingList.Count; ++i) {
-				movingList [i].SetAppearPosition (movingList [i].GetLogicPostion ());
+				movingList [i].SetAppearPosition (movingList [i].GetLogicPosition ());
 			}
 			if (IsZoneNeedAppearUpdate (srcZone)) {
 				srcZone.OnAppearUpdate ();

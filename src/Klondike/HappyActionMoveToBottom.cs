@@ -12,7 +12,7 @@ namespace Klondike
         const float cMovingTime = 2f;
         const float cMoveInterval = 0.18f;
 		float dispatchTime;
-        HappyActionDispatch dispatchWoker = new HappyActionDispatch();
+        HappyActionDispatch dispatchWorker = new HappyActionDispatch();
         List<ActionMoveNode> runningList = new List<ActionMoveNode>();
         List<PockerCardLogic> dispatchList = new List<PockerCardLogic>();
 
@@ -24,7 +24,7 @@ namespace Klondike
 		public void DoAction()
         {
             runningList.Clear();
-            dispatchWoker.BuildDispatchList(dispatchList);
+            dispatchWorker.BuildDispatchList(dispatchList);
             // A zero timer launches the first card on the first update.
             dispatchTime = 0;
         }

@@ -13,7 +13,7 @@ namespace Klondike
         {
             for (int i = 0; i < PockerCardLogic.cSuitCount; i++)
             {
-                PrePareCollectZone(KlondikeZoneMgr.Inst.collectZones[i]);
+                PrepareCollectZone(KlondikeZoneMgr.Inst.collectZones[i]);
             }
         }
 
@@ -21,7 +21,7 @@ namespace Klondike
         /// Shows each foundation card on the happy layer, stacked by its pile index so later cards
         /// draw above earlier ones.
         /// </summary>
-        private void PrePareCollectZone(ZoneCollect zone)
+        private void PrepareCollectZone(ZoneCollect zone)
         {
             List<PockerCardLogic> cards = zone.allPockers;
             for (int i = 0; i < cards.Count; i++)

@@ -174,13 +174,13 @@ namespace Klondike
 			}
 		}
 
-		private Vector3 GetZoneTopPostion(ZoneBase zone)
+		private Vector3 GetZoneTopPosition(ZoneBase zone)
 		{
 			PockerCardLogic top = zone.GetTopPocker ();
 			if (top != null) {
-				return top.GetLogicPostion ();
+				return top.GetLogicPosition ();
 			}
-			return zone.GetPostion ();
+			return zone.GetPosition ();
 		}
 
 		/// <summary>
@@ -205,23 +205,23 @@ namespace Klondike
 				int idx = appearCount - i - 1; // hint list中的卡牌排列是倒着的
 				int srcIdx = srcPkCnt - idx - 1; // 当前zone中的排列
 				// zone put type special
-				Vector3 srcPos = hint.srcZone.allPockers [srcIdx].GetLogicPostion ();
+				Vector3 srcPos = hint.srcZone.allPockers [srcIdx].GetLogicPosition ();
 				Vector3 dstPos = Vector3.zero;
 				if (hint.dstZone.type == ZoneBase.ZoneType.Put) {
 					ZonePut dst = (ZonePut)hint.dstZone;
 					PockerCardLogic dstPk = dst.GetTopPocker ();
 					if (dstPk != null) {
-						dstPos = dstPk.GetLogicPostion ();
-						// On a non-empty put zone the first ghost sits one forntSpace below the
+						dstPos = dstPk.GetLogicPosition ();
+						// On a non-empty put zone the first ghost sits one frontSpace below the
 						// top card, each later one another step lower.
-						dstPos.y -= dst.forntSpace * (i + 1);
+						dstPos.y -= dst.frontSpace * (i + 1);
 					} else {
-						dstPos = dst.GetPostion (); 
+						dstPos = dst.GetPosition (); 
 						// On an empty put zone the first ghost sits on the zone position itself.
-						dstPos.y -= (dst.forntSpace * i);
+						dstPos.y -= (dst.frontSpace * i);
 					}
 				} else {
-					dstPos = hint.dstZone.GetPostion ();
+					dstPos = hint.dstZone.GetPosition ();
 				}
 				nodes [i].StartRunning (hint.moveList[i], srcPos, dstPos, layer);
 				layer++;
@@ -669,7 +669,7 @@ namespace Klondike
 		private HintResult result;
 		KlondikeHintAppearMgr appearMgr;
 
-		private int currnetIdx;
+		private int currentIdx;
 		static private KlondikeHintMgr _inst = null;
 		static public KlondikeHintMgr Inst {
 			get {
@@ -709,7 +709,7 @@ namespace Klondike
 			result.Clean ();
 		}
 
-		public void OnLongTimeNoIput()
+		public void OnLongTimeNoInput()
 		{
 			if (appearMgr.isShow) {
 				return;
@@ -735,15 +735,15 @@ namespace Klondike
 		{
 			if (!result.isActive) {
 				HintSearch();
-				currnetIdx = 0;
+				currentIdx = 0;
 			}
-			if (currnetIdx < result.GetActiveCount()) {
-				HintNode node = result.GetHintNode (currnetIdx);
+			if (currentIdx < result.GetActiveCount()) {
+				HintNode node = result.GetHintNode (currentIdx);
 				OnShowHint (node);
 			}
-			++currnetIdx;
-			if (currnetIdx >= result.GetActiveCount ()) {
-				currnetIdx = 0;
+			++currentIdx;
+			if (currentIdx >= result.GetActiveCount ()) {
+				currentIdx = 0;
 			}
 		}
 
@@ -775,10 +775,10 @@ namespace Klondike
 		}
 
 
-		public void OnPlayerInvaildInput()
+		public void OnPlayerInvalidInput()
 		{
 			appearMgr.Stop ();
-			currnetIdx = 0;
+			currentIdx = 0;
 		}
 
 		public void OnHintCall()

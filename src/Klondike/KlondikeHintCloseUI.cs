@@ -18,7 +18,7 @@ namespace Klondike
         {
             hintCloseFx.gameObject.SetActive(false);
             AdjustSize();
-            this.transform.localPosition = KlondikeZoneMgr.Inst.closeZone.GetPostion();
+            this.transform.localPosition = KlondikeZoneMgr.Inst.closeZone.GetPosition();
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace Klondike
         /// </summary>
         public void OnLeftHandChange()
         {
-            this.transform.localPosition = KlondikeZoneMgr.Inst.closeZone.GetPostion();
+            this.transform.localPosition = KlondikeZoneMgr.Inst.closeZone.GetPosition();
         }
 
         public void OnRelease()

@@ -133,7 +133,7 @@ namespace Klondike
             }
 
             // user mgr
-            userMgr.ApdpterUI(ui);
+            userMgr.AdapterUI(ui);
 
             // layout ctrl
             layoutCtrl.LayoutSetting();

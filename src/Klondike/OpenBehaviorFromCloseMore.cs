@@ -64,7 +64,7 @@ namespace Klondike
                 int fAppear = i;
                 nSlots[i].OnSettingInit(fAppear, 2);
                 nSlots[i].Setup(card, card.GetAppearPosition(), 
-                    zone.GetPostion(),
+                    zone.GetPosition(),
                     singleTime * (fAppear + 2), angle);
             }
 
@@ -72,7 +72,7 @@ namespace Klondike
             card = list[hideSize];
             last3.OnSettingInit(testCount, 2, 2);
             last3.Setup(card, card.GetAppearPosition(),
-                zone.GetPostion(), 
+                zone.GetPosition(), 
                 zone.GetPockerPosition(2), 
                 singleTime * (testCount + 4), angle);
 
@@ -80,7 +80,7 @@ namespace Klondike
             card = list[hideSize + 1];
             last2.OnSettingInit(testCount + 1, 2, 1);
             last2.Setup(card, card.GetAppearPosition(),
-                zone.GetPostion(), 
+                zone.GetPosition(), 
                 zone.GetPockerPosition(1), 
                 singleTime * (testCount + 4), angle);
 
@@ -88,7 +88,7 @@ namespace Klondike
             card = list[hideSize + 2];
             last1.OnSettingInit(testCount + 2, 2);
             last1.Setup(card, card.GetAppearPosition(),
-                zone.GetPostion(), 
+                zone.GetPosition(), 
                 singleTime * (testCount + 4), angle);
 
             // slot list setup

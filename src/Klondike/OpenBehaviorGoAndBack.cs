@@ -45,7 +45,7 @@ namespace Klondike
             // 2
             card = list[0];
             top1.Setup(card, card.GetAppearPosition(),
-                closeZone.GetPostion(), 
+                closeZone.GetPosition(), 
                 time, angle1, angle2);
         }
     }
@@ -95,14 +95,14 @@ namespace Klondike
             // 2
             card = list[1];
             top1.Setup(card, card.GetAppearPosition(),
-                closeZone.GetPostion(), 
+                closeZone.GetPosition(), 
                 time, angle1, angle2);
 
             // 1
             card = list[0];
             top2.Setup(card, card.GetAppearPosition(),
-                zone.GetPostion(),
-                closeZone.GetPostion(), 
+                zone.GetPosition(),
+                closeZone.GetPosition(), 
                 time, angle1, angle2);
         }
     }
@@ -159,20 +159,20 @@ namespace Klondike
             // 2
             card = list[2];
             top1.Setup(card, card.GetAppearPosition(),
-                closeZone.GetPostion(), 
+                closeZone.GetPosition(), 
                 time, angle1, angle2);
 
             // 1
             card = list[1];
             top2.Setup(card, card.GetAppearPosition(),
-                zone.GetPostion(),
-                closeZone.GetPostion(), 
+                zone.GetPosition(),
+                closeZone.GetPosition(), 
                 time, angle1, angle2);
 
             card = list[0];
             top3.Setup(card, card.GetAppearPosition(),
-                zone.GetPostion(),
-                closeZone.GetPostion(), 
+                zone.GetPosition(),
+                closeZone.GetPosition(), 
                 time, angle1, angle2);
         }
     }

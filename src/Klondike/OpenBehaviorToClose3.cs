@@ -36,13 +36,13 @@ public class OpenBehaviorToClose3 : OpenBehavior
         ZoneClose closeZone = KlondikeZoneMgr.Inst.closeZone;
 
         card = outList[2];
-        r3.Setup(card, card.GetAppearPosition(), closeZone.GetPostion(), time, angle);
+        r3.Setup(card, card.GetAppearPosition(), closeZone.GetPosition(), time, angle);
 
         card = outList[1];
-        r2.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPostion(), time, angle);
+        r2.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPosition(), time, angle);
 
         card = outList[0];
-        r1.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPostion(), time, angle);
+        r1.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPosition(), time, angle);
 
         int i = 0;
         int count = list.Count;

@@ -62,7 +62,7 @@ public class OpenBehaviorToCloseMore : OpenBehavior
         for(int i = startIdx; i < outList.Count; ++i)
         {
             // Extra cards flip from the waste position itself, not from where they were drawn.
-            outList[i].SetAppearPosition(zone.GetPostion());
+            outList[i].SetAppearPosition(zone.GetPosition());
         }
 
         // Total weight is three for the top cards plus one per extra card plus one. With n = 2 and
@@ -74,16 +74,16 @@ public class OpenBehaviorToCloseMore : OpenBehavior
         ZoneClose closeZone = KlondikeZoneMgr.Inst.closeZone;
 
         card = outList[0];
-        top1.Setup(card, card.GetAppearPosition(), closeZone.GetPostion(), unitTime * 2, angle);
+        top1.Setup(card, card.GetAppearPosition(), closeZone.GetPosition(), unitTime * 2, angle);
 
         card = outList[1];
         // The split is set on every call because this slot's constructor-time setup never sets it.
         top2.OnSettingInit(1, 2);
-        top2.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPostion(), unitTime * 3, angle);
+        top2.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPosition(), unitTime * 3, angle);
 
         card = outList[2];
         top3.OnSettingInit(2, 2);
-        top3.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPostion(), unitTime * 4, angle);
+        top3.Setup(card, card.GetAppearPosition(), zone.GetPockerPosition(0), closeZone.GetPosition(), unitTime * 4, angle);
 
         int extIdx = 0;
         for(int i = startIdx; i < outList.Count; ++i)
@@ -95,7 +95,7 @@ public class OpenBehaviorToCloseMore : OpenBehavior
 
             card = outList[i];
             nSlots[extIdx].OnSettingInit(delayWeight, rotateWeight);
-            nSlots[extIdx].Setup(card, card.GetAppearPosition(), closeZone.GetPostion(), 
+            nSlots[extIdx].Setup(card, card.GetAppearPosition(), closeZone.GetPosition(), 
                 unitTime * (delayWeight + rotateWeight), angle);
 
             extIdx ++;

@@ -61,9 +61,9 @@ namespace Klondike
             KlondikeHintMgr.Inst.OnPressDown();
         }
 
-        public void OnPlayerInvaildInput()
+        public void OnPlayerInvalidInput()
         {
-            KlondikeHintMgr.Inst.OnPlayerInvaildInput();
+            KlondikeHintMgr.Inst.OnPlayerInvalidInput();
         }
     }
 }

@@ -91,7 +91,7 @@ namespace Klondike
         /// Blocks a press on a zone that an animated card move is currently leaving or landing on,
         /// and on any zone whose flop state is not FaceUp.
         /// </summary>
-        bool IsZoneCanPressPown(ZoneBase zone)
+        bool IsZoneCanPressDown(ZoneBase zone)
         {
             if(FunctionMovingPocker.Inst.isMoving)
             {
@@ -108,7 +108,7 @@ namespace Klondike
 
         bool IsOperPressDown(ZoneBase zone,Vector3 pos)
         {
-            if (IsZoneCanPressPown(zone) == false)
+            if (IsZoneCanPressDown(zone) == false)
             {
                 return false;
             }
@@ -130,7 +130,7 @@ namespace Klondike
             // Pressing the closed pile deals a card only while the open zone is free to press and
             // its appear animation has stopped. This test must come before the zone hooks, or the
             // press would be taken by a pile instead.
-            if(IsZoneCanPressPown(KlondikeZoneMgr.Inst.openZone) && (!KlondikeZoneMgr.Inst.openZone.openAppearBeh.IsMoving()) && KlondikeZoneMgr.Inst.closeZone.IsPositionInZone(pos))
+            if(IsZoneCanPressDown(KlondikeZoneMgr.Inst.openZone) && (!KlondikeZoneMgr.Inst.openZone.openAppearBeh.IsMoving()) && KlondikeZoneMgr.Inst.closeZone.IsPositionInZone(pos))
             {
                 KlondikeZoneMgr.Inst.closeZone.DealingPocker();
                 return;

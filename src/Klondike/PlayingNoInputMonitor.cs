@@ -53,7 +53,7 @@ namespace  Klondike
 
         void OnTimeOut()
         {
-            KlondikeHintMgr.Inst.OnLongTimeNoIput();
+            KlondikeHintMgr.Inst.OnLongTimeNoInput();
             extraTime += 20;
         }
     }

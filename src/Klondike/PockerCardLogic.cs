@@ -24,7 +24,7 @@ namespace Klondike
         private int layer;
         public PockerCardUI cardUI;
 
-        private Vector3 logicPostion;
+        private Vector3 logicPosition;
         private bool islogicShow = true;
 
         public PockerCardLogic()
@@ -83,7 +83,7 @@ namespace Klondike
             _value = src.value;
             _isBack = src.isBack;
             zone = src.zone;
-            logicPostion = src.logicPostion;
+            logicPosition = src.logicPosition;
         }
         //这里的value值1,就是A，2是2......11是J,12,是Q,13就是K
         public static PockerCardLogic Create(Suit suit, int value, PockerCardUI ui)
@@ -96,7 +96,7 @@ namespace Klondike
             plogic.cardUI.AdapterLogic(plogic);
             plogic.cardUI.OnInit();
 
-            plogic.logicPostion = Vector3.zero;//初始逻辑数据的位置是的（0,0,0）
+            plogic.logicPosition = Vector3.zero;//初始逻辑数据的位置是的（0,0,0）
 
             return plogic;
         }
@@ -114,15 +114,15 @@ namespace Klondike
             _isBack = back;
             cardUI.FlushAppear();
         }
-        public Vector3 GetLogicPostion()
+        public Vector3 GetLogicPosition()
         {
-            return logicPostion;
+            return logicPosition;
         }
         public void SetLogicPosition(Vector3 pos)
         {
-            logicPostion = pos;
+            logicPosition = pos;
         }
-        public void SetPostion(Vector3 pos)
+        public void SetPosition(Vector3 pos)
         {
             SetLogicPosition(pos);
             cardUI.SetPosition(pos);
@@ -204,7 +204,7 @@ namespace Klondike
         {
             cardUI.gameObject.SetActive(islogicShow);
             if (islogicShow) {
-                SetAppearPosition(GetLogicPostion());
+                SetAppearPosition(GetLogicPosition());
                 cardUI.FlushAppear();
                 cardUI.SetLayer(this.layer);//把逻辑层级应用到外观
             }

@@ -83,7 +83,7 @@ namespace Klondike
 			{				
 				selectPockerList.Add (list [i]);
 				// Logic positions are saved before the drag moves the cards.
-				oriPosList.Add (list [i].GetLogicPostion ());
+				oriPosList.Add (list [i].GetLogicPosition ());
 			}
 			for(int i = 0; i < selectPockerList.Count; i++)
 			{
@@ -215,7 +215,7 @@ namespace Klondike
 				{
 					if(dockDetect.InvalidDockList [i].IsPositionInZone(pos))
 					{
-						CantDockWarnnig (dockDetect.InvalidDockList [i].dockParam.cantReason);
+						CantDockWarning (dockDetect.InvalidDockList [i].dockParam.cantReason);
 						break;
 					}
 				}
@@ -224,7 +224,7 @@ namespace Klondike
 			{
 				// With no move, the cards are animated back to their source zone.
 				FunctionMovingPocker.Inst.DoMoving (selectZone, selectZone, selectPockerList, false);
-				PlayerInputMgr.Inst.OnPlayerInvaildInput ();
+				PlayerInputMgr.Inst.OnPlayerInvalidInput ();
 			}			
 			SetUnSelect ();
 		}
@@ -249,10 +249,10 @@ namespace Klondike
 			// Example: with a card width of 90 the shake amplitude is 10.
 			zone.behaviorMgr.shake.amplitude = KlondikeLayout.Inst.pockerWidth / 9f;
 			zone.behaviorMgr.shake.DoShake ();
-			PlayerInputMgr.Inst.OnPlayerInvaildInput ();
+			PlayerInputMgr.Inst.OnPlayerInvalidInput ();
 		}
 
-		private void CantDockWarnnig(CantDockReason reason)
+		private void CantDockWarning(CantDockReason reason)
 		{
 			if (reason == CantDockReason.NoReason)
 				return;

@@ -9,7 +9,7 @@ public class Slot_DelayRotate : AppearSlot
     private AppearExeRotate rotateNode = new AppearExeRotate();
     private AppearExeNothing delayNode = new AppearExeNothing();
 
-    private float roateRate;
+    private float rotateRate;
     private float delayRate;
 
     public Slot_DelayRotate(){}
@@ -24,7 +24,7 @@ public class Slot_DelayRotate : AppearSlot
     public void OnSettingInit(int delayWeight, int rotateWeight)
     {
         int total = delayWeight + rotateWeight;
-        roateRate = 1f * rotateWeight / total;
+        rotateRate = 1f * rotateWeight / total;
         delayRate = 1f * delayWeight / total;
     }
 
@@ -34,7 +34,7 @@ public class Slot_DelayRotate : AppearSlot
     public void Setup(PockerCardLogic card, Vector3 start, Vector3 end, float time, float angle)
     {
         delayNode.SetupNothing(card, time * delayRate);
-        rotateNode.SetupRotate(card, start, end, time * roateRate, angle);
+        rotateNode.SetupRotate(card, start, end, time * rotateRate, angle);
         OnStartRunning();
     }
 }

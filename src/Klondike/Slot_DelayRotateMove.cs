@@ -8,7 +8,7 @@ public class Slot_DelayRotateMove : AppearSlot
     private AppearExeMove moveNode = new AppearExeMove();
 
     float delayRate;
-    float roateRate;
+    float rotateRate;
     float moveRate;
 
     public Slot_DelayRotateMove(){}
@@ -28,7 +28,7 @@ public class Slot_DelayRotateMove : AppearSlot
     {
         int totalWeight = delayWeight + rotateWeight + moveWeight;
         delayRate = 1f * delayWeight/ totalWeight;
-        roateRate = 1f * rotateWeight/ totalWeight;
+        rotateRate = 1f * rotateWeight/ totalWeight;
         moveRate = 1f * moveWeight / totalWeight;
     }
 
@@ -38,7 +38,7 @@ public class Slot_DelayRotateMove : AppearSlot
     public void Setup(PockerCardLogic card, Vector3 start, Vector3 rotateEnd, Vector3 moveEnd, float time, float angle)
     {
         delayNode.SetupNothing(card, time * delayRate);
-        rotateNode.SetupRotate(card, start, rotateEnd, time * roateRate, angle);
+        rotateNode.SetupRotate(card, start, rotateEnd, time * rotateRate, angle);
         moveNode.SetupMove(card, rotateEnd, moveEnd, time * moveRate);
         OnStartRunning();
     }

@@ -8,7 +8,7 @@ namespace Klondike
 	/// </summary>
 	public class Slot_MoveRotate : AppearSlot
 	{
-		private float roateRate;
+		private float rotateRate;
 		private float moveRate;
 
 		private AppearExeRotate rotateNode = new AppearExeRotate();
@@ -30,15 +30,15 @@ namespace Klondike
 		public void OnSettingInit(int moveWeight, int rotateWeight)
 		{
 			int sum = rotateWeight + moveWeight;
-			// Weights 3 and 1 give moveRate 0.75 and roateRate 0.25; a zero sum divides by zero.
-			roateRate = 1.0f * rotateWeight / sum;
+			// Weights 3 and 1 give moveRate 0.75 and rotateRate 0.25; a zero sum divides by zero.
+			rotateRate = 1.0f * rotateWeight / sum;
 			moveRate = 1.0f * moveWeight / sum;
 		}
 
 		public void Setup(PockerCardLogic card, Vector3 start, Vector3 moveEnd, Vector3 rotateEnd, float time, float angle)
 		{
 			moveNode.SetupMove(card, start, moveEnd, time * moveRate);
-			rotateNode.SetupRotate(card, moveEnd, rotateEnd, time * roateRate, angle);
+			rotateNode.SetupRotate(card, moveEnd, rotateEnd, time * rotateRate, angle);
 			
 			OnStartRunning();
 		}

@@ -8,7 +8,7 @@ namespace Klondike
     public class Slot_MoveRotateDelay : AppearSlot
     {
         private float delayRate;
-        private float roateRate;
+        private float rotateRate;
         private float moveRate;
 
         private AppearExeNothing delayNode = new AppearExeNothing();
@@ -35,14 +35,14 @@ namespace Klondike
             int sum = delayWeight + rotateWeight + moveWeight;
             // Float division: if all weights are zero the rates are NaN.
             delayRate = 1.0f * delayWeight / sum;
-            roateRate = 1.0f * rotateWeight / sum;
+            rotateRate = 1.0f * rotateWeight / sum;
             moveRate = 1.0f * moveWeight / sum;
         }
 
         public void Setup(PockerCardLogic card, Vector3 start, Vector3 moveEnd, Vector3 rotateEnd, float time, float angle)
         {
             moveNode.SetupMove(card, start, moveEnd, time * moveRate);
-            rotateNode.SetupRotate(card, moveEnd, rotateEnd, time * roateRate, angle);
+            rotateNode.SetupRotate(card, moveEnd, rotateEnd, time * rotateRate, angle);
             delayNode.SetupNothing(card, time * delayRate);
             
             OnStartRunning();

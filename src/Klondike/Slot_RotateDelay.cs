@@ -7,7 +7,7 @@ namespace Klondike
 	/// </summary>
 	public class Slot_RotateDelay : AppearSlot
 	{
-		private float roateRate;
+		private float rotateRate;
 		private float delayRate;
 
 		private AppearExeRotate rotateNode = new AppearExeRotate();
@@ -30,14 +30,14 @@ namespace Klondike
 			// Weights 1 and 3 give a rotation of a quarter of the total and a pause of three
 			// quarters.
 			int sum = delayWeight + rotateWeight;
-			roateRate = 1.0f * rotateWeight / sum;
+			rotateRate = 1.0f * rotateWeight / sum;
 			delayRate = 1.0f * delayWeight / sum;
 		}
 
 		public void Setup(PockerCardLogic card, Vector3 start, Vector3 end, float time, float angle)
 		{
 			delayNode.SetupNothing(card, time * delayRate);
-			rotateNode.SetupRotate(card, start, end, time * roateRate, angle);
+			rotateNode.SetupRotate(card, start, end, time * rotateRate, angle);
 			
 			OnStartRunning();
 		}

@@ -7,7 +7,7 @@ namespace Klondike
 	/// </summary>
 	public class Slot_RotateMove : AppearSlot
 	{
-		private float roateRate;
+		private float rotateRate;
 		private float moveRate;
 
 		private AppearExeRotate rotateNode = new AppearExeRotate();
@@ -29,13 +29,13 @@ namespace Klondike
 		{
 			int sum = rotateWeight + moveWeight;
 			// Weights 1 and 1 give each step half of the total time.
-			roateRate = 1.0f * rotateWeight / sum;
+			rotateRate = 1.0f * rotateWeight / sum;
 			moveRate = 1.0f * moveWeight / sum;
 		}
 
 		public void Setup(PockerCardLogic card, Vector3 start, Vector3 rotateEnd, Vector3 moveEnd, float time, float angle)
 		{
-			rotateNode.SetupRotate(card, start, rotateEnd, time * roateRate, angle);
+			rotateNode.SetupRotate(card, start, rotateEnd, time * rotateRate, angle);
 			// The move starts at rotateEnd, so the rotation must be first in the sequence.
 			moveNode.SetupMove(card, rotateEnd, moveEnd, time * moveRate);
 			

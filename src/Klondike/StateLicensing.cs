@@ -64,7 +64,7 @@ namespace Klondike
 
         void OnMoving()
         {
-            PockerCardLogic topPocker = FunctionLicensing.Inst.GetCurrentLicesingPocker();
+            PockerCardLogic topPocker = FunctionLicensing.Inst.GetCurrentLicensingPocker();
             ZonePut dstZone = FunctionLicensing.Inst.GetCurrentTargetZone();
             // Progress of the current card, capped at 1. At 0.025 seconds it is 0.5, so the card
             // sits halfway along the line from the closed pile to its target.
@@ -72,20 +72,20 @@ namespace Klondike
             if (movingRate > 1)
                 movingRate = 1;
 
-            Vector3 srcPos = KlondikeZoneMgr.Inst.closeZone.GetPostion();
-            Vector3 dstPos = dstZone.GetPostion();
+            Vector3 srcPos = KlondikeZoneMgr.Inst.closeZone.GetPosition();
+            Vector3 dstPos = dstZone.GetPosition();
 
             float dis = Vector3.Distance(srcPos, dstPos);
             Vector3 dir = (dstPos - srcPos).normalized;
             float curRate = dis * movingRate;
             Vector3 pos = srcPos + curRate * dir;
 
-            topPocker.SetPostion(pos);
+            topPocker.SetPosition(pos);
         }
 
         bool OnFinishMovingOneCard()
         {
-            int ret = FunctionLicensing.Inst.LicesingOnePocker();
+            int ret = FunctionLicensing.Inst.LicensingOnePocker();
 
             KlondikeAudioMgr.Inst.PlayLicensing();
             // A result of 1 means more cards remain. Any other value ends the deal.
@@ -102,7 +102,7 @@ namespace Klondike
         /// </summary>
         void PrepareTopCardLayer()
         {
-            PockerCardLogic topPocker = FunctionLicensing.Inst.GetCurrentLicesingPocker();
+            PockerCardLogic topPocker = FunctionLicensing.Inst.GetCurrentLicensingPocker();
             topPocker.SetLayer(cMovingCardLayer);
         }
 

@@ -492,10 +492,10 @@ namespace Klondike
 			SetActive(false);
 		}
 
-		public override void SetPostion(Vector3 pos)
+		public override void SetPosition(Vector3 pos)
 		{
-			base.SetPostion(pos);
-			_zoneUI.SetPostion(pos);
+			base.SetPosition(pos);
+			_zoneUI.SetPosition(pos);
 		}
 
 		public override void OnAddPocker(PockerCardLogic pocker)
@@ -738,7 +738,7 @@ namespace Klondike
 			suitAlloc.OnReset();
 		}
 
-		public void ApdpterUI(KlondikeGameUI ui)
+		public void AdapterUI(KlondikeGameUI ui)
 		{
 			for (int i = 0; i < cMaxUserZone; ++i)
 			{
@@ -748,7 +748,7 @@ namespace Klondike
 
 		public void LayoutInit()
 		{
-			Vector3 putPos = KlondikeZoneMgr.Inst.putZones[0].GetPostion();
+			Vector3 putPos = KlondikeZoneMgr.Inst.putZones[0].GetPosition();
 			float space = KlondikeZoneMgr.Inst.putZones[0].GetVerticalSpace();
 			// Puts the slot row 13.5 card spacings plus one card height below the first tableau
 			// pile.
@@ -763,12 +763,12 @@ namespace Klondike
 
 			for (int i = 0; i < cMaxUserZone; ++i)
 			{
-				Vector3 x = KlondikeZoneMgr.Inst.putZones[i].GetPostion();
+				Vector3 x = KlondikeZoneMgr.Inst.putZones[i].GetPosition();
 
 				userZones[i].zoneUI.SetSize(KlondikeLayout.Inst.pockerWidth, KlondikeLayout.Inst.pockerHeight);
 				// Each slot lines up with its tableau column's x; all share one y.
 				x.y = y;
-				userZones[i].SetPostion(x);
+				userZones[i].SetPosition(x);
 			}
 		}
 		

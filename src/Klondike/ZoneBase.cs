@@ -200,12 +200,12 @@ namespace Klondike
             OnAfterMoveOut(targetZone, count);
         }
 
-        public virtual void SetPostion(Vector3 pos)
+        public virtual void SetPosition(Vector3 pos)
         {
             position = pos;
         }
 
-        public virtual Vector3 GetPostion()
+        public virtual Vector3 GetPosition()
         {
             return position;
         }
@@ -345,10 +345,10 @@ namespace Klondike
         }
 
 		//set zone pos, zone ui pos
-        public override void SetPostion(Vector3 pos)
+        public override void SetPosition(Vector3 pos)
         {
-            base.SetPostion(pos);
-            _zoneUI.SetPostion(pos);
+            base.SetPosition(pos);
+            _zoneUI.SetPosition(pos);
         }
 
         public void GetAllCards()
@@ -488,10 +488,10 @@ namespace Klondike
         }
         
         //set zone position, zone ui position
-        public override void SetPostion(Vector3 pos)
+        public override void SetPosition(Vector3 pos)
         {
-            base.SetPostion(pos);
-            _zoneUI.SetPostion(pos);
+            base.SetPosition(pos);
+            _zoneUI.SetPosition(pos);
         }
 
         //收集区的牌都叠在区域位置上：一张牌大小
@@ -857,7 +857,7 @@ namespace Klondike
             dockParam = new DockParam();
         }
 
-        public float forntSpace
+        public float frontSpace
         {
             get { return _frontSpace; }
         }
@@ -935,7 +935,7 @@ namespace Klondike
 
             for (int i = 0; i < pockerList.Count; i++)
             {
-                float vertialSpace;
+                float verticalSpace;
                 PockerCardLogic card = pockerList[i];
                 // Each card's gap is set by the card above it. The first card sits at the zone
                 // position.
@@ -943,13 +943,13 @@ namespace Klondike
                 {
                     if (pockerList[i - 1].isBack)
                     {
-                        vertialSpace = currentBackSpace;
+                        verticalSpace = currentBackSpace;
                     }
                     else
                     {
-                        vertialSpace = forntSpace;
+                        verticalSpace = frontSpace;
                     }
-                    poker_pos.y -= vertialSpace;
+                    poker_pos.y -= verticalSpace;
                 }
                 card.SetLogicPosition(poker_pos);
 
@@ -1074,7 +1074,7 @@ namespace Klondike
             Vector3 last = position;
             if (pockerList.Count > 0)
             {
-                last = pockerList[pockerList.Count - 1].GetLogicPostion();
+                last = pockerList[pockerList.Count - 1].GetLogicPosition();
             }
             Vector3 last_top_right;
             GetCardRect(position, out bottomLeft, out topRight);    //上边来自第一张牌
@@ -1124,7 +1124,7 @@ namespace Klondike
                 }
                 else
                 {
-                    verticalSpace = forntSpace;
+                    verticalSpace = frontSpace;
                 }
                 distance_bottom = distance_top - verticalSpace;
                 if (distance_bottom <= pos.y && pos.y <= distance_top)

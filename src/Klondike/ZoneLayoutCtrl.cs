@@ -82,10 +82,10 @@ namespace Klondike
             {
                 float x = bx + (float)i * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
                 float y = by;
-                KlondikeZoneMgr.Inst.collectZones[i].SetPostion(new Vector3(x, y, 0f));
+                KlondikeZoneMgr.Inst.collectZones[i].SetPosition(new Vector3(x, y, 0f));
             }
-            KlondikeZoneMgr.Inst.openZone.SetPostion(new Vector3(bx + 5f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
-            KlondikeZoneMgr.Inst.closeZone.SetPostion(new Vector3(bx + 6f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
+            KlondikeZoneMgr.Inst.openZone.SetPosition(new Vector3(bx + 5f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
+            KlondikeZoneMgr.Inst.closeZone.SetPosition(new Vector3(bx + 6f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
         }
 
         /// <summary>
@@ -94,13 +94,13 @@ namespace Klondike
         /// </summary>
         private void LayoutInit_Left(float bx, float by)
         {
-            KlondikeZoneMgr.Inst.closeZone.SetPostion(new Vector3(bx + 0f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
-            KlondikeZoneMgr.Inst.openZone.SetPostion(new Vector3(bx + 2f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
+            KlondikeZoneMgr.Inst.closeZone.SetPosition(new Vector3(bx + 0f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
+            KlondikeZoneMgr.Inst.openZone.SetPosition(new Vector3(bx + 2f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
             for (int i = 0; i < 4; i++)
             {
                 float x = bx + (float)(i + 3) * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
                 float y = by;
-                KlondikeZoneMgr.Inst.collectZones[i].SetPostion(new Vector3(x, y, 0f));
+                KlondikeZoneMgr.Inst.collectZones[i].SetPosition(new Vector3(x, y, 0f));
             }
         }
 
@@ -144,7 +144,7 @@ namespace Klondike
             {
                 float x = num + (float)i * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
                 float y = num2;
-                KlondikeZoneMgr.Inst.putZones[i].SetPostion(new Vector3(x, y, 0f));
+                KlondikeZoneMgr.Inst.putZones[i].SetPosition(new Vector3(x, y, 0f));
             }
             // The user manager's layout runs last because it depends on the zone positions set
             // above.

@@ -18,7 +18,7 @@ namespace Klondike
             sprite.height = (int)height;
         }
 
-        public void SetPostion(Vector3 pos)
+        public void SetPosition(Vector3 pos)
         {
             base.gameObject.transform.localPosition = pos;
         }
@@ -62,7 +62,7 @@ namespace Klondike
             sprite.height = (int)height;
         }
 
-        public void SetPostion(Vector3 pos)
+        public void SetPosition(Vector3 pos)
         {
             base.gameObject.transform.localPosition = pos;
         }
@@ -89,7 +89,7 @@ namespace Klondike
             sprite.height = (int)height;
         }
 
-        public void SetPostion(Vector3 pos)
+        public void SetPosition(Vector3 pos)
         {
             base.gameObject.transform.localPosition = pos;
         }
