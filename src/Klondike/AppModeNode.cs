@@ -5,16 +5,16 @@ namespace Klondike {
         /// callers must check.
         /// </summary>
         public static AppModeNode Create(int mode) {
-            if (mode == 0) {
+            if (mode == (int)GameMode.Mode.Classics) {
                 return new AppModeClassics();
             }
-            else if (mode == 1) {
+            else if (mode == (int)GameMode.Mode.Leisure) {
                 return new AppModeLeisure();
             }
-            else if (mode == 3) {
+            else if (mode == (int)GameMode.Mode.DialyLeisure) {
                 return new AppModeDialyLeisure();
             }
-            else if (mode == 2) {
+            else if (mode == (int)GameMode.Mode.Kids) {
                 return new AppModeKids();
             }
 

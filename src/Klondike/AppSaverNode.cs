@@ -161,8 +161,8 @@ namespace Klondike {
 				BinaryReader br) {
 
 			//read 
-			int num = br.Read(hdrBuff, 0, hdrBuff.Length);
-			if (num != hdrBuff.Length) {
+			int readCount = br.Read(hdrBuff, 0, hdrBuff.Length);
+			if (readCount != hdrBuff.Length) {
 				return false;
 			}
 
@@ -187,8 +187,8 @@ namespace Klondike {
 			}
 
 			byte[] cmdBuff = new byte[cmdSize];
-			num = br.Read(cmdBuff, 0, (int)cmdSize);
-			if (num != cmdSize) {
+			readCount = br.Read(cmdBuff, 0, (int)cmdSize);
+			if (readCount != cmdSize) {
 				return false;
 			}
 

@@ -50,7 +50,7 @@ public class AppearExeRotate : AppearExeBase
         pocker.SetAppearPosition(startPos);
         pocker.cardUI.transform.SetParent(fatherUI.transform);
         // Draws above the stacks while the card is turning.
-        pocker.SetAppearLayer(150);
+        pocker.SetAppearLayer(PockerLayerCfg.cRotatePockerLayer);
     }
 
     /// <summary>
@@ -110,8 +110,8 @@ public class AppearExeRotate : AppearExeBase
     /// </summary>
     bool IsNeedChange(float angle)
     {
-        bool isOn10 = ZoneLayoutCtrl.Inst.useLeftHand;
-        if(isOn10)
+        bool useLeftHand = ZoneLayoutCtrl.Inst.useLeftHand;
+        if(useLeftHand)
         {
             if(dstAngle > 0)
             {

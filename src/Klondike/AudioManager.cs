@@ -73,7 +73,7 @@ namespace Klondike
 			uint val = AppSettingMgr.Inst.data.audioVolum;
 			
 			// Stored volume is in thousandths: 1000 gives 1.0, 500 gives 0.5.
-			float fval = ((float)val) * 0.001f;
+			float fval = val * 0.001f;
 			
 			for (int i = 0; i < players.Length; i++)
 			{
@@ -260,7 +260,7 @@ namespace Klondike
 			
 			// Volume is read at each play, since this player is not registered for volume change
 			// events.
-			float fval = ((float)val) * 0.001f;
+			float fval = val * 0.001f;
 			
 			audioPlayer.SetVolum(fval);
 			audioPlayer.Play(clip);

@@ -103,7 +103,7 @@ namespace Klondike
             dstZone = null;
             srcZone = null;
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
             {
                 dstZone = KlondikeZoneMgr.Inst.collectZones[i];
                 if (IsCollectZoneCanMove(dstZone, out srcZone))
@@ -142,7 +142,7 @@ namespace Klondike
             //---------------
             //优先转移出放置区
             ZoneBase testZone = null;
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
             {
                 testZone = KlondikeZoneMgr.Inst.putZones[i];
                 if (CanMove(dst, testZone))
@@ -155,7 +155,7 @@ namespace Klondike
 
             //-----------------
             //再次转移用户区
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < ZoneUserMgr.cMaxUserZone; i++)
             {
                 testZone = ZoneUserMgr.Inst.userZones[i];
                 if (CanMove(dst, testZone))

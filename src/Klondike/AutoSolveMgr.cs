@@ -122,7 +122,7 @@ namespace Klondike
             }
 
             int count = 0;
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
             {
                 List<PockerCardLogic> pockerList = KlondikeZoneMgr.Inst.putZones[i].allPockers;
 

@@ -38,7 +38,7 @@ namespace Klondike
 			this.behaviorMgr = mgr;
 
 			// Zone ids from 20 map to offsets 0..6; each gets its own picture-switch angle.
-			InitFlopAngle(mgr.zone.zoneId - 20);
+			InitFlopAngle(mgr.zone.zoneId - ZoneIDMgr.cPutZoneIDBase);
 		}
 
 		private void InitFlopAngle(int offset)

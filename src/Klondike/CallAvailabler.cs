@@ -65,13 +65,13 @@ namespace Klondike
         /// </summary>
         public void BuildSupportInfo()
         {
-            supportCount = 7;
+            supportCount = ZoneUserMgr.cMaxUserZone;
             for (int ii = 0; ii < PockerCardLogic.cSuitCount; ++ii) {
                 supportSuits[ii] = 2;
             }
-            for (int ii = 0; ii < 7; ++ii) {
-                ZoneUser putZone = ZoneUserMgr.Inst.userZones[ii];
-                BuildUserZone(putZone);
+            for (int ii = 0; ii < ZoneUserMgr.cMaxUserZone; ++ii) {
+                ZoneUser userZone = ZoneUserMgr.Inst.userZones[ii];
+                BuildUserZone(userZone);
             }
         }
         private void BuildUserZone(ZoneUser zone)

@@ -39,7 +39,7 @@ namespace Klondike
         private bool CanHelpPutZone()
         {
             callAvailabler.BuildSupportInfo();
-            for (int ii = 0; ii < 7; ++ii) {
+            for (int ii = 0; ii < KlondikeZoneMgr.cPutZoneCount; ++ii) {
                 ZonePut putZone = KlondikeZoneMgr.Inst.putZones[ii];
                 if (callAvailabler.CanHelpPutZone(putZone)) {
                     return true;

@@ -85,9 +85,9 @@ namespace Klondike
         /// </summary>
         public void OnShow()
         {
-            int iflopcnt = (int)AppKlondikeModeMgr.Inst.current.data.flopPockerCount;
+            int flopCount = (int)AppKlondikeModeMgr.Inst.current.data.flopPockerCount;
 
-            SelectFlop(iflopcnt);
+            SelectFlop(flopCount);
         }
 
         public void OnClose()

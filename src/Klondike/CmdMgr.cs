@@ -142,8 +142,6 @@ namespace Klondike
 
             uint cmd = container.PopCmd();
 
-            CmdOper.Opcode code = CmdOper.GetOpcodeByCmd(cmd);
-
             bool andAttach = CmdOper.IsAttachCmd(cmd);
             if (andAttach)
             {

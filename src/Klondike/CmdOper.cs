@@ -95,7 +95,7 @@ namespace Klondike
         /// </summary>
         protected uint JointCmd_4Byte(byte b1, byte b2, byte b3, byte b4)
         {
-            return (uint)((uint)b1 << 24 | (uint)b2 << 16 | (uint)b3 << 8 | (uint)b4);
+            return (uint)b1 << 24 | (uint)b2 << 16 | (uint)b3 << 8 | b4;
         }
     }
 }

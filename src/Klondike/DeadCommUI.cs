@@ -48,7 +48,6 @@ namespace Klondike
 
         public void ShowUI()
         {
-            bool canCall = ZoneUserMgr.Inst.CanCall();
 
             gameObject.SetActive(true);
 

@@ -189,20 +189,20 @@ namespace Klondike
             listParam.Clear();
             listParam.Add(topPocker);
 
-            for (int ii = 0; ii < 4; ++ii) {
+            for (int ii = 0; ii < KlondikeZoneMgr.cCollectZoneCount; ++ii) {
                 ZoneCollect collectZone = KlondikeZoneMgr.Inst.collectZones[ii];
                 if (collectZone.CanDock(zone, listParam, out reason)) {
                     return true;
                 }
 
             }
-            for (int ii = 0; ii < 7; ++ii) {
+            for (int ii = 0; ii < KlondikeZoneMgr.cPutZoneCount; ++ii) {
                 ZonePut putZone = KlondikeZoneMgr.Inst.putZones[ii];
                 if (putZone.CanDock(zone, listParam, out reason)) {
                     return true;
                 }
             }
-            for (int jj = 0; jj < 7; ++jj) {
+            for (int jj = 0; jj < ZoneUserMgr.cMaxUserZone; ++jj) {
                 ZoneUser userZone = ZoneUserMgr.Inst.userZones[jj];
                 if (userZone.CanDock(zone, listParam, out reason)) {
                     return true;
@@ -215,7 +215,7 @@ namespace Klondike
             //铺开区内部的移动
             int maxCount = 0;
             //遍历所有铺开区
-            for (int ii = 0; ii < 7; ++ii) {
+            for (int ii = 0; ii < KlondikeZoneMgr.cPutZoneCount; ++ii) {
                 if (putZoneChecker.CanPutZoneScore(KlondikeZoneMgr.Inst.putZones[ii], out maxCount)) {
                     return true;
                 }
@@ -225,7 +225,7 @@ namespace Klondike
         private bool CanUserZones()
         {
             //用户区的移动
-            for (int ii = 0; ii < 7; ++ii) {
+            for (int ii = 0; ii < ZoneUserMgr.cMaxUserZone; ++ii) {
                 if (userZoneChecker.CanUserZoneScore(ZoneUserMgr.Inst.userZones[ii])) {
                     return true;
                 }

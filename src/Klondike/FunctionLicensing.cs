@@ -12,10 +12,10 @@ namespace Klondike
 		{
 			public int toPutZoneIndex;
 			public bool isBack;
-			public Strategy (int idx, bool ib)
+			public Strategy (int idx, bool back)
 			{
 				this.toPutZoneIndex = idx;
-				this.isBack = ib;
+				this.isBack = back;
 			}
 		}
 

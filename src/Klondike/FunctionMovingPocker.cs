@@ -195,7 +195,7 @@ namespace Klondike
 			for (int i = 0; i < movingList.Count; ++i) {
 				// Lifts moving cards 30 layers above their resting layer so they draw over the
 				// other piles in flight.
-				movingList [i].SetAppearLayer (movingList [i].GetLogicLayer () + 30);
+				movingList [i].SetAppearLayer (movingList [i].GetLogicLayer () + PockerLayerCfg.cAddLayerOnMoving);
 			}
 			KlondikeAudioMgr.Inst.PlayMove ();
 		}

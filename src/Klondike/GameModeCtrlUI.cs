@@ -13,9 +13,9 @@ namespace Klondike
 
         public GameObject[] deadObjs;
 
-        public GameObject[] topBars = new GameObject[4];
+        public GameObject[] topBars = new GameObject[GameMode.cModeCount];
 
-        public GameObject[] bottomBars = new GameObject[4];
+        public GameObject[] bottomBars = new GameObject[GameMode.cModeCount];
 
         public void OnInit()
         {
@@ -48,7 +48,7 @@ namespace Klondike
         /// </summary>
         public void OnModeActive(int mode)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < GameMode.cModeCount; i++)
             {
                 bool active = false;
 

@@ -17,11 +17,11 @@ namespace Klondike
         /// </summary>
         private int currentMode;
         //每种玩法不同的UI节点
-        private ModeTopBarInterface[] topOps = new ModeTopBarInterface[4];
-        private ModeBottomBarInterface[] bottomOps = new ModeBottomBarInterface[4];
-        private ModeNewGameInterface[] newGameOps = new ModeNewGameInterface[4];
-        private ModeWinnerInterface[] winnerOps = new ModeWinnerInterface[4];
-        private ModeDeadInterface[] deadOps = new ModeDeadInterface[4];
+        private ModeTopBarInterface[] topOps = new ModeTopBarInterface[GameMode.cModeCount];
+        private ModeBottomBarInterface[] bottomOps = new ModeBottomBarInterface[GameMode.cModeCount];
+        private ModeNewGameInterface[] newGameOps = new ModeNewGameInterface[GameMode.cModeCount];
+        private ModeWinnerInterface[] winnerOps = new ModeWinnerInterface[GameMode.cModeCount];
+        private ModeDeadInterface[] deadOps = new ModeDeadInterface[GameMode.cModeCount];
 
         public GameModeUIEvents()
         {
@@ -36,7 +36,7 @@ namespace Klondike
         //静态UI结构
         private void OpsInit(GameModeCtrlUI modeCtrlUI)
         {
-            for (int ii = 0; ii < 4; ++ii) {
+            for (int ii = 0; ii < GameMode.cModeCount; ++ii) {
                 if (modeCtrlUI.topBars[ii] != null) {
                     topOps[ii] = modeCtrlUI.topBars[ii].GetComponent<ModeTopBarInterface>();
                 }

@@ -75,7 +75,7 @@ namespace Klondike
         {
             // Array is indexed by casting GameState to int, so this count must cover every state
             // value passed to GoTo.
-            int st = 6;
+            int st = (int)StateBase.GameState.StateCount;
             this.stateActions = new StateBase[st];
             for (int i = 0; i < st; ++i) {
                 this.stateActions[i] = StateBase.Create((StateBase.GameState)i);

@@ -200,7 +200,7 @@ namespace Klondike
 			int dstPkCnt = hint.dstZone.GetPockerCount ();
 			// Ghost layers start at 150 and rise by one per card so later cards draw above earlier
 			// ones.
-			int layer = 150;
+			int layer = PockerLayerCfg.cHintLayerBase;
 			for (int i = 0; i < appearCount; ++i) {
 				int idx = appearCount - i - 1; // hint list中的卡牌排列是倒着的
 				int srcIdx = srcPkCnt - idx - 1; // 当前zone中的排列
@@ -798,7 +798,7 @@ namespace Klondike
 
 		private void ShowPutZonePocker()
 		{
-			for (int putIdx = 0; putIdx < 7; ++putIdx) {
+			for (int putIdx = 0; putIdx < KlondikeZoneMgr.cPutZoneCount; ++putIdx) {
 				ZonePut putZone = KlondikeZoneMgr.Inst.putZones[putIdx];
 				for (int pkIdx = 0; pkIdx < putZone.allPockers.Count; ++pkIdx) {
 					PockerCardLogic pk = putZone.allPockers [pkIdx];

@@ -39,7 +39,7 @@ namespace Klondike
         /// </summary>
         private void AdjustSize()
         {
-            float f = KlondikeLayout.Inst.pockerWidth / 105f;
+            float f = KlondikeLayout.Inst.pockerWidth / PockerSizeCfg.cBasePockerWidth;
             hintCloseFx.width = (int)(125*f);
             hintCloseFx.height = (int)(168*f);
         }

@@ -146,7 +146,7 @@ namespace Klondike
 
         private void PockerSizeInit()
         {
-            CalcPockerSize(7);
+            CalcPockerSize(KlondikeZoneMgr.cPutZoneCount);
 
         }
 
@@ -157,7 +157,7 @@ namespace Klondike
             // give 7.16, so a 716-unit screen yields 100-wide cards, 100*150/105 ≈ 142.9 tall.
             float h = 1.0f * count + 2.0f * cEdgeWidthRate + (count - 1) * cPockerSpaceRate;
             float width = w / h;
-            float height = width * 150f / 105f;
+            float height = width * PockerSizeCfg.cBasePockerHeight / PockerSizeCfg.cBasePockerWidth;
             // If width-based cards would overflow the game zone vertically, sizing switches to the
             // height-based path.
             if (IsNeedUseHeight(width,height)) {
@@ -183,10 +183,10 @@ namespace Klondike
             // The height path uses a 105:135 aspect, not the 105:150 used by the width path, so
             // cards come out relatively wider; never wider than the width-fitted card, or the seven
             // columns would overflow the screen.
-            float width = height * 105f / 135f;
+            float width = height * PockerSizeCfg.cUseHeightPockerWidth / PockerSizeCfg.cUseHeightPockerHeight;
             if (width > maxWidth) {
                 width = maxWidth;
-                height = width * 135f / 105f;
+                height = width * PockerSizeCfg.cUseHeightPockerHeight / PockerSizeCfg.cUseHeightPockerWidth;
             }
             _pockerWidth = width;
             _pockerHeight = height;
@@ -213,7 +213,7 @@ namespace Klondike
 
             // Leftover horizontal space is split into 10 units: two for each side edge and one for
             // each of the six gaps.
-            float maxSideSpace = _gameZoneWidth - 7 * _pockerWidth;
+            float maxSideSpace = _gameZoneWidth - KlondikeZoneMgr.cPutZoneCount * _pockerWidth;
             float minSpaceW = maxSideSpace / 10f;
 
             _edgeWidth = minSpaceW * 2f;

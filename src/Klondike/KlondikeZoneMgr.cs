@@ -68,24 +68,24 @@ namespace Klondike
             openZone = new ZoneOpen();
             // Zone ids are fixed: open 1, close 2, collect 10 to 13, put 20 to 26. Raising a count
             // past 10 would collide with the next range.
-            openZone.OnInit(1);
+            openZone.OnInit(ZoneIDMgr.cOpenZoneID);
 
             // close
             closeZone = new ZoneClose();
-            closeZone.OnInit(2);
+            closeZone.OnInit(ZoneIDMgr.cCloseZoneID);
 
             // collect
             for (int i = 0; i < cCollectZoneCount; i++)
             {
                 collectZones[i] = new ZoneCollect();
-                collectZones[i].OnInit(10 + i);
+                collectZones[i].OnInit(ZoneIDMgr.cCollectZoneIDBase + i);
             }
 
             // put
             for (int i = 0; i < cPutZoneCount; i++)
             {
                 putZones[i] = new ZonePut();
-                putZones[i].OnInit(20 + i);
+                putZones[i].OnInit(ZoneIDMgr.cPutZoneIDBase + i);
             }
 
             // user mgr

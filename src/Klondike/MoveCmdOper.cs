@@ -15,8 +15,7 @@ namespace Klondike
 
         public uint Encode(ZoneBase from, ZoneBase to, int count)
         {
-            uint cmd = 0;
-            cmd = JointCmd_4Byte((byte)opCode, (byte)from.zoneId, (byte)to.zoneId, (byte)count);
+            uint cmd = JointCmd_4Byte((byte)opCode, (byte)from.zoneId, (byte)to.zoneId, (byte)count);
             return cmd;
         }
 

@@ -335,7 +335,7 @@ namespace Klondike
         /// </summary>
         public virtual bool IsGameWin()
         {
-            for (int i = 0; i < 4; ++i) {
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; ++i) {
                 if (KlondikeZoneMgr.Inst.collectZones[i].GetPockerCount() < 13) {
                     return false;
                 }
@@ -350,7 +350,7 @@ namespace Klondike
         public virtual void OnPockerInit(Transform parent, List<PockerCardLogic> targetList)
         {
             targetList.Clear();
-            for (int i = 0; i < 4; ++i) {
+            for (int i = 0; i < PockerCardLogic.cSuitCount; ++i) {
                 for (int j = 0; j < 13; ++j) {
                     PockerCardLogic pocker = PockerCreater.Inst.CreatePocker(parent, (PockerCardLogic.Suit)i, j + 1);
                     targetList.Add(pocker);

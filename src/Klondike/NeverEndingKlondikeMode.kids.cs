@@ -10,7 +10,7 @@ namespace Klondike
         /// </summary>
         public override bool IsGameWin()
         {
-            for (int i = 0; i < 4; ++i) {
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; ++i) {
                 if (KlondikeZoneMgr.Inst.collectZones[i].GetPockerCount() < 10) {
                     return false;
                 }
@@ -23,7 +23,7 @@ namespace Klondike
         public override void OnPockerInit(Transform parent, List<PockerCardLogic> targetList)
         {
             targetList.Clear();
-            for (int i = 0; i < 4; ++i) {
+            for (int i = 0; i < PockerCardLogic.cSuitCount; ++i) {
                 for (int j = 0; j < 10; ++j) {
                     PockerCardLogic pocker = PockerCreater.Inst.CreatePocker(parent, (PockerCardLogic.Suit)i, j + 1);
 

@@ -95,9 +95,9 @@ namespace Klondike
                 uint remainTime = 0; 
                 // Remaining time counts down one hour from the saved time and stays at 0 once the
                 // hour has passed, so the unsigned value never wraps around.
-                if (endTime+3600 >= timeStamp)
+                if (endTime + AdsConfig.cNoEnoughCallCDTime >= timeStamp)
                 {
-                    remainTime = endTime + 3600 - timeStamp;
+                    remainTime = endTime + AdsConfig.cNoEnoughCallCDTime - timeStamp;
                 }
                 cdLabel.text = StringOperation.GetTimeString(remainTime); 
             }

@@ -40,7 +40,7 @@ namespace Klondike
                 list[i].Appear_Show();
                 // Layers count down from 119, so earlier cards in the reversed list draw above
                 // later ones.
-                list[i].SetAppearLayer(119 - i);
+                list[i].SetAppearLayer(PockerLayerCfg.cMaxCloseOpenLayer - i);
             }
 
             // 第二部分扑克牌 首先隐藏
@@ -57,7 +57,6 @@ namespace Klondike
 
             // N
             PockerCardLogic card;
-            ZoneClose closeZone = KlondikeZoneMgr.Inst.closeZone;
             for ( int i = 0; i < testCount; i++)
             {
                 card = list[i];

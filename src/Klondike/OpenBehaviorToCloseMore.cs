@@ -52,7 +52,7 @@ public class OpenBehaviorToCloseMore : OpenBehavior
         {
             outList[i].Appear_Show();
             // Layer falls as the index rises, so earlier cards draw over later ones.
-            outList[i].SetAppearLayer(119 - i);
+            outList[i].SetAppearLayer(PockerLayerCfg.cMaxCloseOpenLayer - i);
         }
 
         for(int i = 3; i < startIdx; ++i)

@@ -68,7 +68,7 @@ namespace Klondike
             float pos_x = base_x + screenPos.x * widthRate;
             float pos_y = base_y + screenPos.y * heightRate;
 
-            Vector3 logicPos = new Vector3(pos_x, pos_y, (0));
+            Vector3 logicPos = new Vector3(pos_x, pos_y, 0);
             return logicPos;
         }
 
@@ -143,21 +143,21 @@ namespace Klondike
                 {
                     return;
                 }
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
             {
                 if (IsOperPressDown(KlondikeZoneMgr.Inst.putZones[i], pos))
                 {
                     return;
                 }
             }
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
             {
                 if (IsOperPressDown(KlondikeZoneMgr.Inst.collectZones[i], pos))
                 {
                     return;
                 }
             }
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < ZoneUserMgr.cMaxUserZone; i++)
             {
                 if (IsOperPressDown(ZoneUserMgr.Inst.userZones[i], pos))
                 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace  Klondike
+namespace Klondike
 {
     /// <summary>
     /// Counts idle time and asks for a hint on timeout. Each timeout adds 20 seconds, so the waits

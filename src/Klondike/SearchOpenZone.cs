@@ -42,19 +42,19 @@ namespace Klondike
             paramList.Add(card);
 
             //collect
-            for(int i = 0; i < 4; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; ++i)
             {
                 OpenSearchAtZone(openZone, KlondikeZoneMgr.Inst.collectZones[i], paramList, 90);      
             }
   
             //put
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; ++i)
             {
                 OpenSearchAtZone(openZone, KlondikeZoneMgr.Inst.putZones[i], paramList, 50);
             }
 
             //usr
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < ZoneUserMgr.cMaxUserZone; ++i)
             {
                 OpenSearchAtZone(openZone, ZoneUserMgr.Inst.userZones[i], paramList, 21);
             }

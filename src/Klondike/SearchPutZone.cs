@@ -33,7 +33,7 @@ namespace Klondike
         List<PockerCardLogic> outCards = new List<PockerCardLogic>();
 
         UserZoneContainer userContainer = new UserZoneContainer();
-        int[] needCounts = new int[4];
+        int[] needCounts = new int[PockerCardLogic.cSuitCount];
 
         PutToUserHint toUserHint = new PutToUserHint();
 
@@ -66,7 +66,7 @@ namespace Klondike
         {
             InitVar();
 
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; ++i)
             {
                 PutZoneSearch(KlondikeZoneMgr.Inst.putZones[i]);
             }
@@ -120,7 +120,7 @@ namespace Klondike
                 return; 
             }
 
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < ZoneUserMgr.cMaxUserZone; ++i)
             {
                 ZoneUser zone = ZoneUserMgr.Inst.userZones[i];
                 if(zone.isActive && zone.acceptSuit == card.suit)
@@ -254,7 +254,7 @@ namespace Klondike
             tmpCards.Add(card);
 
             CantDockReason reason;
-            for(int i = 0; i < 4; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; ++i)
             {
                 ZoneCollect dstCoZone = KlondikeZoneMgr.Inst.collectZones[i];
                 if(dstCoZone.CanDock(putZone, tmpCards, out reason))
@@ -321,7 +321,7 @@ namespace Klondike
             }
 
             CantDockReason reason;
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; ++i)
             {
                 ZonePut dstPutZone = KlondikeZoneMgr.Inst.putZones[i];
                 if(dstPutZone == putZone)
@@ -345,7 +345,7 @@ namespace Klondike
         /// </summary>
         private bool CanMoveOutCardsToUserZone(List<PockerCardLogic> cards)
         {
-            for(int i = 0; i < 4; ++i)
+            for(int i = 0; i < PockerCardLogic.cSuitCount; ++i)
             {
                 needCounts[i] = 0;
             }
@@ -356,7 +356,7 @@ namespace Klondike
                 needCounts[val] += 1;
             }
 
-            for(int i = 0; i < 4; ++i)
+            for(int i = 0; i < PockerCardLogic.cSuitCount; ++i)
             {
                 if(needCounts[i] > userContainer.remainCounts[i])
                 {
@@ -374,7 +374,7 @@ namespace Klondike
 
             paramList.Clear();
             paramList.Add(card);
-            for(int i = 0; i < 4; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; ++i)
             {
                 ZoneCollect dstZone = KlondikeZoneMgr.Inst.collectZones[i];
 
@@ -437,7 +437,7 @@ namespace Klondike
         /// </summary>
         private bool PutZonesMoveToEmptyScore()
         {
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; ++i)
             {
                 ZonePut putZone = KlondikeZoneMgr.Inst.putZones[i];
                 if(IsPutZoneMoveToEmptyScore(putZone))

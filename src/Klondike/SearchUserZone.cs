@@ -27,7 +27,7 @@ namespace Klondike
         #region search..
         public override void DoSearch()
         {
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < ZoneUserMgr.cMaxUserZone; ++i)
             {
                 UserZoneSearch(ZoneUserMgr.Inst.userZones[i]);
             }
@@ -47,13 +47,13 @@ namespace Klondike
             paramList.Add(card);
 
             //user to colletct-foundation
-            for(int i = 0; i < 4; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; ++i)
             {
                 UserSearchAtZone(zone, KlondikeZoneMgr.Inst.collectZones[i], paramList, 70);      
             }
                 
             //user to put
-            for(int i = 0; i < 7; ++i)
+            for(int i = 0; i < KlondikeZoneMgr.cPutZoneCount; ++i)
             {
                 UserSearchPutZone(zone, KlondikeZoneMgr.Inst.putZones[i], paramList);
             }

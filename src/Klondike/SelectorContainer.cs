@@ -89,7 +89,7 @@ namespace Klondike
 			{
 				selectPockerList [i].cardUI.pockerEdgeFxUI.SetSelected ();
 				// Raises the selected cards above others in drag order, starting at layer 120.
-				selectPockerList [i].SetAppearLayer (120+i);
+				selectPockerList [i].SetAppearLayer (PockerLayerCfg.cSelectLayerBase + i);
 			}
 
 			selectZone = zone;

@@ -64,7 +64,7 @@ namespace Klondike
 				ZoneDockCheck (KlondikeZoneMgr.Inst.putZones [i], zone, pockerList);
 			}
 			// Seven user slots are assumed to exist.
-			for(int i = 0; i < 7; i++)
+			for(int i = 0; i < ZoneUserMgr.cMaxUserZone; i++)
 			{
 				ZoneDockCheck (ZoneUserMgr.Inst.userZones [i], zone, pockerList);
 			}

@@ -155,8 +155,8 @@ namespace Klondike
 	/// </summary>
 	public class UserZoneContainer
 	{
-		public int[] totalCounts = new int[4];
-		public int[] remainCounts = new int[4];
+		public int[] totalCounts = new int[PockerCardLogic.cSuitCount];
+		public int[] remainCounts = new int[PockerCardLogic.cSuitCount];
 
 		public UserZoneContainer()
 		{
@@ -164,7 +164,7 @@ namespace Klondike
 
 		private void ResetVar()
 		{
-			for (int i = 0; i < 4; ++i)
+			for (int i = 0; i < PockerCardLogic.cSuitCount; ++i)
 			{
 				totalCounts[i] = 0;
 				remainCounts[i] = 0;
@@ -207,9 +207,9 @@ namespace Klondike
 	public class UserZoneSuitAlloc
 	{
 	    private List<int> availableSuits = new List<int>();
-	    private int[] tmpArray = new int[4];
-        private int[] suitScores = new int[4];
-        private int[] highs = new int[4];
+	    private int[] tmpArray = new int[PockerCardLogic.cSuitCount];
+        private int[] suitScores = new int[PockerCardLogic.cSuitCount];
+        private int[] highs = new int[PockerCardLogic.cSuitCount];
         private List<PockerCardLogic> tmpCards = new List<PockerCardLogic>();
 
 		public UserZoneSuitAlloc()
@@ -299,7 +299,7 @@ namespace Klondike
             }
 
             // Scans all 7 tableau piles.
-            for (int i = 0; i < 7; ++i)
+            for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; ++i)
             {
                 CalcPutZoneScore(KlondikeZoneMgr.Inst.putZones[i]);
             }
@@ -503,7 +503,7 @@ namespace Klondike
             base.OnAddPocker(pocker);
 
 			// 65 is the logic layer used for cards held in a slot.
-			pocker.SetLogicLayer(65);
+			pocker.SetLogicLayer(PockerLayerCfg.cFaceLayerBase);
 			pocker.SetLogicPosition(position);
 
             // Fires the first-use event only once, the first time any card enters a slot.
@@ -709,7 +709,7 @@ namespace Klondike
 				userZones[i] = new ZoneUser();
 				
 				// Slot zone ids are 30..36.
-				userZones[i].OnInit(30 + i);
+				userZones[i].OnInit(ZoneIDMgr.cUserZoneIDBase + i);
 			}
 
 			// 根据关卡配置文件设置

@@ -291,7 +291,7 @@ namespace Klondike
         {
         }
 
-        const int closeZoneLayerBase = 10;
+        const int closeZoneLayerBase = PockerLayerCfg.cBackLayerBase;
 
         //该区域的外观接口
         private ZoneUIClose _zoneUI;
@@ -477,7 +477,7 @@ namespace Klondike
                 if (i >= n - 2)
                 {
                     int show_order = i - (n - 2);
-                    card.SetLogicLayer(65 + show_order);
+                    card.SetLogicLayer(PockerLayerCfg.cFaceLayerBase + show_order);
                     card.Logic_Show();
                 }
                 else
@@ -603,7 +603,7 @@ namespace Klondike
 
         //zone内三张牌显示之间的间距
         private float space;
-        const int openZoneLayerBase = 65;
+        const int openZoneLayerBase = PockerLayerCfg.cFaceLayerBase;
 
         public OpenZoneAppearBehavior openAppearBeh;
 
@@ -958,12 +958,12 @@ namespace Klondike
                     // Face-down cards take layers from 10 upward, and face-up cards take layers
                     // from 65 upward. This keeps every face-up card above every face-down one in
                     // the same column.
-                    card.SetLogicLayer(10 + backLayer);
+                    card.SetLogicLayer(PockerLayerCfg.cBackLayerBase + backLayer);
                     backLayer++;
                 }
                 else
                 {
-                    card.SetLogicLayer(65 + frontLayer);
+                    card.SetLogicLayer(PockerLayerCfg.cFaceLayerBase + frontLayer);
                     frontLayer++;
                 }
                 card.Logic_Show();

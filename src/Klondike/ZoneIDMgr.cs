@@ -36,7 +36,7 @@ namespace Klondike
             if (zId >= cUserZoneIDBase)
             {
                 offIndex = zId - cUserZoneIDBase;
-                if (offIndex >= 7)
+                if (offIndex >= ZoneUserMgr.cMaxUserZone)
                 {
                     return null;
                 }
@@ -46,7 +46,7 @@ namespace Klondike
             if (zId >= cPutZoneIDBase)
             {
                 offIndex = zId - cPutZoneIDBase;
-                if (offIndex >= 7)
+                if (offIndex >= KlondikeZoneMgr.cPutZoneCount)
                 {
                     return null;
                 }
@@ -56,7 +56,7 @@ namespace Klondike
             if (zId >= cCollectZoneIDBase)
             {
                 offIndex = zId - cCollectZoneIDBase;
-                if (offIndex >= 4)
+                if (offIndex >= KlondikeZoneMgr.cCollectZoneCount)
                 {
                     return null;
                 }

@@ -78,9 +78,9 @@ namespace Klondike
         /// </summary>
         private void LayoutInit_Right(float bx, float by)
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
             {
-                float x = bx + (float)i * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
+                float x = bx + i * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
                 float y = by;
                 KlondikeZoneMgr.Inst.collectZones[i].SetPosition(new Vector3(x, y, 0f));
             }
@@ -96,9 +96,9 @@ namespace Klondike
         {
             KlondikeZoneMgr.Inst.closeZone.SetPosition(new Vector3(bx + 0f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
             KlondikeZoneMgr.Inst.openZone.SetPosition(new Vector3(bx + 2f * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace), by, 0f));
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
             {
-                float x = bx + (float)(i + 3) * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
+                float x = bx + (i + 3) * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
                 float y = by;
                 KlondikeZoneMgr.Inst.collectZones[i].SetPosition(new Vector3(x, y, 0f));
             }
@@ -106,7 +106,7 @@ namespace Klondike
 
         private void LayoutSetZoneUISize()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
             {
                 // Only the foundations and the stock get a sized zone UI; the waste pile is never
                 // sized here.
@@ -124,26 +124,26 @@ namespace Klondike
             this.InitSetting();
             // bx is the centre of the first card: the left edge plus the margin plus half a card
             // width.
-            float num = KlondikeLayout.Inst.posTopLeft.x + KlondikeLayout.Inst.edgeWidth + KlondikeLayout.Inst.pockerWidth / 2f;
+            float bx = KlondikeLayout.Inst.posTopLeft.x + KlondikeLayout.Inst.edgeWidth + KlondikeLayout.Inst.pockerWidth / 2f;
             // Y decreases downward, so the top row's centre sits one margin and half a card below
             // the top.
-            float num2 = KlondikeLayout.Inst.posTopLeft.y - (KlondikeLayout.Inst.edgeHeight + KlondikeLayout.Inst.pockerHeight / 2f);
+            float by = KlondikeLayout.Inst.posTopLeft.y - (KlondikeLayout.Inst.edgeHeight + KlondikeLayout.Inst.pockerHeight / 2f);
             if (this.useLeftHand)
             {
-                this.LayoutInit_Left(num, num2);
+                this.LayoutInit_Left(bx, by);
             }
             else
             {
-                this.LayoutInit_Right(num, num2);
+                this.LayoutInit_Right(bx, by);
             }
             this.LayoutSetZoneUISize();
             // The tableau row is one card height plus one margin below the top row, using the same
             // column spacing.
-            num2 -= (KlondikeLayout.Inst.edgeHeight + KlondikeLayout.Inst.pockerHeight);
-            for (int i = 0; i < 7; i++)
+            by -= (KlondikeLayout.Inst.edgeHeight + KlondikeLayout.Inst.pockerHeight);
+            for (int i = 0; i < KlondikeZoneMgr.cPutZoneCount; i++)
             {
-                float x = num + (float)i * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
-                float y = num2;
+                float x = bx + i * (KlondikeLayout.Inst.pockerWidth + KlondikeLayout.Inst.pockerSpace);
+                float y = by;
                 KlondikeZoneMgr.Inst.putZones[i].SetPosition(new Vector3(x, y, 0f));
             }
             // The user manager's layout runs last because it depends on the zone positions set
