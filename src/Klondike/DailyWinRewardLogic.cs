@@ -141,7 +141,7 @@ namespace Klondike
                     rewardCall = 1;
                 }
             }
-            else if (userCount == 7)
+            else if (userCount == ZoneUserMgr.cMaxUserZone)
             {
                 if (rewardCall == 0 && random < 0.8f)
                 {

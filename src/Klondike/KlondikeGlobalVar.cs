@@ -39,7 +39,7 @@ namespace Klondike
 		/// Slots are indexed by the int value of GameMode.Mode; Create may return null for an
 		/// index, leaving that slot empty.
 		/// </summary>
-		private AppModeNode[]	modes = new AppModeNode[4];
+		private AppModeNode[]	modes = new AppModeNode[GameMode.cModeCount];
 
 		public static AppKlondikeModeMgr Inst
 		{

@@ -80,8 +80,7 @@ namespace Klondike
         /// </summary>
         private void OnFindCanDirectCollect(ZonePut src, ZoneCollect dst, List<PockerCardLogic> cards)
         {
-            int score = 0;
-            score = 100;
+            int score = 100;
             HintResult.Inst.OnFindMove(src, dst, cards, score);
         }
 
@@ -135,8 +134,7 @@ namespace Klondike
             tmpCards.Clear();
             tmpCards.Add(card);
 
-            int score = 0;
-            score = toUserHint.Score-1;
+            int score = toUserHint.Score-1;
             
             HintResult.Inst.OnFindMove(src, dst, tmpCards, score);
         }

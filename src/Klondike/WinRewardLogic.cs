@@ -87,7 +87,7 @@ namespace Klondike
                 {
                     rewardCall = 1;
                 }
-            }else if(userCount == 7)
+            }else if(userCount == ZoneUserMgr.cMaxUserZone)
             {
                 if(random < 0.8f)
                 {
@@ -136,7 +136,7 @@ namespace Klondike
                     rewardCall = 1;
                 }
             }
-            else if (userCount == 7)
+            else if (userCount == ZoneUserMgr.cMaxUserZone)
             {
                 if (random < 0.8f)
                 {
