@@ -47,10 +47,10 @@ public class AdsMgr : MonoBehaviour
     //-----------------------------
     private void InitAdsNode()
     {
-        int num = (int)AdsType.Count;
-        nodes = new AdsNode[num];
+        int count = (int)AdsType.Count;
+        nodes = new AdsNode[count];
 
-        for(int i = 0; i < num; ++i)
+        for(int i = 0; i < count; ++i)
         {
             // Throws if placementIds has fewer than Count entries.
             nodes[i] = new AdsNode(placementIds[i]);
@@ -58,16 +58,16 @@ public class AdsMgr : MonoBehaviour
     }
     private void InitAdvertisement()
     {
-        string aid = string.Empty;
+        string gameId = string.Empty;
 #if UNITY_IOS
-        aid = iosGameId;
+        gameId = iosGameId;
 #else
-        aid = googleGameId;
+        gameId = googleGameId;
 #endif
 
         // Initialization is skipped where ads are unsupported, but the nodes are still built.
         if (Advertisement.isSupported)
-            Advertisement.Initialize(aid);
+            Advertisement.Initialize(gameId);
     }
     //-----------------------------
     private void Start()

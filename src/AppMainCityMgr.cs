@@ -13,14 +13,14 @@ public class AppMainCityMgr
         get { return _inst; }
     }
 
-    public bool isPlayerInterstingAds;
+    public bool isPlayerInterestingAds;
     public bool hasWelcome;
 
     //-----------------------------
     void InitVar()
     {
         // Reset to true on every OnInit, while hasWelcome keeps its default of false.
-        isPlayerInterstingAds = true;
+        isPlayerInterestingAds = true;
     }
     //-----------------------------
     public void OnInit()

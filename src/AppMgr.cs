@@ -130,7 +130,7 @@ public class AppMgr : MonoBehaviour
     }
 
     void OnFinishStartup() {
-        AppSceneSwitchHelp.Inst.SwtichSceneMain();
+        AppSceneSwitchHelp.Inst.SwitchSceneMain();
     }
 
     void GotoLeisureGame() {

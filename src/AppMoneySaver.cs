@@ -39,8 +39,8 @@ public class AppMoneySaver
     /// </summary>
     bool _ReadFromFile(BinaryReader br)
     {
-        int num = br.Read(bins, 0, bins.Length);
-        if (num != bins.Length)
+        int len = br.Read(bins, 0, bins.Length);
+        if (len != bins.Length)
         {
             return false;
         }

@@ -27,7 +27,7 @@ public class AppSceneSwitchHelp
 	/// <summary>
 	/// 加载MainScene场景
 	/// </summary>
-	public void SwtichSceneMain ()
+	public void SwitchSceneMain ()
 	{
         // The scene names must match scenes in the build settings.
         SceneManager.LoadScene("main");
@@ -36,7 +36,7 @@ public class AppSceneSwitchHelp
 	/// <summary>
 	/// 加载Pad/Phone Daily场景
 	/// </summary>
-	public void SwtichSceneDaily()
+	public void SwitchSceneDaily()
 	{
 		// AppLayoutMgr must be initialized first, or Inst is null here.
 		if (AppLayoutMgr.Inst.isPadDev)

@@ -46,11 +46,11 @@ public class AppSettingMgr
     private void LoadData()
     {
         byte[] bin;
-        int count;
-        bool has = saver.Read(out bin, out count);
+        int start;
+        bool has = saver.Read(out bin, out start);
         if (has)
         {
-            data.DeSerialize(bin, count);
+            data.DeSerialize(bin, start);
         }
         else
         {

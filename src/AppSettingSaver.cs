@@ -93,10 +93,10 @@ public class AppSettingSaver
         idx = Klondike.AppSaverNode.WriteByteByInt(bins, idx, cTitleValue);
         // FileMode.Create truncates any existing file, so each save replaces the whole file.
         using (FileStream fs = new FileStream(settingFilePath, FileMode.Create)) 
-        using (BinaryWriter br = new BinaryWriter(fs))
+        using (BinaryWriter bw = new BinaryWriter(fs))
         {
-            br.Write(bins);
-            br.Close();
+            bw.Write(bins);
+            bw.Close();
             fs.Close();
         }
     }

@@ -13,7 +13,7 @@ public class AppSignInData
     uint _signInMonth;
     uint _signInDay;
 
-    uint _continuousSingIn;     //  连续签到天数统计
+    uint _continuousSignIn;     //  连续签到天数统计
 
     uint[] _reserves = new uint[cReserveCount];
 
@@ -40,9 +40,9 @@ public class AppSignInData
         }
     }
 
-    public uint continuousSingIn {
+    public uint continuousSignIn {
         get {
-            return _continuousSingIn;
+            return _continuousSignIn;
         }
     }
 
@@ -77,7 +77,7 @@ public class AppSignInData
         offset = AppSaverNode.WriteByteByInt(bin, offset, _signInMonth);
         offset = AppSaverNode.WriteByteByInt(bin, offset, _signInDay);
 
-        offset = AppSaverNode.WriteByteByInt(bin, offset, _continuousSingIn);
+        offset = AppSaverNode.WriteByteByInt(bin, offset, _continuousSignIn);
 
         for (int i = 0; i < cReserveCount; i++)
         {
@@ -97,7 +97,7 @@ public class AppSignInData
         offset = AppSaverNode.ReadByteToInt(bin, offset, out _signInMonth);
         offset = AppSaverNode.ReadByteToInt(bin, offset, out _signInDay);
 
-        offset = AppSaverNode.ReadByteToInt(bin, offset, out _continuousSingIn);
+        offset = AppSaverNode.ReadByteToInt(bin, offset, out _continuousSignIn);
 
         for (int i = 0; i < cReserveCount; i++)
         {
@@ -112,7 +112,7 @@ public class AppSignInData
         _signInMonth = 0;
         _signInDay = 0;
 
-        _continuousSingIn = 0;
+        _continuousSignIn = 0;
 
         for (int i = 0; i < cReserveCount; i++)
         {
@@ -125,12 +125,12 @@ public class AppSignInData
     /// Negative arguments wrap when cast to uint. Every change is saved to disk at once through the
     /// manager.
     /// </summary>
-    public void ChangeSignIn (int year, int month, int day, int continus)
+    public void ChangeSignIn (int year, int month, int day, int continuous)
     {
         _signInYear = (uint)year;
         _signInMonth = (uint)month;
         _signInDay = (uint)day;
-        _continuousSingIn = (uint)continus;
+        _continuousSignIn = (uint)continuous;
 
         OnChanged();
     }

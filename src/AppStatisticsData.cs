@@ -32,7 +32,7 @@ public class AppStatisticsData
     void InitData ()
     {
         ads = new StatisticsData.AdsData();
-        int cnt = 4;
+        int cnt = GameMode.cModeCount;
         games = new StatisticsData.GameData[cnt];
 
         for (int i = 0; i < cnt; i++)

@@ -58,7 +58,7 @@ public class BackItemContainer
     #region Create
     private CardBackItemUI CreateItem(CardBackNode node)
     {
-        GameObject obj = GameObject.Instantiate(pageUI.itemPrefab) as GameObject;
+        GameObject obj = GameObject.Instantiate(pageUI.itemPrefab);
         CardBackItemUI item = obj.GetComponent<CardBackItemUI>();
         item.OnSetNode(node, pageUI);
         return item;

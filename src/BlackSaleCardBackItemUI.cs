@@ -68,7 +68,7 @@ public class BlackSaleCardBackItemUI : MonoBehaviour
     void OnClickIt(GameObject obj)
     {
         // The cast to long compares money and price without unsigned wrap-around.
-        if ((long)AppMoneyData.Inst.money < backNode.config.price )
+        if (AppMoneyData.Inst.money < backNode.config.price )
         {
             string tipText = MultiLanguageOp.Inst.languageContent.GetStatement(10090);
             SettingUI.Inst.tipsUI.ShowTips(tipText);

@@ -65,7 +65,7 @@ public class CardBackConfig
     {
 
         // Ids outside 0 to 99 are logged and skipped.
-        if (Id < 0 || Id >= 100)
+        if (Id < 0 || Id >= AppSettingData.cBackCount)
         {
             Debug.LogError("Card Back Config ID Error !!!! " + Id);
             return;

@@ -84,7 +84,7 @@ public class CardBackItemUI : MonoBehaviour
            return;
         }
         // The cast to long compares money and price without unsigned wrap-around.
-        if ((long)AppMoneyData.Inst.money < cardNode.config.price )
+        if (AppMoneyData.Inst.money < cardNode.config.price )
         {
             string tipText = MultiLanguageOp.Inst.languageContent.GetStatement(10090);
             SettingUI.Inst.tipsUI.ShowTips(tipText);

@@ -16,7 +16,7 @@ public class DebugAddMoneyUI : MonoBehaviour {
         // Adds a fixed 3000 to the balance, then reloads the main scene so it shows the new
         // amount.
         AppMoneyData.Inst.AddMoney(3000u);
-        AppSceneSwitchHelp.Inst.SwtichSceneMain();
+        AppSceneSwitchHelp.Inst.SwitchSceneMain();
     }
 
     void OnClickZeroMoney(GameObject obj) {
@@ -25,10 +25,10 @@ public class DebugAddMoneyUI : MonoBehaviour {
         AppMoneyMgr.Inst.Save();
 
         // Reset All back and face nodes.
-        for (int i = 0; i < 100; i++) {
+        for (int i = 0; i < AppSettingData.cBackCount; i++) {
             AppSettingData.Inst.ChangeBackState(i, 0);
         }
-        for (int i = 0; i < 100; i++) {
+        for (int i = 0; i < AppSettingData.cFaceCount; i++) {
             AppSettingData.Inst.ChangeFaceState(i, 0);
         }
         // Node reset comes before the settings save, and both come before the scene switch.
@@ -39,6 +39,6 @@ public class DebugAddMoneyUI : MonoBehaviour {
         AppBeginnerData.Inst.OnDebugClean();
 
         // Switch to main scene.
-        AppSceneSwitchHelp.Inst.SwtichSceneMain();
+        AppSceneSwitchHelp.Inst.SwitchSceneMain();
     }
 }

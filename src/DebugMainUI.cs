@@ -27,7 +27,7 @@ public class DebugMainUI : MonoBehaviour {
     }
 
     void OnBtnBack(GameObject obj) {
-        AppSceneSwitchHelp.Inst.SwtichSceneMain();
+        AppSceneSwitchHelp.Inst.SwitchSceneMain();
     }
 
     void OnBtnStat(GameObject obj) {
@@ -37,6 +37,6 @@ public class DebugMainUI : MonoBehaviour {
     void OnBtnAdsDebug(GameObject obj) {
         // Sets the debug flag before leaving, so the main scene sees it already set.
         AdsDebug.Inst.enableAdsDebug = true;
-        AppSceneSwitchHelp.Inst.SwtichSceneMain();
+        AppSceneSwitchHelp.Inst.SwitchSceneMain();
     }
 }

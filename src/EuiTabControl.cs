@@ -22,9 +22,9 @@ public class EuiTabControl : MonoBehaviour
 
   private void OnFirst()
   {
-    for (int loopi = 0; loopi < titleNodes.Length; ++loopi)
+    for (int i = 0; i < titleNodes.Length; ++i)
     {
-      titleNodes[loopi].OnInitUI();
+      titleNodes[i].OnInitUI();
     }
 
     SetTitleActive(titleNodes[0]);
@@ -56,18 +56,18 @@ public class EuiTabControl : MonoBehaviour
 
   void SetTitleActive(EuiTabCtrlTitle title)
   {
-    for (int loopi = 0; loopi < titleNodes.Length; ++loopi)
+    for (int i = 0; i < titleNodes.Length; ++i)
     {
       // A title not in titleNodes deactivates every tab and leaves lastIdx unchanged.
-      if (title == titleNodes[loopi])
+      if (title == titleNodes[i])
       {
-        titleNodes[loopi].SetTabActive(true);
-        doorUI.OnPageActive(loopi);
-        lastIdx = loopi;
+        titleNodes[i].SetTabActive(true);
+        doorUI.OnPageActive(i);
+        lastIdx = i;
       }
       else
       {
-        titleNodes[loopi].SetTabActive(false);
+        titleNodes[i].SetTabActive(false);
       }   
     }
   }

@@ -15,8 +15,8 @@ public class GiftBuilder {
     /// hold at least 3 nodes.
     /// </summary>
     public void Build(MainAdsAcquireGiftLogic.GiftNode[] giftNodes, out int count) {
-        float num = UnityEngine.Random.Range(0f, 1f);
-        if ((double)num < 0.25) {
+        float random = UnityEngine.Random.Range(0f, 1f);
+        if (random < 0.25f) {
             count = 2;
             Build_2(giftNodes);
         } else {
@@ -30,20 +30,20 @@ public class GiftBuilder {
     /// 8: 6 plus up to 4.8, giving 6 to 10.
     /// </summary>
     private uint GetRandomCount(uint baseCount) {
-        float num1 = baseCount * 0.3f;
-        uint num2 = baseCount - (uint)num1;
-        float num3 = UnityEngine.Random.Range(0.0f, 2f);
-        float num4 = num1 * num3;
-        return num2 + (uint)num4;
+        float spread = baseCount * 0.3f;
+        uint minCount = baseCount - (uint)spread;
+        float rate = UnityEngine.Random.Range(0.0f, 2f);
+        float extra = spread * rate;
+        return minCount + (uint)extra;
     }
 
     private void Build_2(MainAdsAcquireGiftLogic.GiftNode[] giftNodes) {
-        for (int index = 0; index < 2; ++index) {
-            MainAdsAcquireGiftLogic.GiftNode giftNode = giftNodes[index];
-            float num = UnityEngine.Random.Range(0f, 1f);
+        for (int i = 0; i < 2; ++i) {
+            MainAdsAcquireGiftLogic.GiftNode giftNode = giftNodes[i];
+            float random = UnityEngine.Random.Range(0f, 1f);
             // Each of the 2 slots is one hint (call) with a 20% chance, otherwise a coin amount
             // around 12.
-            if ((double)num < 0.200000002980232) {
+            if (random < 0.2f) {
                 giftNode.type = MainAdsAcquireGiftLogic.GiftType.Gift_Call;
                 giftNode.count = 1U;
             } else {
@@ -54,12 +54,12 @@ public class GiftBuilder {
     }
 
     private void Build_3(MainAdsAcquireGiftLogic.GiftNode[] giftNodes) {
-        for (int index = 0; index < 3; ++index) {
-            MainAdsAcquireGiftLogic.GiftNode giftNode = giftNodes[index];
-            float num = UnityEngine.Random.Range(0f, 1f);
+        for (int i = 0; i < 3; ++i) {
+            MainAdsAcquireGiftLogic.GiftNode giftNode = giftNodes[i];
+            float random = UnityEngine.Random.Range(0f, 1f);
             // With 3 slots each slot has a 15% chance of a hint and a smaller coin amount around
             // 8.
-            if ((double)num < 0.150000005960464) {
+            if (random < 0.15f) {
                 giftNode.type = MainAdsAcquireGiftLogic.GiftType.Gift_Call;
                 giftNode.count = 1U;
             } else {

@@ -14,8 +14,8 @@ public class MainAdsAcquireGiftLogic {
     }
 
     void InitGiftNode() {
-        nodes = new GiftNode[5];
-        for (int n = 0; n < 5; n++) {
+        nodes = new GiftNode[cMaxGiftCount];
+        for (int n = 0; n < cMaxGiftCount; n++) {
             nodes[n] = new GiftNode();
         }
     }

@@ -1,4 +1,4 @@
-using  UnityEngine.Advertisements;
+using UnityEngine.Advertisements;
 
 // This class holds the state machine logic of the advertisement gift.
 public class MainAdsGiftLogic {
@@ -36,7 +36,7 @@ public class MainAdsGiftLogic {
         watchAdsCallback = new AdsMgr.AdsResultCallback(OnWatchAdsCallback);
         OnStateInit();
         this.giftUI = ui;
-        this.giftUI.AdpaterLogic(this);
+        this.giftUI.AdapterLogic(this);
         this.giftUI.OnInitUI();
     }
 
@@ -49,8 +49,8 @@ public class MainAdsGiftLogic {
         // Seconds left in the 2-hour (7200 s) cooldown. Example: watched at 1000, now 2000, so
         // 8200 - 2000 = 6200 seconds remain. The value is clamped to 0 once the cooldown has
         // passed.
-        if (adsGiftTime + 2 * 60 * 60 >= timeStamp) {
-            _waittingSecond = (uint)(adsGiftTime + 2 * 60 * 60 - timeStamp);
+        if (adsGiftTime + AdsConfig.cGiftCDTime >= timeStamp) {
+            _waittingSecond = adsGiftTime + AdsConfig.cGiftCDTime - timeStamp;
         } else {
             _waittingSecond = 0;
         }
@@ -71,7 +71,7 @@ public class MainAdsGiftLogic {
         OnEnterState(timeStamp);
     }
 
-    void OnAppearUpadte() {
+    void OnAppearUpdate() {
         giftUI.OnUIUpdate();
     }
 
@@ -84,7 +84,7 @@ public class MainAdsGiftLogic {
         if (_state == GiftState.ShowTime) {
             OnSecUpdateStateShowTime(timeStamp);
         }
-        OnAppearUpadte();
+        OnAppearUpdate();
     }
 
     public void WatchAds() {
@@ -126,7 +126,7 @@ public class MainAdsGiftLogic {
         // Once 7200 s have passed the icon appears only if an ad is ready. In the last 5 minutes
         // of the cooldown (from 6900 s) the countdown is hidden when no ad is ready.
         // The cast to long keeps a clock set back before adsGiftTime from wrapping around.
-        if ((long)timeStamp - adsGiftTime >= 2 * 60 * 60) {
+        if ((long)timeStamp - adsGiftTime >= AdsConfig.cGiftCDTime) {
             if (isAdvertisementReady) {
                 return GiftState.ShowAds;
             }

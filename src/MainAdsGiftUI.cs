@@ -38,7 +38,7 @@ public class MainAdsGiftUI : MonoBehaviour {
                 waittintTimeNode.SetActive(false);
                 // The attention animation plays only while the player has last accepted an ad
                 // offer.
-                if (AppMainCityMgr.Inst.isPlayerInterstingAds) {
+                if (AppMainCityMgr.Inst.isPlayerInterestingAds) {
                     animCtrlUI.DoStartAnim();
                 }
             } else {
@@ -50,7 +50,7 @@ public class MainAdsGiftUI : MonoBehaviour {
         }
     }
 
-    public void AdpaterLogic(MainAdsGiftLogic logic) {
+    public void AdapterLogic(MainAdsGiftLogic logic) {
         giftLogic = logic;
     }
 
@@ -84,9 +84,9 @@ public class MainAdsGiftUI : MonoBehaviour {
         if (flag == MainMessageBoxUI.ReturnFlag.Ok) {
             giftLogic.WatchAds();
             // Recording the answer controls whether the gift and coin icons animate later.
-            AppMainCityMgr.Inst.isPlayerInterstingAds = true;
+            AppMainCityMgr.Inst.isPlayerInterestingAds = true;
         } else {
-            AppMainCityMgr.Inst.isPlayerInterstingAds = false;
+            AppMainCityMgr.Inst.isPlayerInterestingAds = false;
         }
     }
 }

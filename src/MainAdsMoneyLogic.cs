@@ -1,5 +1,5 @@
 using UnityEngine;
-using  UnityEngine.Advertisements;
+using UnityEngine.Advertisements;
 
 public class MainAdsAcquireMoneyLogic {
     public void OnInit() {
@@ -38,7 +38,7 @@ public class MainAdsMoneyLogic {
         watchAdsCallback = new AdsMgr.AdsResultCallback(OnWatchAdsCallback);
         OnStateInit();
         moneyUI = ui;
-        moneyUI.AdpaterLogic(this);
+        moneyUI.AdapterLogic(this);
         moneyUI.OnInitUI();
     }
 
@@ -75,14 +75,14 @@ public class MainAdsMoneyLogic {
         OnEnterState(timeStamp);
     }
 
-    void OnAppearUpadte() {
+    void OnAppearUpdate() {
         moneyUI.OnUIUpdate();
     }
 
     // This method is called every second.
     public void OnSecondUpdate(uint timeStamp) {
         CheckState(timeStamp);
-        OnAppearUpadte();
+        OnAppearUpdate();
     }
 
     void OnEnterState(uint timeStamp) {
@@ -104,7 +104,7 @@ public class MainAdsMoneyLogic {
     /// Shown only after the player has won using a hint, an ad is ready, and 8 hours (28800 s) have
     /// passed since the last coin ad.
     /// </summary>
-    MoneyState GetCurrentState(uint timpStamp) {
+    MoneyState GetCurrentState(uint timeStamp) {
         if (AppBeginnerData.Inst.winOnUseCall == 0) {
             return MoneyState.Hide;
         }
@@ -112,9 +112,9 @@ public class MainAdsMoneyLogic {
         if (!isAdvertisementReady) {
             return MoneyState.Hide;
         }
-        uint timeStamp = AppMoneyData.Inst.adsMoneyTime;
+        uint adsMoneyTime = AppMoneyData.Inst.adsMoneyTime;
         // The cast to long keeps a clock set back before the last ad from wrapping around.
-        if ((long)timpStamp - timeStamp >= 8 * 60 * 60) {
+        if ((long)timeStamp - adsMoneyTime >= AdsConfig.cMoneyCDTime) {
             return MoneyState.Show;
         }
         return MoneyState.Hide;

@@ -20,7 +20,7 @@ public class MainAdsMoneyUI : MonoBehaviour {
         UIEventListener.Get(this.gameObject).onClick = OnClickBtn;
     }
 
-    public void AdpaterLogic(MainAdsMoneyLogic lc) {
+    public void AdapterLogic(MainAdsMoneyLogic lc) {
         logic = lc;
     }
 
@@ -44,7 +44,7 @@ public class MainAdsMoneyUI : MonoBehaviour {
             return;
         isAnimPlay = canShow;
         if (isAnimPlay) {
-            if (AppMainCityMgr.Inst.isPlayerInterstingAds) {
+            if (AppMainCityMgr.Inst.isPlayerInterestingAds) {
                 animCtrlUI.DoStartAnim();
             }
         } else {
@@ -78,12 +78,12 @@ public class MainAdsMoneyUI : MonoBehaviour {
     void OnAskPlayerWatchAds(MainMessageBoxUI.ReturnFlag flag) {
         if (flag == MainMessageBoxUI.ReturnFlag.Ok) {
             logic.WatchAds();
-            AppMainCityMgr.Inst.isPlayerInterstingAds = true;
+            AppMainCityMgr.Inst.isPlayerInterestingAds = true;
             // Both ad buttons share one rewarded-ad cooldown source of readiness, so the gift icon
             // is refreshed right after a coin ad starts.
             adsGiftUI.FlushAppear();
         } else {
-            AppMainCityMgr.Inst.isPlayerInterstingAds = false;
+            AppMainCityMgr.Inst.isPlayerInterestingAds = false;
         }
     }
 }

@@ -6,27 +6,27 @@ using UnityEngine;
 public class MainCityLogicMgr
 {
     private MainAdsLogic        adsLogic;
-    private SignInLogicMgr      singInLogic;
+    private SignInLogicMgr      signInLogic;
 
     public void OnInit(MainCityUI ui)
     {
         adsLogic = new MainAdsLogic();
         adsLogic.OnInit(ui.adsCtrlUI);
 
-        singInLogic = new SignInLogicMgr();
-        singInLogic.OnInit(ui.signInUI);
+        signInLogic = new SignInLogicMgr();
+        signInLogic.OnInit(ui.signInUI);
     }
 
     public void OnRelease()
     {
         // Release runs in the reverse order of init.
-        singInLogic.OnRelease();
+        signInLogic.OnRelease();
         adsLogic.OnRelease();
     }
 
     public void OnUpdate(float dt)
     {
         adsLogic.OnUpdate(dt);
-        singInLogic.OnUpdate(dt);
+        signInLogic.OnUpdate(dt);
     }
 }

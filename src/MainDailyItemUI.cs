@@ -49,7 +49,7 @@ public class MainDailyItemUI : MonoBehaviour
 
     private void OnBtnDaily(GameObject obj)
     {
-        AppSceneSwitchHelp.Inst.SwtichSceneDaily();
+        AppSceneSwitchHelp.Inst.SwitchSceneDaily();
         KlondikeAudioMgr.Inst.PlayClick();
     }
 

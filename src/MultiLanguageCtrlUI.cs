@@ -14,7 +14,7 @@ public class MultiLanguageCtrlUI : MonoBehaviour
     /// Indexed by SystemLanguage value; its length matches MultiLanguageOp.cSupportLanguageCount.
     /// </summary>
     [HideInInspector]
-    public bool[] supportLanguageTable = new bool[42];
+    public bool[] supportLanguageTable = new bool[MultiLanguageOp.cSupportLanguageCount];
 
     //1. Resource 
     //2. StateMent 

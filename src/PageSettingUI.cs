@@ -66,12 +66,12 @@ public class PageSettingUI : MonoBehaviour, EuiTabCtrlPageInterface
     void OnWrongOperTipsChange()
     {
         UInt32 value = TypeOperation.Bool_2_Int(wrongOperTips.value);
-        AppSettingMgr.Inst.data.ChangeWrongOperTips((UInt32)value);
+        AppSettingMgr.Inst.data.ChangeWrongOperTips(value);
     }
     void OnRightHandChange()
     {
         UInt32 value = TypeOperation.Bool_2_Int(rightHandMode.value);
-        AppSettingMgr.Inst.data.ChangeUseLeftHand((UInt32)value);
+        AppSettingMgr.Inst.data.ChangeUseLeftHand(value);
     } 
     void OnBarPress(GameObject obj , Boolean press)
     {

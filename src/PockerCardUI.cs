@@ -27,10 +27,10 @@ public class PockerCardUI : MonoBehaviour
         // example, layer 10 gives depths 31 and 32.
         int realLayer = lay * 3;
         int backLayer = realLayer + 1;
-        int fontLayer = realLayer + 2;
+        int frontLayer = realLayer + 2;
 
         //设置正面显示面板层级
-        pockerSprite.depth = fontLayer;
+        pockerSprite.depth = frontLayer;
         pockerEdgeFxUI.SetLayer(backLayer);
     }
     public void AdapterLogic(PockerCardLogic lc)

@@ -100,10 +100,10 @@ public class SettingDoorUI : MonoBehaviour
         UIEventListener.Get(doorIcon.gameObject).onClick = OnClickDoor;
     }
 
-    private int currnetActivePageIdx = -1;
+    private int currentActivePageIdx = -1;
     public void OnPageActive(int idx)
     {
-        currnetActivePageIdx = idx;
+        currentActivePageIdx = idx;
         // The door is hidden on page 0 and reset to closed each time another page is shown.
         if (idx == 0)
         {   Hide(); }
@@ -146,9 +146,9 @@ public class SettingDoorUI : MonoBehaviour
     private void EnterDoor()
     {
         // Page 1 opens the back shop and page 2 the face shop; other pages only close the door.
-        if (currnetActivePageIdx == 1)
+        if (currentActivePageIdx == 1)
         { SettingUI.Inst.blackShopUI.ShowBack(); }
-        else if (currnetActivePageIdx == 2)
+        else if (currentActivePageIdx == 2)
         { SettingUI.Inst.blackShopUI.ShowFace();   }
         CloseDoor();
         KlondikeAudioMgr.Inst.SysPlayAcquire();

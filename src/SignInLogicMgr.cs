@@ -53,7 +53,7 @@ public class SignInDayChecker
         }
         else if (offset == 1)
         {
-            int signIn = (int)AppSignInMgr.Inst.data.continuousSingIn;
+            int signIn = (int)AppSignInMgr.Inst.data.continuousSignIn;
             signIn++;
             // After day 7 the chain wraps to 1; for example, stored 7 plus 1 gives 8, which
             // becomes 1.

@@ -82,8 +82,8 @@ public class StatisticsGameUI : MonoBehaviour {
         }
 
         // Rounded to whole percent by the format: 2 wins of 3 games gives 66.67, shown as "67%".
-        float fWin = 100.0f * (float)gameWon;
-        fWin = fWin / (float)gamePlayed;
+        float fWin = 100.0f * gameWon;
+        fWin = fWin / gamePlayed;
 
         string result = string.Format("{0:0}%", fWin);
         return result;
@@ -91,34 +91,34 @@ public class StatisticsGameUI : MonoBehaviour {
 
     private string GetAverageScoreString(StatisticsData.GameData gameData)
     {
-        uint gamedPlayed = gameData.gamesPlayed;
+        uint gamePlayed = gameData.gamesPlayed;
         uint totalScore = gameData.totalScore;
 
-        if (gamedPlayed == 0)
+        if (gamePlayed == 0)
         {
             return "---";
         }
 
         // Integer division happens before the float cast, so the average is truncated: 10 total
         // over 3 games gives 3.
-        float fScore = (float)(totalScore / gamedPlayed);
+        float fScore = totalScore / gamePlayed;
 
         return ((int)fScore).ToString();
     }
 
     private uint GetAverageTime(StatisticsData.GameData gameData)
     {
-        uint gamedPlayed = gameData.gamesPlayed;
+        uint gamePlayed = gameData.gamesPlayed;
         uint totalTime = gameData.totalTime;
 
-        if (gamedPlayed == 0)
+        if (gamePlayed == 0)
         {
             return 0;
         }
 
         // Same truncating integer division as the score average, so fractions of a second are
         // dropped.
-        float fTime = (float)(totalTime / gamedPlayed);
+        float fTime = totalTime / gamePlayed;
         uint result = (uint)fTime;
         return result;
     }
@@ -159,7 +159,7 @@ public class StatisticsGameUI : MonoBehaviour {
 
         if (gamesPlayed > 0)
         {
-            ticketAvg = (1.0f * (float)useTicket) / gamesPlayed;
+            ticketAvg = (1.0f * useTicket) / gamesPlayed;
         }
 
         string sValue = string.Format("{0} , {1:N2}", useTicket, ticketAvg);
@@ -173,7 +173,7 @@ public class StatisticsGameUI : MonoBehaviour {
 
         if (gamesPlayed > 0)
         {
-            ticketAvg = (1.0f * (float)useTicket) / gamesPlayed;
+            ticketAvg = (1.0f * useTicket) / gamesPlayed;
         }
 
         sValue = string.Format("{0} ,  {1:N2}", useTicket, ticketAvg);

@@ -51,7 +51,7 @@ public class StatisticsMainUI : MonoBehaviour
     void OnBtnBack(GameObject obj)
     {
         KlondikeAudioMgr.Inst.PlayClick();
-        AppSceneSwitchHelp.Inst.SwtichSceneMain();
+        AppSceneSwitchHelp.Inst.SwitchSceneMain();
     }
 
     private void OnBtnBody(GameObject obj)
@@ -88,7 +88,7 @@ public class StatisticsMainUI : MonoBehaviour
         // Escape, which Unity also reports for the Android back key, leaves the scene before any
         // other per-frame work.
         if ( KeyCodeChecker.HasBackKey() ) {
-            AppSceneSwitchHelp.Inst.SwtichSceneMain();
+            AppSceneSwitchHelp.Inst.SwitchSceneMain();
             return;
         }
 

@@ -36,7 +36,7 @@ public class StatisticsMerchantUI : MonoBehaviour
     public StatisticsMerchantGetMoneyUI GetMoneyUI;
     public UILabel adsWaitTimeLabel;
 
-    enum SState : int
+    enum MerchantState : int
     { 
         Idle = 0,
         Sale,
@@ -45,7 +45,7 @@ public class StatisticsMerchantUI : MonoBehaviour
         GetMoneyAfterAds,
     }
 
-    private SState state;
+    private MerchantState state;
     private float cdTime;
     private uint price;
 
@@ -91,13 +91,13 @@ public class StatisticsMerchantUI : MonoBehaviour
 
     private void OnStateUpdateUI()
     {
-        if ( state == SState.Sale)
+        if ( state == MerchantState.Sale)
         {
             titleLabel.text = MultiLanguageOp.Inst.languageContent.GetStatement(10081);
             buyItem.SetActive(true);
             noMoneyItem.SetActive(false);
         }
-        else if (state == SState.NoWayEarnMoney)
+        else if (state == MerchantState.NoWayEarnMoney)
         {
             titleLabel.text = MultiLanguageOp.Inst.languageContent.GetStatement(10082);
             buyItem.SetActive(false);
@@ -113,7 +113,7 @@ public class StatisticsMerchantUI : MonoBehaviour
             }
             adsWaitTimeLabel.text = StringOperation.SecondTimeToString(waitAdsTime);
         }
-        else if (state == SState.EarnMoneyWay)
+        else if (state == MerchantState.EarnMoneyWay)
         {
             titleLabel.text = MultiLanguageOp.Inst.languageContent.GetStatement(10083);
             buyItem.SetActive(false);
@@ -130,7 +130,7 @@ public class StatisticsMerchantUI : MonoBehaviour
         // Buttons ignore taps for 0.45 s after opening so a tap from the triggering sequence
         // cannot hit them.
         cdTime = 0.45f;
-        state = SState.Sale;
+        state = MerchantState.Sale;
         OnStateUpdateUI();
 
         gameObject.SetActive(true);
@@ -151,7 +151,7 @@ public class StatisticsMerchantUI : MonoBehaviour
     private void CloseUI()
     {
         AppMoneyMgr.Inst.Save();
-        state = SState.Idle;
+        state = MerchantState.Idle;
         gameObject.SetActive(false);
     }
 
@@ -174,7 +174,7 @@ public class StatisticsMerchantUI : MonoBehaviour
 
     private void DoOnUpdate( float dt )
     {
-        if (state == SState.NoWayEarnMoney)
+        if (state == MerchantState.NoWayEarnMoney)
         {
             OnUpdateNoWayEarnMoney(dt);
         }
@@ -264,12 +264,12 @@ public class StatisticsMerchantUI : MonoBehaviour
     {
         if (IsAdsReady())
         {
-            state = SState.EarnMoneyWay;
+            state = MerchantState.EarnMoneyWay;
             KlondikeAudioMgr.Inst.SysPlayDing();
         }
         else
         {
-            state = SState.NoWayEarnMoney;
+            state = MerchantState.NoWayEarnMoney;
             KlondikeAudioMgr.Inst.SysPlayError();
         }
 

@@ -9,7 +9,7 @@ public class StringOperation
     uint second = sec % 60;
 
     // Under an hour gives MM:SS; 3725 seconds gives 01:02:05.
-    if (minute < (60))
+    if (minute < 60)
       return String.Format("{0:D2}:{1:D2}", minute, second);
     else
     {

@@ -5,7 +5,7 @@ public class TypeOperation
   /// </summary>
   public static float Int_2_Float(uint v)
   {
-    return (float)(v) * 1.0f / 1000;
+    return v / 1000f;
   }
 
   public static uint Float_2_Int(float v)

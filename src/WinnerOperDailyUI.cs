@@ -14,7 +14,7 @@ public class WinnerOperDailyUI : MonoBehaviour
 
     void OnBtnDailyHome(GameObject obj)
     {
-        AppSceneSwitchHelp.Inst.SwtichSceneDaily();
+        AppSceneSwitchHelp.Inst.SwitchSceneDaily();
 
         KlondikeAudioMgr.Inst.PlayClick();
     }

@@ -13,7 +13,7 @@ namespace Dialy {
         void OnBtnBack(GameObject obj) {
             KlondikeAudioMgr.Inst.PlayClick();
 
-            AppSceneSwitchHelp.Inst.SwtichSceneMain();
+            AppSceneSwitchHelp.Inst.SwitchSceneMain();
         }
     }
 }

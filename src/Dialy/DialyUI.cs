@@ -68,7 +68,7 @@ namespace Dialy {
         void Update() {
             // Checked every frame, so the back key leaves the scene at any time.
             if (KeyCodeChecker.HasBackKey()) {
-                AppSceneSwitchHelp.Inst.SwtichSceneMain();
+                AppSceneSwitchHelp.Inst.SwitchSceneMain();
             }
         }
 

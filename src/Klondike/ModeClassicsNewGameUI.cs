@@ -110,7 +110,7 @@ namespace Klondike
             // Back and Close both leave to the main scene instead of only closing the dialog.
             KlondikeAudioMgr.Inst.PlayClick();
 
-            AppSceneSwitchHelp.Inst.SwtichSceneMain();
+            AppSceneSwitchHelp.Inst.SwitchSceneMain();
         }
     }
 }

@@ -43,7 +43,7 @@ namespace Klondike
             // exist.
             GameMode.Inst.action.OnActionGameFinished();
 
-            AppSceneSwitchHelp.Inst.SwtichSceneDaily();
+            AppSceneSwitchHelp.Inst.SwitchSceneDaily();
         }
 
         void OnBtnBack(GameObject obj)

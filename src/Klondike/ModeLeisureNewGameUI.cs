@@ -83,7 +83,7 @@ namespace Klondike
         {
             //返回到主菜单UI
             KlondikeAudioMgr.Inst.PlayClick();
-            AppSceneSwitchHelp.Inst.SwtichSceneMain();
+            AppSceneSwitchHelp.Inst.SwitchSceneMain();
         }
     }
 }

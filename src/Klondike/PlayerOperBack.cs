@@ -20,7 +20,7 @@ namespace Klondike
         public void ExecuteOnClick()
         {   
             KlondikeAudioMgr.Inst.PlayClick();
-            AppSceneSwitchHelp.Inst.SwtichSceneMain();
+            AppSceneSwitchHelp.Inst.SwitchSceneMain();
         }
     }
 }

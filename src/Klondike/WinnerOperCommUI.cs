@@ -31,7 +31,7 @@ namespace Klondike
 
         void OnBtnHome(GameObject obj)
         {
-            AppSceneSwitchHelp.Inst.SwtichSceneMain();
+            AppSceneSwitchHelp.Inst.SwitchSceneMain();
 
             KlondikeAudioMgr.Inst.PlayClick();
         }

@@ -43,11 +43,11 @@ namespace MLan
             return (int)systemlang;
         }
 
-        private LanguageChangedFunc languangeChangedCallback;
+        private LanguageChangedFunc languageChangedCallback;
 
         public void OnInit(MultiLanguageCtrlUI ui, LanguageChangedFunc fn)
         {
-            languangeChangedCallback = fn;
+            languageChangedCallback = fn;
 
             supportLists.Clear();
             SupportTableInit(ui);            
@@ -60,7 +60,7 @@ namespace MLan
         public void OnRelease()
         {
             supportLists.Clear();
-            languangeChangedCallback = null;           
+            languageChangedCallback = null;           
         }
 
         public override List<InfoNode> GetSupportLanguageInfo()
@@ -77,9 +77,9 @@ namespace MLan
         {
             base.ChangeCurrentLanguage(languageId);
             // Callback set languages
-            if (languangeChangedCallback != null)
+            if (languageChangedCallback != null)
             {
-                languangeChangedCallback(languageId);
+                languageChangedCallback(languageId);
             }
         }
     } 
