@@ -182,7 +182,7 @@ public class AppMoneyData {
         _money += val;
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("gold_moneyChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgMoneyChanged, null);
     }
 
     public void SubMoney(UInt32 val) {
@@ -195,14 +195,14 @@ public class AppMoneyData {
         }
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("gold_moneyChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgMoneyChanged, null);
     }
 
     public void AddCall(UInt32 val) {
         _call += val;
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("gold_callChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgCallChanged, null);
     }
 
     public void SubCall(UInt32 val) {
@@ -214,6 +214,6 @@ public class AppMoneyData {
         }
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("gold_callChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgCallChanged, null);
     }
 }

@@ -231,7 +231,7 @@ public class AppSettingData
         OnChanged();
 
         //触发事件
-        AppEventMgr.Inst.mEventOp.TriggerEvent("Setting_UseLeftHandChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgSettingUseLeftHandChange, null);
     }
 
 
@@ -245,7 +245,7 @@ public class AppSettingData
         _audioVolum = volum;
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("Setting_AudioVolumChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgSettingAudioVolumChange, null);
     }
 
 
@@ -259,7 +259,7 @@ public class AppSettingData
         _cardBack = val;
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("Setting_CardBackChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgSettingCardBackChange, null);
     }
 
     public void ChangeCardFace(uint val)
@@ -272,6 +272,6 @@ public class AppSettingData
         _cardFace = val;
         OnChanged();
 
-        AppEventMgr.Inst.mEventOp.TriggerEvent("Setting_CardFaceChange", null);
+        AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgSettingCardFaceChange, null);
     }
 }

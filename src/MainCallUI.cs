@@ -17,14 +17,14 @@ public class MainCallUI : MonoBehaviour {
     /// </summary>
     void Awake() {
         OnUIInit();
-        AppEventMgr.Inst.mEventOp.RegisterEventProcess("gold_callChange", OnEventCallChange);
+        AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgCallChanged, OnEventCallChange);
         UIEventListener.Get(btnCall).onClick = OnBtnBuyCall;
     }
 
     void OnDestroy() {
         // During shutdown the event manager may already be destroyed, so unregistering is skipped.
         if (AppEventMgr.Inst != null) {
-            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("gold_callChange", OnEventCallChange);
+            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgCallChanged, OnEventCallChange);
         }
     }
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the money label in sync through the "gold_moneyChange" event.
+/// Keeps the money label in sync through the AppEventMgr.msgMoneyChanged event.
 /// </summary>
 public class MoneyCtrlUI : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class MoneyCtrlUI : MonoBehaviour
     {
         OnUIInit();
 
-        AppEventMgr.Inst.mEventOp.RegisterEventProcess("gold_moneyChange", OnEventMoneyChange);
+        AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgMoneyChanged, OnEventMoneyChange);
     }
 
     void OnDestroy()
@@ -26,7 +26,7 @@ public class MoneyCtrlUI : MonoBehaviour
         // The null check covers teardown when the event manager has already been destroyed.
         if (AppEventMgr.Inst != null)
         {
-            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("gold_moneyChange", OnEventMoneyChange);
+            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgMoneyChanged, OnEventMoneyChange);
         }
     }
 

@@ -99,7 +99,7 @@ namespace Klondike
 			// Applies the current setting now, because the change event only fires on later
 			// changes.
 			OnAudioVolumChange();
-			AppEventMgr.Inst.mEventOp.RegisterEventProcess("Setting_AudioVolumChange",  new AppEvent.EventProcess(OnEventAudioVolumChange));
+			AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgSettingAudioVolumChange,  new AppEvent.EventProcess(OnEventAudioVolumChange));
 		}
 		
 		public void OnRelease()
@@ -108,7 +108,7 @@ namespace Klondike
 			{
 				// Unregisters with a new delegate built from the same method, matching the one
 				// added in OnInit by target and method.
-				AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("Setting_AudioVolumChange",  new AppEvent.EventProcess(OnEventAudioVolumChange));
+				AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgSettingAudioVolumChange,  new AppEvent.EventProcess(OnEventAudioVolumChange));
 			}
 			
 			for (int i = 0; i < players.Length; i++)

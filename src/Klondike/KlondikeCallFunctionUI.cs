@@ -22,9 +22,9 @@ namespace Klondike
 
             // Handlers are registered in Awake and removed in OnDestroy. The isRegister flag stops
             // removal when registration never happened.
-            AppEventMgr.Inst.mEventOp.RegisterEventProcess("gold_callChange", OnEventCallChange);
-            AppEventMgr.Inst.mEventOp.RegisterEventProcess("begin_callUsed", OnEventCallUsed);
-            AppEventMgr.Inst.mEventOp.RegisterEventProcess("game_OnReset", OnEventGameReset);
+            AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgCallChanged, OnEventCallChange);
+            AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgCallUsed, OnEventCallUsed);
+            AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgOnGameReset, OnEventGameReset);
             isRegister = true;
 
             // Only the label is set here. The free or count badges stay as placed in the scene
@@ -66,9 +66,9 @@ namespace Klondike
             // handlers are removed.
             if (AppEventMgr.Inst != null)
             {
-                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("gold_callChange", OnEventCallChange);
-                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("begin_callUsed", OnEventCallUsed);
-                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("game_OnReset", OnEventGameReset);
+                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgCallChanged, OnEventCallChange);
+                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgCallUsed, OnEventCallUsed);
+                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgOnGameReset, OnEventGameReset);
             }
         }
 

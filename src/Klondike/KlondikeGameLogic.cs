@@ -190,7 +190,7 @@ namespace Klondike
             autoSolve.OnReset();
             happyMgr.OnReset();
 
-            AppEventMgr.Inst.mEventOp.TriggerEvent("game_OnReset", null);
+            AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgOnGameReset, null);
         }
             
         /// <summary>
@@ -213,7 +213,7 @@ namespace Klondike
         /// </summary>
         private void OnGameLogicInit()
         {
-            AppEventMgr.Inst.mEventOp.TriggerEvent("gold_callChange", null);
+            AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgCallChanged, null);
 
             KlondikeGameState.Inst.GoTo(StateBase.GameState.Starting);
         }

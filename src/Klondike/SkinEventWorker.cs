@@ -9,8 +9,8 @@ namespace Klondike
 
 		public void OnInit()
 		{
-			AppEventMgr.Inst.mEventOp.RegisterEventProcess ("Setting_CardBackChange", OnEventCardBackChange);
-            AppEventMgr.Inst.mEventOp.RegisterEventProcess ("Setting_CardFaceChange", OnEventCardFaceChange);
+			AppEventMgr.Inst.mEventOp.RegisterEventProcess (AppEventMgr.msgSettingCardBackChange, OnEventCardBackChange);
+            AppEventMgr.Inst.mEventOp.RegisterEventProcess (AppEventMgr.msgSettingCardFaceChange, OnEventCardFaceChange);
         }
 
 		/// <summary>
@@ -22,8 +22,8 @@ namespace Klondike
             {
                 return;
             }
-            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess ("Setting_CardBackChange", OnEventCardBackChange);
-			AppEventMgr.Inst.mEventOp.UnRegisterEventProcess ("Setting_CardFaceChange", OnEventCardFaceChange);			
+            AppEventMgr.Inst.mEventOp.UnRegisterEventProcess (AppEventMgr.msgSettingCardBackChange, OnEventCardBackChange);
+			AppEventMgr.Inst.mEventOp.UnRegisterEventProcess (AppEventMgr.msgSettingCardFaceChange, OnEventCardFaceChange);			
 		}
 		
 		/// <summary>

@@ -510,7 +510,7 @@ namespace Klondike
             if (AppBeginnerData.Inst.isUsedCall == 0)
             {
                 AppBeginnerData.Inst.SetUsedCall();
-                AppEventMgr.Inst.mEventOp.TriggerEvent("begin_callUsed", null);
+                AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgCallUsed, null);
             }
 		}
 
@@ -859,7 +859,7 @@ namespace Klondike
             // A free call always uses the needed suit, and the event fires whether or not a slot
             // was summoned.
             bool ret = Call(false);
-            AppEventMgr.Inst.mEventOp.TriggerEvent("gold_callChange", null);
+            AppEventMgr.Inst.mEventOp.TriggerEvent(AppEventMgr.msgCallChanged, null);
 			return ret;
 		}
 

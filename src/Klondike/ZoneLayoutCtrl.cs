@@ -29,7 +29,7 @@ namespace Klondike
             // This must run before LayoutSetting or OnEventLeftHandChange, because both reach
             // other managers through their singletons.
             ZoneLayoutCtrl._inst = this;
-            AppEventMgr.Inst.mEventOp.RegisterEventProcess("Setting_UseLeftHandChange", new AppEvent.EventProcess(this.OnEventLeftHandChange));
+            AppEventMgr.Inst.mEventOp.RegisterEventProcess(AppEventMgr.msgSettingUseLeftHandChange, new AppEvent.EventProcess(this.OnEventLeftHandChange));
         }
 
         public void OnRelease()
@@ -39,7 +39,7 @@ namespace Klondike
             // rather than dereferencing null.
             if (AppEventMgr.Inst != null)
             {
-                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess("Setting_UseLeftHandChange", new AppEvent.EventProcess(this.OnEventLeftHandChange));
+                AppEventMgr.Inst.mEventOp.UnRegisterEventProcess(AppEventMgr.msgSettingUseLeftHandChange, new AppEvent.EventProcess(this.OnEventLeftHandChange));
             }
         }
 
