@@ -9,7 +9,7 @@ namespace Dialy {
 
         ItemCreater itemCreater;
         ItemContainer itemContainer;
-        ItemLayoutMgr itemlayoutMgr;
+        ItemLayoutMgr itemLayoutMgr;
         ItemStateMgr itemStateMgr;
 
         public static DialyGroupItemMgr Inst {
@@ -24,8 +24,8 @@ namespace Dialy {
             itemContainer = new ItemContainer();
             itemContainer.OnInit();
 
-            itemlayoutMgr = new ItemLayoutMgr();
-            itemlayoutMgr.OnInit();
+            itemLayoutMgr = new ItemLayoutMgr();
+            itemLayoutMgr.OnInit();
 
             itemStateMgr = new ItemStateMgr();
             itemStateMgr.OnInit();
@@ -33,7 +33,7 @@ namespace Dialy {
 
         public void OnRelease() {
             itemStateMgr.OnRelease();
-            itemlayoutMgr.OnRealse();
+            itemLayoutMgr.OnRelease();
             itemContainer.OnRelease();
             itemCreater.OnRelease();
             _inst = null;
@@ -42,7 +42,7 @@ namespace Dialy {
         public void OnSettingInit() {
             // Positions are computed first because the container's layout reads them; the state
             // manager runs last because it needs the items.
-            itemlayoutMgr.OnCalcLayout();
+            itemLayoutMgr.OnCalcLayout();
 
             itemContainer.OnSettingInit();
 

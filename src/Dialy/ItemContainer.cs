@@ -66,14 +66,14 @@ namespace Dialy {
 
                 item.isFinished = IsDayFinished(day);
                 // Only today and earlier days are selectable.
-                item.canSelected = day <= DialyDataMgr.Inst.currentDay ? true : false;
+                item.canSelected = day <= DialyDataMgr.Inst.currentDay;
 
                 items.Add(item);
 
                 // next first week.
                 firstDayWeek++;
-                if (firstDayWeek > 6) {
-                    firstDayWeek = 0;
+                if (firstDayWeek > (int)System.DayOfWeek.Saturday) {
+                    firstDayWeek = (int)System.DayOfWeek.Sunday;
                 }
             }
 

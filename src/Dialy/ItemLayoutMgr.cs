@@ -52,7 +52,7 @@ namespace Dialy {
             _inst = this;
         }
 
-        public void OnRealse() {
+        public void OnRelease() {
             _inst = null;
         }
 
