@@ -11,7 +11,7 @@ namespace Klondike
 
         public void DoPrepare()
         {
-            for (int i = 0; i < PockerCardLogic.cSuitCount; i++)
+            for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
             {
                 PrepareCollectZone(KlondikeZoneMgr.Inst.collectZones[i]);
             }

@@ -244,7 +244,7 @@ namespace Klondike
 	        CantDockReason reason;
 	        tmpCards.Clear ();
 	        tmpCards.Add (card);
-	        for (int i = 0; i < PockerCardLogic.cSuitCount; i++) 
+	        for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++) 
 	        {
 		        ZoneCollect collectZone = KlondikeZoneMgr.Inst.collectZones [i];
 		        if (collectZone.CanDock (putZone, tmpCards, out reason))

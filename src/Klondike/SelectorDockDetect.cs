@@ -55,7 +55,7 @@ namespace Klondike
 		public void DockDetect(ZoneBase zone, List<PockerCardLogic> pockerList)
 		{
 			Clean ();
-			for(int i = 0; i < PockerCardLogic.cSuitCount; i++)
+			for(int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
 			{
 				ZoneDockCheck (KlondikeZoneMgr.Inst.collectZones [i], zone, pockerList);
 			}

@@ -44,7 +44,7 @@ namespace Klondike
 		bool CanMoveToCollectZone(ZoneUser usrZone, List<PockerCardLogic> list)
 		{
 			CantDockReason reason;
-			for (int i = 0; i < PockerCardLogic.cSuitCount; i++)
+			for (int i = 0; i < KlondikeZoneMgr.cCollectZoneCount; i++)
 			{
 				ZoneCollect collectZone = KlondikeZoneMgr.Inst.collectZones [i]; 
 				if (collectZone.CanDock(usrZone, list, out reason))
