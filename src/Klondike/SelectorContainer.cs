@@ -109,19 +109,19 @@ namespace Klondike
 
 		/// <summary>
 		/// Treats the two as overlapping when a corner x and a corner y of the card both fall in
-		/// the zone rect; this assumes TL has the smaller x and y.
+		/// the zone rect; BL is the corner with the smaller x and y.
 		/// </summary>
 		private bool IsCross(ZoneBase zone, PockerCardLogic card)
 		{
-			Vector3 srcTL;
-			Vector3 srcBR;
-			zone.GetZoneRect (out srcTL, out srcBR);
-			Vector3 dstTL;
-			Vector3 dstBR;
-			card.GetPockerRect (out dstTL, out dstBR);
-			if ((srcTL.x <= dstTL.x && dstTL.x <= srcBR.x) || (srcTL.x <= dstBR.x && dstBR.x <= srcBR.x))
+			Vector3 srcBL;
+			Vector3 srcTR;
+			zone.GetZoneRect (out srcBL, out srcTR);
+			Vector3 dstBL;
+			Vector3 dstTR;
+			card.GetPockerRect (out dstBL, out dstTR);
+			if ((srcBL.x <= dstBL.x && dstBL.x <= srcTR.x) || (srcBL.x <= dstTR.x && dstTR.x <= srcTR.x))
 			{
-				if ((srcTL.y <= dstTL.y && dstTL.y <= srcBR.y) || (srcTL.y <= dstBR.y && dstBR.y <= srcBR.y))
+				if ((srcBL.y <= dstBL.y && dstBL.y <= srcTR.y) || (srcBL.y <= dstTR.y && dstTR.y <= srcTR.y))
 				{
 					return true;					
 				}

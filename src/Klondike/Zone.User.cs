@@ -587,12 +587,12 @@ namespace Klondike
 
         public override bool IsPositionInZone(Vector3 pos)
         {
-            Vector3 leftTop;
-            Vector3 rightBottom;
-            GetZoneRect(out leftTop, out rightBottom);
+            Vector3 bottomLeft;
+            Vector3 topRight;
+            GetZoneRect(out bottomLeft, out topRight);
 
-            if (leftTop.x <= pos.x && pos.x <= rightBottom.x
-                && leftTop.y <= pos.y && pos.y <= rightBottom.y)
+            if (bottomLeft.x <= pos.x && pos.x <= topRight.x
+                && bottomLeft.y <= pos.y && pos.y <= topRight.y)
             {
                 return true;
             }
@@ -763,12 +763,12 @@ namespace Klondike
 
 			for (int i = 0; i < cMaxUserZone; ++i)
 			{
-				Vector3 x = KlondikeZoneMgr.Inst.putZones[i].GetPosition();
+				Vector3 pos = KlondikeZoneMgr.Inst.putZones[i].GetPosition();
 
 				userZones[i].zoneUI.SetSize(KlondikeLayout.Inst.pockerWidth, KlondikeLayout.Inst.pockerHeight);
 				// Each slot lines up with its tableau column's x; all share one y.
-				x.y = y;
-				userZones[i].SetPosition(x);
+				pos.y = y;
+				userZones[i].SetPosition(pos);
 			}
 		}
 		

@@ -9,7 +9,7 @@ namespace Klondike
         public void SetSize(float width, float height)
         {
             // Without a UISprite on this object, the resize does nothing.
-            UISprite sprite = base.gameObject.GetComponent<UISprite>();
+            UISprite sprite = gameObject.GetComponent<UISprite>();
             if (sprite == null)
             {
                 return;
@@ -20,7 +20,7 @@ namespace Klondike
 
         public void SetPosition(Vector3 pos)
         {
-            base.gameObject.transform.localPosition = pos;
+            gameObject.transform.localPosition = pos;
         }
 
     }
@@ -53,7 +53,7 @@ namespace Klondike
             // no sprite.
             fx.SetSize(width,height);
 
-            UISprite sprite = base.gameObject.GetComponent<UISprite>();
+            UISprite sprite = gameObject.GetComponent<UISprite>();
             if (sprite == null)
             {
                 return;
@@ -64,7 +64,7 @@ namespace Klondike
 
         public void SetPosition(Vector3 pos)
         {
-            base.gameObject.transform.localPosition = pos;
+            gameObject.transform.localPosition = pos;
         }
     }
 
@@ -80,7 +80,7 @@ namespace Klondike
         {
             fx.SetSize(width, height);
 
-            UISprite sprite = base.gameObject.GetComponent<UISprite>();
+            UISprite sprite = gameObject.GetComponent<UISprite>();
             if (sprite == null)
             {
                 return;
@@ -91,7 +91,7 @@ namespace Klondike
 
         public void SetPosition(Vector3 pos)
         {
-            base.gameObject.transform.localPosition = pos;
+            gameObject.transform.localPosition = pos;
         }
 
         public void OnCalling()
@@ -103,7 +103,7 @@ namespace Klondike
         public void OnAppearUpdate()
         {
             // The hint zone's visibility follows its zone's isActive flag each time it refreshes.
-            base.gameObject.SetActive(userZone.isActive);
+            gameObject.SetActive(userZone.isActive);
             OnSuitUIInit();
         }
 
@@ -128,7 +128,7 @@ namespace Klondike
                 spriteName = "uzs";
             }
 
-            UISprite sprite = base.gameObject.GetComponent<UISprite>();
+            UISprite sprite = gameObject.GetComponent<UISprite>();
             if (sprite == null)
             {
                 return;
