@@ -11,13 +11,7 @@ namespace Klondike{
 //||                                         \|/
 public class OpenBehaviorToClose2 : OpenBehavior
 {
-    /// <summary>
-    /// Weight the flip slot gives its leading rotate step; one rotate unit to two delay units.
-    /// </summary>
     const int cRSlotCount = 2;
-    /// <summary>
-    /// Weight the move slots give their move step against a weight of one for the delay.
-    /// </summary>
     const int cMSlotCount = 2;
 
     private Slot_RotateDelay  r2;
@@ -69,16 +63,16 @@ public class OpenBehaviorToClose2 : OpenBehavior
         // Rotate then delay at 2:1, so the flip takes the first two thirds of the time.
         r2 = new Slot_RotateDelay();
         r2.OnInit();
-        r2.OnSettingInit(cRSlotCount, 1);
+        r2.OnSettingInit(2, 1);
 
         r1 = new Slot_MoveRotate();
         r1.OnInit();
         // Move then rotate at 1:2, so the slide takes one third and the flip the rest.
-        r1.OnSettingInit(1, cMSlotCount);
+        r1.OnSettingInit(1, 2);
 
         m1 = new Slot_DelayThenMove();
         m1.OnInit();
-        m1.OnSettingInit(1, cMSlotCount);
+        m1.OnSettingInit(1, 2);
 
         m2 = new Slot_DelayThenMove();
         m2.OnInit();
